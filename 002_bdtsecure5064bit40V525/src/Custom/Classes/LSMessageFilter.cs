@@ -1,0 +1,44 @@
+using System;
+using System.Windows.Forms;
+
+namespace SELVONOR {
+    public class LSMessageFilter : IMessageFilter, IDisposable {
+        private GUIDlgSafe FOwner;
+        private unsafe TLSOwner* m_pLSOwner;
+
+        public unsafe LSMessageFilter(TLSOwner* pLSOwner, GUIDlgSafe aOwner) {
+            this.m_pLSOwner = pLSOwner;
+            if ((IntPtr)(void*)this.m_pLSOwner != IntPtr.Zero) {
+                Module1.qlc(this.m_pLSOwner);
+            }
+            this.FOwner = aOwner;
+        }
+
+        private unsafe void ReleaseOwner() {
+            if ((IntPtr)(void*)this.m_pLSOwner != IntPtr.Zero) {
+                Module1.qld(this.m_pLSOwner);
+            }
+            this.m_pLSOwner = (TLSOwner*)IntPtr.Zero.ToPointer();
+        }
+
+        public virtual bool PreFilterMessage(ref Message m) {
+            bool flag = false;
+            if (m.Msg == 2035) {
+                flag = true;
+                this.FOwner.DoShowNormal();
+            }
+            return flag;
+        }
+
+        protected virtual void Dispose(bool disposing) {
+            if (disposing) {
+                this.ReleaseOwner();
+            }
+        }
+
+        public void Dispose() {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

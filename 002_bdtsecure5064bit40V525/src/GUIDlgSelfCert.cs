@@ -1,0 +1,8 @@
+namespace SELVONOR
+{
+    using System.Windows.Forms;
+
+    public unsafe partial class GUIDlgSelfCert : Form
+    {
+    }
+}
