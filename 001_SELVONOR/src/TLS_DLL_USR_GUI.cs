@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-namespace RALTANIX;
 
 internal partial class Module1
 {

@@ -1,3 +1,4 @@
+using LS = Module1;
 using System;
 using System.Collections.Generic;
 using System.Linq;

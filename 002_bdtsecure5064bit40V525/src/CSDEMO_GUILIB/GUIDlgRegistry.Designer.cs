@@ -1,3 +1,5 @@
+using LibAPI = Module1;
+using LSAPI = Module1;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -1,3 +1,4 @@
+using APILinker = Module1;
 #region
 
 using System;

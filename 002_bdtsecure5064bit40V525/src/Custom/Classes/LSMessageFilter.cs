@@ -1,3 +1,4 @@
+using GUIDlgSafe = SELVONOR.GUIDlgCryptProp;
 using System;
 using System.Windows.Forms;
 

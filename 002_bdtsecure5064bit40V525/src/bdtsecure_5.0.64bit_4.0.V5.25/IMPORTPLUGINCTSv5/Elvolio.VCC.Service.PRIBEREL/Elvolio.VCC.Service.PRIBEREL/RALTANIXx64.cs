@@ -35,7 +35,7 @@ public partial class LSMessageFilter : IMessageFilter, IDisposable
 		GC.SuppressFinalize(this);
 	}
 
-	private SELVONOR.GUIDlgCryptAby FOwner;
+	private SELVONOR.GUIDlgSchredder FOwner;
 
 	private unsafe TLSStringList* m_pDropStringList;
 

@@ -1,0 +1,171 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace SELVONOR
+{
+    /// <summary>
+    /// The start: does the suite's native host part for one dialog (SELVONOR.exe dialog [input...]).
+    /// </summary>
+    public static unsafe class Program
+    {
+        /// <summary>The message filter installed on the main window that was opened last.</summary>
+        public static IMessageFilter MessageFilter;
+
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Form dialog = CreateDialog(args.Length > 0 ? args[0] : "", args.Skip(1).ToArray());
+            if (dialog == null)
+            {
+                Console.Error.WriteLine("usage: SELVONOR.exe schredder|cryptprop|registry|selfcert|logonaccounts|credlogon [input...]");
+                return 1;
+            }
+            Application.Run(dialog);
+            if (MessageFilter != null)
+            {
+                Application.RemoveMessageFilter(MessageFilter);
+                ((IDisposable)MessageFilter).Dispose();
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Creates the dialog named <paramref name="name"/> as the native host does: allocates what its
+        /// m_p... fields take, calls LSInitializeComponent() and, for a main window, installs the message filter.
+        /// </summary>
+        public static Form CreateDialog(string name, string[] input)
+        {
+            switch (name)
+            {
+                case "schredder": return CreateSchredder(input);
+                case "cryptprop": return CreateCryptProp(input);
+                case "registry": return CreateRegistry(input);
+                case "selfcert": return CreateSelfCert(input);
+                case "logonaccounts": return CreateLogonAccounts(input);
+                case "credlogon": return CreateCredLogon(input);
+                default: return null;
+            }
+        }
+
+        static TLSOwner* NewOwner()
+        {
+            TLSOwner* owner = (TLSOwner*)Module1.qlb((ulong)sizeof(TLSOwner));
+            owner->dwRefCount = 1;
+            owner->bEvaMode = (byte)(Module1.XLS_IsRegOK(owner, null, true) ? 0 : 1);
+            return owner;
+        }
+
+        static TLSUserConfig* NewUserConfig() => (TLSUserConfig*)Module1.qlb(728);
+
+        static TLSSkin* NewSkin() => Module1.InitSkin((TLSSkin*)Module1.qlb(200), false);
+
+        static sbyte* NewProductID() => Module1.NewStr("SELVONOR");
+
+        static TLSStringList* NewList() => (TLSStringList*)Module1.qlb((ulong)sizeof(TLSStringList));
+
+        static T Initialized<T>(T dialog, bool bInitialized) where T : Form
+        {
+            if (!bInitialized)
+                throw new InvalidOperationException(typeof(T).Name + ".LSInitializeComponent() failed");
+            return dialog;
+        }
+
+        static Form CreateSchredder(string[] input)
+        {
+            GUIDlgSchredder dialog = new GUIDlgSchredder();
+            TLSOwner* owner = NewOwner();
+            dialog.m_pLSOwner = owner;
+            dialog.m_pLSUserConfig = NewUserConfig();
+            dialog.m_pGUIProp = (TLSGUIProp*)Module1.qlb((ulong)sizeof(TLSGUIProp));
+            dialog.m_pProductID = NewProductID();
+            dialog.m_bRegAccessAdm = true;
+            dialog.m_pWipeFileList = NewList();
+            dialog.m_pDupeFileList = NewList();
+            dialog.m_pWorkFileList = NewList();
+            dialog.m_pRemoveFileList = NewList();
+            dialog.m_pDropFileList = dialog.m_pWipeFileList;
+            dialog.m_pDrives = Module1.NewStr("");
+            dialog.m_pWipeInfoEnv = (TLSWipeInfoEnv*)Module1.qlb((ulong)sizeof(TLSWipeInfoEnv));
+            dialog.m_psbInfoWipeFile = (sbyte*)Module1.qlb(1025);
+            dialog.m_dwOption = input.Length > 0 ? 1u : 0u;
+            Initialized(dialog, dialog.LSInitializeComponent());
+            if (input.Length > 0)
+            {
+                TLSStringList* dropFiles = NewList();
+                foreach (string file in input)
+                {
+                    sbyte* pFile = Module1.NewStr(file);
+                    Module1.pgd(dropFiles, pFile);
+                    Module1.qlv(pFile);
+                }
+                dialog.OnDropFiles(dropFiles);
+                Module1.qkx(dropFiles);
+            }
+            global::LSMessageFilter filter = new global::LSMessageFilter(owner, dialog);
+            Application.AddMessageFilter(filter);
+            MessageFilter = filter;
+            return dialog;
+        }
+
+        static Form CreateCryptProp(string[] input)
+        {
+            GUIDlgCryptProp dialog = new GUIDlgCryptProp();
+            TLSOwner* owner = NewOwner();
+            dialog.m_pLSOwner = owner;
+            dialog.m_pGUIProp = (TLSGUIProp*)Module1.qlb((ulong)sizeof(TLSGUIProp));
+            dialog.m_bRegAccessAdm = true;
+            dialog.m_bOnStartUp = true;
+            Initialized(dialog, dialog.LSInitializeComponent());
+            SELVONOR.LSMessageFilter filter = new SELVONOR.LSMessageFilter(owner, dialog);
+            Application.AddMessageFilter(filter);
+            MessageFilter = filter;
+            return dialog;
+        }
+
+        static Form CreateRegistry(string[] input)
+        {
+            GUIDlgRegistry dialog = new GUIDlgRegistry();
+            dialog.m_pLSOwner = NewOwner();
+            dialog.m_pLSUserConfig = NewUserConfig();
+            dialog.m_pLSSkin = NewSkin();
+            dialog.m_pProductID = NewProductID();
+            dialog.m_pUsrNam = Module1.NewStr(Environment.UserName);
+            return Initialized(dialog, dialog.LSInitializeComponent());
+        }
+
+        static Form CreateSelfCert(string[] input)
+        {
+            GUIDlgSelfCert dialog = new GUIDlgSelfCert();
+            dialog.m_pLSOwner = NewOwner();
+            dialog.m_pLSUserConfig = NewUserConfig();
+            dialog.m_pLSSkin = NewSkin();
+            dialog.m_pProductID = NewProductID();
+            dialog.m_pUsrNam = Module1.NewStr(Environment.UserName);
+            return Initialized(dialog, dialog.LSInitializeComponent());
+        }
+
+        static Form CreateLogonAccounts(string[] input)
+        {
+            GUIDlgLogonAccounts dialog = new GUIDlgLogonAccounts();
+            dialog.m_pLSOwner = NewOwner();
+            dialog.m_pLSUserConfig = NewUserConfig();
+            dialog.m_pLSSkin = NewSkin();
+            dialog.m_pProductID = NewProductID();
+            dialog.m_pUsrNam = Module1.NewStr(Environment.UserName);
+            return Initialized(dialog, dialog.LSInitializeComponent());
+        }
+
+        static Form CreateCredLogon(string[] input)
+        {
+            GUIDlgCredLogon dialog = new GUIDlgCredLogon();
+            dialog.m_pLSOwner = NewOwner();
+            dialog.m_pLSUserConfig = NewUserConfig();
+            dialog.m_pLSSkin = NewSkin();
+            dialog.m_pProductID = NewProductID();
+            dialog.m_pUsrNam = Module1.NewStr(Environment.UserName);
+            return Initialized(dialog, dialog.LSInitializeComponent());
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Windows.Forms;
+
+public partial class LSMessageFilter : IMessageFilter, IDisposable
+{
+	public unsafe LSMessageFilter(TLSOwner* pLSOwner, SELVONOR.GUIDlgSchredder aOwner)
+	{
+		this.m_pLSOwner = pLSOwner;
+		if (this.m_pLSOwner != null)
+		{
+			Module1.qlc(this.m_pLSOwner);
+		}
+		this.FOwner = aOwner;
+	}
+
+	public virtual bool PreFilterMessage(ref Message m)
+	{
+		bool flag = false;
+		if (m.Msg == 2035)
+		{
+			flag = true;
+			this.FOwner.DoShowNormal();
+		}
+		return flag;
+	}
+}

@@ -1,0 +1,187 @@
+// Stand-in: the other half of Module1, the suite's native core (not here). Memory, strings, lists
+// and sleeping are done for real; the shell prints "open <target>"; the language texts come from one
+// small English table; the licence is never registered; there are no devices and no core dialogs
+// beyond message boxes. Members shared by several forms live here, the rest in Module1.<Form>.cs.
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+
+internal partial class Module1
+{
+	internal static uint g_dwProgressStatus;
+	internal static bool g_bSecureIDVisible;
+	internal static bool g_bShutdownVisible;
+
+	// memory: zeroed unmanaged blocks
+	internal unsafe static void* qlb(ulong size)
+	{
+		void* p = (void*)Marshal.AllocHGlobal((IntPtr)(long)Math.Max(size, 1UL));
+		new Span<byte>(p, (int)size).Clear();
+		return p;
+	}
+	internal unsafe static void* pge(int size) => qlb((ulong)size);
+	internal unsafe static void qlv(void* p) { if (p != null) Marshal.FreeHGlobal((IntPtr)p); }
+	internal unsafe static void pgy(void* p) => qlv(p);
+	internal unsafe static void delete(void* p) => qlv(p);
+	internal unsafe static void delete(void* p, ulong size) => qlv(p);
+	internal unsafe static void memset(void* p, int value, uint size) => new Span<byte>(p, (int)size).Fill((byte)value);
+	internal unsafe static void memcpy(void* dst, void* src, uint size) => Buffer.MemoryCopy(src, dst, size, size);
+
+	// ANSI strings
+	internal unsafe static string Str(sbyte* s) => s == null ? null : new string(s);
+	internal unsafe static sbyte* NewStr(string s) => (sbyte*)Marshal.StringToHGlobalAnsi(s ?? "");
+	internal unsafe static sbyte* strcpy(sbyte* dst, sbyte* src)
+	{
+		int i = 0;
+		do { dst[i] = src[i]; } while (src[i++] != 0);
+		return dst;
+	}
+	internal unsafe static void StrSet(sbyte* dst, string s)
+	{
+		byte[] bytes = Encoding.Default.GetBytes(s ?? "");
+		Marshal.Copy(bytes, 0, (IntPtr)dst, bytes.Length);
+		dst[bytes.Length] = 0;
+	}
+	internal unsafe static int _stricmp(sbyte* a, sbyte* b) => string.Compare(Str(a), Str(b), StringComparison.OrdinalIgnoreCase);
+	internal unsafe static sbyte* qdf(sbyte* s, int ch)
+	{
+		sbyte* found = null;
+		for (; *s != 0; s++) if (*s == ch) found = s;
+		return ch == 0 ? s : found;
+	}
+	// sprintf for the one format the core hands in: two 64-bit numbers and a string
+	internal unsafe static int sprintf(sbyte* buffer, sbyte* format, ulong n1, ulong n2, sbyte* s)
+	{
+		object[] args = { n1, n2, Str(s) };
+		int next = 0;
+		string text = System.Text.RegularExpressions.Regex.Replace(Str(format), "%(I64|ll|l)?[uds]", m => Convert.ToString(args[next++]));
+		StrSet(buffer, text);
+		return text.Length;
+	}
+
+	// lists of ANSI strings (Native.TLSList layout); the list owns copies of its strings
+	internal unsafe static uint pgp(Native.TLSList* list) => list == null ? 0u : (uint)list->Count;
+	internal unsafe static sbyte* pjr(TLSStringList* list, uint index) => index < (uint)list->Count ? list->Items[index] : null;
+	internal unsafe static bool psv(TLSStringList* list, sbyte* s)
+	{
+		for (int i = 0; i < list->Count; i++) if (_stricmp(list->Items[i], s) == 0) return true;
+		return false;
+	}
+	internal unsafe static void pgd(TLSStringList* list, sbyte* s)
+	{
+		if (list->Count == list->Capacity)
+		{
+			list->Capacity = Math.Max(8, list->Capacity * 2);
+			list->Items = (sbyte**)Marshal.ReAllocHGlobal((IntPtr)list->Items, (IntPtr)(list->Capacity * sizeof(sbyte*)));
+		}
+		list->Items[list->Count++] = NewStr(Str(s));
+	}
+	internal unsafe static void qkx(TLSStringList* list)
+	{
+		for (int i = 0; i < list->Count; i++) qlv(list->Items[i]);
+		qlv(list->Items);
+		qlv(list);
+	}
+
+	// owner: the host hands it in with one reference; each holder adds and releases its own
+	internal unsafe static void qlc(TLSOwner* owner) => owner->dwRefCount++;
+	internal unsafe static void qld(TLSOwner* owner)
+	{
+		if (--owner->dwRefCount <= 0) qlv(owner);
+	}
+	internal unsafe static void LSOwner_Release(TLSOwner* owner) => qld(owner);
+	internal unsafe static void qme(TLSFile* file) => qlv(file);
+	internal unsafe static void LSFile_Release(TLSFile* file) => qme(file);
+
+	// sleeping
+	internal static void qng(uint ms) => Thread.Sleep((int)ms);
+	internal static void pij(uint ms) => qng(ms);
+	internal static void Sleep(uint ms) => qng(ms);
+
+	// the shell: this machine has no desktop shell
+	internal unsafe static void qpo(TLSOwner* owner, sbyte* target, bool bWait) => Console.WriteLine("open " + Str(target));
+	internal unsafe static void pkr(TLSOwner* owner, sbyte* target, bool bWait) => qpo(owner, target, bWait);
+	internal unsafe static void ShellExecute(TLSOwner* owner, sbyte* target, bool bWait) => qpo(owner, target, bWait);
+
+	// core dialogs
+	internal unsafe static void qoj(TLSOwner* owner, void* reserved, sbyte* name, bool bModal) => MessageBox.Show(Str(name), Str(name));
+	internal unsafe static void pjm(TLSOwner* owner, int reserved, sbyte* name, bool bModal) => qoj(owner, null, name, bModal);
+	internal unsafe static void CSLib_ShowAboutBox(TLSOwner* owner, void* reserved, sbyte* name, bool bModal) => qoj(owner, null, name, bModal);
+
+	// licence: not registered; no key exists, so every registration is refused
+	internal unsafe static bool XLS_IsRegOK(TLSOwner* owner, sbyte* productID, bool bCheck) => false;
+	internal unsafe static bool XLS_RegisterKey(TLSOwner* owner, sbyte* productID, sbyte* name, sbyte* key) => false;
+
+	// admin elevation: this machine can't elevate
+	internal unsafe static bool qqt(TLSOwner* owner) => false;
+	internal unsafe static bool plw(TLSOwner* owner) => qqt(owner);
+
+	// windows: handles of this process's controls
+	internal static Control Wnd(int hWnd) => Control.FromHandle((IntPtr)hWnd);
+	internal static int IsWindow(int hWnd) => Wnd(hWnd) != null ? 1 : 0;
+	internal static int IsWindowVisible(int hWnd) => Wnd(hWnd)?.Visible == true ? 1 : 0;
+	internal static int IsWindowEnabled(int hWnd) => Wnd(hWnd)?.Enabled == true ? 1 : 0;
+	internal static int ShowWindow(int hWnd, int nCmdShow)
+	{
+		if (Wnd(hWnd) != null) Wnd(hWnd).Visible = nCmdShow != 0;
+		return IsWindow(hWnd);
+	}
+	internal static int EnableWindow(int hWnd, int bEnable)
+	{
+		if (Wnd(hWnd) != null) Wnd(hWnd).Enabled = bEnable != 0;
+		return IsWindow(hWnd);
+	}
+	internal unsafe static int SendMessageW(HWND__* hWnd, uint msg, uint wParam, int lParam) => 0;
+	internal static void pii(int hWnd, uint wParam, uint lParam) => Application.DoEvents();
+
+	// progress texts and file names
+	internal unsafe static void pig(sbyte* path, sbyte* dir, sbyte* name, int option)
+	{
+		string p = Str(path);
+		StrSet(dir, System.IO.Path.GetDirectoryName(p) ?? "");
+		StrSet(name, System.IO.Path.GetFileName(p));
+	}
+	internal unsafe static void FormatFileStr(int owner, sbyte* file, sbyte* result)
+	{
+		string s = Str(file);
+		StrSet(result, s.Length < 255 ? s : "..." + s.Substring(s.Length - 251));
+	}
+	internal unsafe static sbyte* XLS_INFO_PROCESS_DATA(int owner) => Text("Processing data ...");
+	internal unsafe static sbyte* XLS_INFO_STATUS_MSG(int owner) => Text("File %I64u of %I64u: %s");
+
+	// the core's dialogs behind a TfrmDlgWrapper: this stand-in has none to forward to
+	internal unsafe static bool orn(int hDlg, TLSOwner* owner) => IsWindow(hDlg) != 0;
+	internal unsafe static bool oro(int hDlg, TLSOwner* owner, sbyte* dir, bool* pbAbort, void* status) => IsWindow(hDlg) != 0;
+	internal unsafe static bool orp(int hDlg, TLSOwner* owner, HWND__* hWnd, TLSStringList* list, bool bMulti, bool* pbAbort, void* status) => IsWindow(hDlg) != 0;
+	internal unsafe static bool orq(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* file, sbyte* ext, bool* pbAbort) => IsWindow(hDlg) != 0;
+	internal unsafe static bool orr(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* file, sbyte* def, bool* pbAbort) => IsWindow(hDlg) != 0;
+	internal unsafe static bool ors(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* caption) => IsWindow(hDlg) != 0;
+	internal unsafe static bool ort(int hDlg, TLSOwner* owner, HWND__* hWnd, TLSDriveImage* image, uint option, bool* pbAbort) => IsWindow(hDlg) != 0;
+	internal unsafe static bool oru(int hDlg, TLSOwner* owner, HWND__* hWnd, tag_TLSLngFil* files, uint count, uint option, bool* pbAbort) => IsWindow(hDlg) != 0;
+	internal unsafe static bool orv(int hDlg, TLSOwner* owner, HWND__* hWnd, uint option, bool* pbAbort, void* param) => IsWindow(hDlg) != 0;
+	internal unsafe static bool orw(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* password, uint size, bool bNew, bool* pbAbort, sbyte* image) => IsWindow(hDlg) != 0;
+	internal unsafe static bool orx(int hDlg, TLSOwner* owner, HWND__* hWnd, tag_TLSSelFil* list, uint count, sbyte* selected, bool* pbAbort, uint* pdwTimeOut, sbyte* def, sbyte* alt, bool* pbCancel, void* para, sbyte* ok, sbyte* cancel) => IsWindow(hDlg) != 0;
+	internal unsafe static void ope(TLSGinaAccount* account) => memset(account, 0, (uint)sizeof(TLSGinaAccount));
+
+	// language texts: one English table, each text kept as one ANSI string
+	static readonly Dictionary<string, IntPtr> texts = new Dictionary<string, IntPtr>();
+	internal unsafe static sbyte* Text(string text)
+	{
+		lock (texts)
+		{
+			if (!texts.TryGetValue(text, out IntPtr p)) texts[text] = p = (IntPtr)NewStr(text);
+			return (sbyte*)p;
+		}
+	}
+	internal unsafe static sbyte* XLS_PROGRAM_NAME(TLSOwner* owner, int reserved) => Text("SELVONOR");
+	internal unsafe static sbyte* XLS_PROGRAM_NAME(TLSOwner* owner, void* reserved) => XLS_PROGRAM_NAME(owner, 0);
+	internal unsafe static sbyte* XLS_TXT_FACEBOOKLINK(TLSOwner* owner) => Text("https://www.facebook.com/");
+	internal unsafe static sbyte* XLS_TXT_TWITTERLINK(TLSOwner* owner) => Text("https://twitter.com/");
+	internal unsafe static sbyte* XLS_MAIL_Support(TLSOwner* owner, long reserved) => Text("mailto:support@example.com");
+	internal unsafe static sbyte* XLS_MAIL_Support(TLSOwner* owner, void* reserved) => XLS_MAIL_Support(owner, 0L);
+	internal unsafe static sbyte* XLS_TXT_REGISTRATIONSPAGE(TLSOwner* owner, long reserved) => Text("https://www.example.com/shop");
+	internal unsafe static sbyte* XLS_TXT_REGISTRATIONSPAGE(TLSOwner* owner, void* reserved) => XLS_TXT_REGISTRATIONSPAGE(owner, 0L);
+}
