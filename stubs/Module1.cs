@@ -75,7 +75,8 @@ internal partial class Module1
 		if (list->Count == list->Capacity)
 		{
 			list->Capacity = Math.Max(8, list->Capacity * 2);
-			list->Items = (sbyte**)Marshal.ReAllocHGlobal((IntPtr)list->Items, (IntPtr)(list->Capacity * sizeof(sbyte*)));
+			IntPtr size = (IntPtr)(list->Capacity * sizeof(sbyte*));
+			list->Items = (sbyte**)(list->Items == null ? Marshal.AllocHGlobal(size) : Marshal.ReAllocHGlobal((IntPtr)list->Items, size));
 		}
 		list->Items[list->Count++] = NewStr(Str(s));
 	}
@@ -178,6 +179,7 @@ internal partial class Module1
 	}
 	internal unsafe static sbyte* XLS_PROGRAM_NAME(TLSOwner* owner, int reserved) => Text("SELVONOR");
 	internal unsafe static sbyte* XLS_PROGRAM_NAME(TLSOwner* owner, void* reserved) => XLS_PROGRAM_NAME(owner, 0);
+	internal unsafe static sbyte* XLS_PROGRAM_HOMEPAGE_URL(TLSOwner* owner, void* reserved) => Text("https://www.example.com/");
 	internal unsafe static sbyte* XLS_TXT_FACEBOOKLINK(TLSOwner* owner) => Text("https://www.facebook.com/");
 	internal unsafe static sbyte* XLS_TXT_TWITTERLINK(TLSOwner* owner) => Text("https://twitter.com/");
 	internal unsafe static sbyte* XLS_MAIL_Support(TLSOwner* owner, long reserved) => Text("mailto:support@example.com");

@@ -77,7 +77,10 @@ public struct TSigInfo { }
 public struct tag_TSigInfoInt { }
 
 [StructLayout(LayoutKind.Explicit, Size = 436)]
-public struct TLSPostLogon { }
+public unsafe struct TLSPostLogon
+{
+	[FieldOffset(8)] public fixed sbyte aAccount[256];
+}
 
 [StructLayout(LayoutKind.Explicit, Size = 376)]
 public unsafe struct TLSGinaAccount

@@ -111,12 +111,19 @@ namespace SELVONOR
 
         static Form CreateCryptProp(string[] input)
         {
+            // input: cryptprop [page=<m_dwExpandOption>] [drive=<container file>] [share=<name>]
+            //   [account=<user>:<password>] [sso=<user>:<application>], each but page repeatable:
+            // the page to open at, and the core's data, handed to its stand-in, which keeps it.
             GUIDlgCryptProp dialog = new GUIDlgCryptProp();
             TLSOwner* owner = NewOwner();
             dialog.m_pLSOwner = owner;
             dialog.m_pGUIProp = (TLSGUIProp*)Module1.qlb((ulong)sizeof(TLSGUIProp));
             dialog.m_bRegAccessAdm = true;
             dialog.m_bOnStartUp = true;
+            foreach (string arg in input)
+                if (arg.StartsWith("page="))
+                    dialog.m_dwExpandOption = uint.Parse(arg.Substring(5));
+            Module1.InitCryptProp(input);
             Initialized(dialog, dialog.LSInitializeComponent());
             SELVONOR.LSMessageFilter filter = new SELVONOR.LSMessageFilter(owner, dialog);
             Application.AddMessageFilter(filter);
@@ -138,6 +145,9 @@ namespace SELVONOR
         static Form CreateSelfCert(string[] input)
         {
             GUIDlgSelfCert dialog = new GUIDlgSelfCert();
+            dialog.m_pSubject = (sbyte*)Module1.qlb(4096);
+            dialog.m_pEmail = (sbyte*)Module1.qlb(1024);
+            dialog.m_pAlias = (sbyte*)Module1.qlb(1024);
             dialog.m_pLSOwner = NewOwner();
             dialog.m_pLSUserConfig = NewUserConfig();
             dialog.m_pLSSkin = NewSkin();
@@ -154,6 +164,36 @@ namespace SELVONOR
             dialog.m_pLSSkin = NewSkin();
             dialog.m_pProductID = NewProductID();
             dialog.m_pUsrNam = Module1.NewStr(Environment.UserName);
+            // the host owns the TLSPostLogon array and the index (the dialog frees neither); a new list replaces the old
+            void SetAccounts(GUIDlgLogonAccounts d, string[] names)
+            {
+                TLSPostLogon* old = d.m_pLSPostLogon;
+                d.m_pLSPostLogon = (TLSPostLogon*)Module1.qlb((ulong)(sizeof(TLSPostLogon) * names.Length));
+                for (int i = 0; i < names.Length; i++)
+                    Module1.StrSet(Module1.InitPostLogon(d.m_pLSPostLogon + i)->aAccount, names[i]);
+                d.m_dwLSPostLogon = (uint)names.Length;
+                Module1.qlv(old);
+            }
+            string[] Accounts(GUIDlgLogonAccounts d) =>
+                Enumerable.Range(0, (int)d.m_dwLSPostLogon).Select(i => new string(d.m_pLSPostLogon[i].aAccount)).ToArray();
+            SetAccounts(dialog, input);
+            dialog.m_piSelIndex = (int*)Module1.qlb(sizeof(int));
+            *dialog.m_piSelIndex = -1;
+            dialog.m_pNetUserData = dialog;
+            dialog.m_pNetOnNewAccount = pUserData =>
+            {
+                GUIDlgLogonAccounts d = (GUIDlgLogonAccounts)pUserData;
+                SetAccounts(d, Accounts(d).Concat(new[] { "Account " + (d.m_dwLSPostLogon + 1) }).ToArray());
+                return true;
+            };
+            dialog.m_pNetOnRmvAccount = (pUserData, iIndex) =>
+            {
+                GUIDlgLogonAccounts d = (GUIDlgLogonAccounts)pUserData;
+                SetAccounts(d, Accounts(d).Where((name, i) => i != iIndex).ToArray());
+                return true;
+            };
+            // no card reader here: a chooser without a card never sees it pulled
+            dialog.m_pNetIsCardInsert = pUserData => true;
             return Initialized(dialog, dialog.LSInitializeComponent());
         }
 
@@ -165,6 +205,20 @@ namespace SELVONOR
             dialog.m_pLSSkin = NewSkin();
             dialog.m_pProductID = NewProductID();
             dialog.m_pUsrNam = Module1.NewStr(Environment.UserName);
+            dialog.m_plblInfo = Module1.NewStr("Please insert your smart card into the reader.");
+            dialog.m_plblStart = Module1.NewStr("Waiting for the smart card ...");
+            dialog.m_pLSScard = (TLSSCard*)Module1.qlb((ulong)sizeof(TLSSCard));
+            dialog.m_pCurReader = Module1.NewStr("");
+            // ESC/Cancel may abort the logon: the host's setting, on by default for this start
+            dialog.m_bAllowESCKey = true;
+            // the host says the card and wait animations exist
+            dialog.m_bLogonAviValid = true;
+            dialog.m_bWaitAviValid = true;
+            dialog.m_dwScreenTO = 50u;
+            // a logon in progress: waiting for the card (status 1)
+            Module1.g_bSecureIDVisible = true;
+            Module1.g_bShutdownVisible = true;
+            Module1.g_dwProgressStatus = 1u;
             return Initialized(dialog, dialog.LSInitializeComponent());
         }
     }

@@ -327,7 +327,7 @@ namespace SELVONOR
 				pChar = (sbyte*)(void*)Marshal.StringToHGlobalAnsi(edtSSOApplication.Text.ToString());
 				if ((pChar != null) && (*pChar != 0x00))
 				{
-					Module1._stricmp(pINI->aLSSingleSignOnAccount.aApplication, pChar);
+					Module1.strcpy(pINI->aLSSingleSignOnAccount.aApplication, pChar);
 				}
 				Marshal.FreeHGlobal((IntPtr)pChar);
 				pChar = null;

@@ -5,13 +5,132 @@ namespace SELVONOR
 {
 	public partial class GUIDlgCredLogon : Form
 	{
-		// WIP (issue 7)
-		private bool OnMsgApp(Message m) => false;
-		private void tmrStartUp_Tick(object sender, EventArgs e) { }
-		private void btnSecureID_Click(object sender, EventArgs e) { }
-		private void GUIDlgCredLogon_Activated(object sender, EventArgs e) { }
-		private void GUIDlgCredLogon_FormClosing(object sender, FormClosingEventArgs e) { }
-		private void DoCertificateMgr() { }
-		private void ruw() { }
+		// WM_APP: the core tells the logon screen that the logon is over
+		private const int WM_APP = 32768;
+
+		private bool OnMsgApp(Message m)
+		{
+			bool flag = m.Msg == WM_APP;
+			if (flag)
+			{
+				this.m_bCloseWindow = true;
+			}
+			return flag;
+		}
+
+		// starts the update thread, then watches the logon: when it ends the thread stops and the screen closes
+		private void tmrStartUp_Tick(object sender, EventArgs e)
+		{
+			bool flag = !this.backgroundWorker.IsBusy && !this.m_bNotifyCloseThread;
+			if (flag)
+			{
+				this.backgroundWorker.RunWorkerAsync();
+			}
+			bool flag2 = this.m_bESCPress || this.m_bShutdown || this.m_bSecureID || this.m_bCloseWindow;
+			if (flag2)
+			{
+				this.m_bNotifyCloseThread = true;
+			}
+			bool flag3 = this.m_bNotifyCloseThread && !this.backgroundWorker.IsBusy;
+			if (flag3)
+			{
+				this.tmrStartUp.Enabled = false;
+				base.Close();
+			}
+		}
+
+		private void btnSecureID_Click(object sender, EventArgs e)
+		{
+			this.btnSecureID.Enabled = false;
+			this.m_bSecureID = true;
+			Module1.qng(50u);
+		}
+
+		// the keys (F10, ESC) go to the form, not to a button
+		private void GUIDlgCredLogon_Activated(object sender, EventArgs e)
+		{
+			base.ActiveControl = null;
+		}
+
+		private void GUIDlgCredLogon_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			this.tmrStartUp.Enabled = false;
+			this.tmrScrSaver.Enabled = false;
+			this.m_bNotifyCloseThread = true;
+			while (this.backgroundWorker.IsBusy)
+			{
+				Application.DoEvents();
+				Module1.qng(10u);
+			}
+		}
+
+		private unsafe void DoCertificateMgr()
+		{
+			this.m_bOnCertMgr = true;
+			Module1.qpo(this.m_pLSOwner, Module1.Text("certmgr.msc"), false);
+		}
+
+		private unsafe void ruw()
+		{
+			bool flag = this.m_plblInfo != null;
+			if (flag)
+			{
+				Module1.qlv(this.m_plblInfo);
+			}
+			this.m_plblInfo = null;
+			bool flag2 = this.m_plblStart != null;
+			if (flag2)
+			{
+				Module1.qlv(this.m_plblStart);
+			}
+			this.m_plblStart = null;
+			bool flag3 = this.m_pCurReader != null;
+			if (flag3)
+			{
+				Module1.qlv(this.m_pCurReader);
+			}
+			this.m_pCurReader = null;
+			bool flag4 = this.m_pLSScard != null;
+			if (flag4)
+			{
+				Module1.qlv(this.m_pLSScard);
+			}
+			this.m_pLSScard = null;
+			bool flag5 = this.m_pProductID != null;
+			if (flag5)
+			{
+				Module1.qlv(this.m_pProductID);
+			}
+			this.m_pProductID = null;
+			bool flag6 = this.m_pUsrNam != null;
+			if (flag6)
+			{
+				Module1.qlv(this.m_pUsrNam);
+			}
+			this.m_pUsrNam = null;
+			bool flag7 = this.m_pLSOwner != null;
+			if (flag7)
+			{
+				Module1.qld(this.m_pLSOwner);
+			}
+			this.m_pLSOwner = null;
+			bool flag8 = this.m_pLSUserConfig != null;
+			if (flag8)
+			{
+				Module1.delete(this.m_pLSUserConfig, 728);
+			}
+			this.m_pLSUserConfig = null;
+			bool flag9 = this.m_pLSSkin != null;
+			if (flag9)
+			{
+				Module1.delete(this.m_pLSSkin, 200);
+			}
+			this.m_pLSSkin = null;
+			bool flag10 = this.components != null;
+			if (flag10)
+			{
+				this.components.Dispose();
+			}
+		}
 	}
 }

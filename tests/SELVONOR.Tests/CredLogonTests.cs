@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SELVONOR.Tests
+{
+    public class CredLogonTests : IDisposable
+    {
+        readonly GUIDlgCredLogon dialog = (GUIDlgCredLogon)Program.CreateDialog("credlogon", new string[0]);
+
+        // shows the screen; its worker reports to the UI thread as under the program's message loop
+        void Show()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            dialog.Show();
+        }
+
+        public void Dispose()
+        {
+            dialog.Close();
+            dialog.Dispose();
+            Module1.g_dwProgressStatus = 0;
+            Module1.g_bSecureIDVisible = false;
+            Module1.g_bShutdownVisible = false;
+        }
+
+        static void Pump(Func<bool> done, int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (!done() && DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(10); }
+        }
+
+        [Fact]
+        public unsafe void WorkerShowsWaitAnimationTextsAndButtonsForTheStatus()
+        {
+            Show();
+            Module1.g_dwProgressStatus = 2;
+            Module1.g_bShutdownVisible = false;
+            Control wait = FormTest.Get<Control>(dialog, "cgProgressWait");
+            Pump(() => wait.Visible, 5000);
+            Assert.True(wait.Visible);
+            Assert.False(FormTest.Get<Control>(dialog, "cgProgressCard").Visible);
+            Assert.False(FormTest.Get<Control>(dialog, "btnShutdown").Visible);
+            Assert.Equal(Module1.Str(dialog.m_plblInfo), FormTest.Get<Label>(dialog, "lblInfo").Text);
+            Assert.Equal(Module1.Str(dialog.m_plblStart), FormTest.Get<Label>(dialog, "lblStart").Text);
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void EscEndsTheLogonOnlyWhenAllowed(bool allow)
+        {
+            dialog.m_bAllowESCKey = allow;
+            Show();
+            FormTest.Call(dialog, "GUIDlgCredLogon_KeyDown", dialog, new KeyEventArgs(Keys.Escape));
+            Pump(() => dialog.IsDisposed, allow ? 5000 : 500);
+            Assert.Equal(allow, dialog.m_bESCPress);
+            Assert.Equal(allow, dialog.IsDisposed);
+        }
+
+        [Fact]
+        public void CardIsInsertedOnlyWithSecureID()
+        {
+            Show();
+            Assert.False(GUIDlgCredLogon.IsCardInsert(dialog));
+            FormTest.Get<Button>(dialog, "btnSecureID").PerformClick();
+            Assert.True(GUIDlgCredLogon.IsCardInsert(dialog));
+        }
+
+        [Fact]
+        public void F10OpensTheCertificateManagerOnce()
+        {
+            Show();
+            TextWriter stdout = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                FormTest.Call(dialog, "GUIDlgCredLogon_KeyDown", dialog, new KeyEventArgs(Keys.F10));
+                FormTest.Call(dialog, "GUIDlgCredLogon_KeyDown", dialog, new KeyEventArgs(Keys.F10));
+            }
+            finally { Console.SetOut(stdout); }
+            Assert.Equal("open certmgr.msc" + Environment.NewLine, output.ToString());
+        }
+    }
+}

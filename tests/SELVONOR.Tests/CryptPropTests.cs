@@ -1,0 +1,104 @@
+using System;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SELVONOR.Tests
+{
+    public unsafe class CryptPropTests
+    {
+        static Form Open(params string[] input)
+        {
+            Form dialog = Program.CreateDialog("cryptprop", input);
+            dialog.Show();
+            Application.DoEvents();
+            return dialog;
+        }
+
+        static T Get<T>(Form dialog, string name) => FormTest.Get<T>(dialog, name);
+
+        static void Choose(Form dialog, string tab)
+        {
+            TreeNode node = (TreeNode)FormTest.Call(dialog, "DoFindNode", Get<TreeView>(dialog, "tvProp"), Get<TabPage>(dialog, tab), null);
+            Get<TreeView>(dialog, "tvProp").SelectedNode = node;
+        }
+
+        [Fact]
+        public void OpensAtThePageOfTheExpandOption()
+        {
+            using (Form dialog = Open("page=1024", "drive=/nope.img"))
+            {
+                TabPage page = Get<TabPage>(dialog, "tabCryptDrive");
+                Assert.Same(page, Get<TreeView>(dialog, "tvProp").SelectedNode.Tag);
+                Assert.Same(page, Get<TabControl>(dialog, "tabSettings").SelectedTab);
+                Assert.Equal("/nope.img", Get<ListView>(dialog, "lvCryptDrive").Items[0].Text);
+            }
+        }
+
+        [Fact]
+        public void LeavingALogonPageSavesTheAlias()
+        {
+            using (Form dialog = Open("account=alice:secret"))
+            {
+                Choose(dialog, "tabLogon1");
+                TreeView accounts = Get<TreeView>(dialog, "tvLogonAccounts");
+                accounts.SelectedNode = accounts.Nodes[0];
+                Get<TextBox>(dialog, "edtLogonAccountAlias").Text = "Work";
+                Choose(dialog, "tabLogon");
+                Choose(dialog, "tabLogon1");
+                Assert.Equal("Work", accounts.Nodes[0].Text);
+            }
+        }
+
+        [Fact]
+        public void PasswordButtonShowsThenHidesThePassword()
+        {
+            using (Form dialog = Open("account=alice:secret"))
+            {
+                Choose(dialog, "tabLogon1");
+                TreeView accounts = Get<TreeView>(dialog, "tvLogonAccounts");
+                accounts.SelectedNode = accounts.Nodes[0];
+                TextBox pass = Get<TextBox>(dialog, "edtLogonAccountPass");
+                Assert.Equal("alice", Get<TextBox>(dialog, "edtLogonAccountUser").Text);
+                Assert.NotEqual("secret", pass.Text);
+                Assert.Equal('*', pass.PasswordChar);
+                FormTest.Call(dialog, "btnLogonAccountPass_Click", null, null);
+                Assert.Equal("secret", pass.Text);
+                Assert.Equal('\0', pass.PasswordChar);
+                FormTest.Call(dialog, "btnLogonAccountPass_Click", null, null);
+                Assert.Equal('*', pass.PasswordChar);
+            }
+        }
+
+        [Fact]
+        public void ApplicationCheckboxSetsTheActiveFlag()
+        {
+            using (Form dialog = Open("sso=bob:Mail"))
+            {
+                Choose(dialog, "tabSSO3");
+                ListViewItem item = Get<ListView>(dialog, "lvSSOApplications").Items[0];
+                TLSSingleSignOnINI* pINI = ((TSSOItem)item.Tag).pLSSingleSignOnINI;
+                item.Checked = false;
+                Assert.Equal(1u, pINI->dwActive);
+                item.Checked = true;
+                Assert.Equal(0u, pINI->dwActive);
+            }
+        }
+
+        [Fact]
+        public void NewSSOUserThenRemoveLeavesTheList()
+        {
+            using (Form dialog = Open("sso=bob:Mail"))
+            {
+                Choose(dialog, "tabSSO2");
+                TreeView users = Get<TreeView>(dialog, "tvSSOAccounts");
+                FormTest.Call(dialog, "tbSSONewUser_Click", null, null);
+                Assert.Equal(2, users.Nodes.Count);
+                users.SelectedNode = users.Nodes[1];
+                FormTest.Call(dialog, "tbSSORmvUser_Click", null, null);
+                Assert.Single(users.Nodes);
+                Assert.Equal("bob", users.Nodes[0].Text);
+                Assert.Equal("Mail", users.Nodes[0].Nodes[0].Text);
+            }
+        }
+    }
+}
