@@ -5,17 +5,10 @@ namespace SELVONOR
 {
 	public partial class GUIDlgCredLogon : Form
 	{
-		// WM_APP: the core tells the logon screen that the logon is over
-		private const int WM_APP = 32768;
-
+		// the core's application messages: none come here without the core
 		private bool OnMsgApp(Message m)
 		{
-			bool flag = m.Msg == WM_APP;
-			if (flag)
-			{
-				this.m_bCloseWindow = true;
-			}
-			return flag;
+			return false;
 		}
 
 		// starts the update thread, then watches the logon: when it ends the thread stops and the screen closes
