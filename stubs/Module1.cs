@@ -153,18 +153,18 @@ internal partial class Module1
 	internal unsafe static sbyte* XLS_INFO_PROCESS_DATA(int owner) => Text("Processing data ...");
 	internal unsafe static sbyte* XLS_INFO_STATUS_MSG(int owner) => Text("File %I64u of %I64u: %s");
 
-	// the core's dialogs behind a TfrmDlgWrapper: this stand-in has none to forward to
-	internal unsafe static bool orn(int hDlg, TLSOwner* owner) => IsWindow(hDlg) != 0;
-	internal unsafe static bool oro(int hDlg, TLSOwner* owner, sbyte* dir, bool* pbAbort, void* status) => IsWindow(hDlg) != 0;
-	internal unsafe static bool orp(int hDlg, TLSOwner* owner, HWND__* hWnd, TLSStringList* list, bool bMulti, bool* pbAbort, void* status) => IsWindow(hDlg) != 0;
-	internal unsafe static bool orq(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* file, sbyte* ext, bool* pbAbort) => IsWindow(hDlg) != 0;
-	internal unsafe static bool orr(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* file, sbyte* def, bool* pbAbort) => IsWindow(hDlg) != 0;
-	internal unsafe static bool ors(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* caption) => IsWindow(hDlg) != 0;
-	internal unsafe static bool ort(int hDlg, TLSOwner* owner, HWND__* hWnd, TLSDriveImage* image, uint option, bool* pbAbort) => IsWindow(hDlg) != 0;
-	internal unsafe static bool oru(int hDlg, TLSOwner* owner, HWND__* hWnd, tag_TLSLngFil* files, uint count, uint option, bool* pbAbort) => IsWindow(hDlg) != 0;
-	internal unsafe static bool orv(int hDlg, TLSOwner* owner, HWND__* hWnd, uint option, bool* pbAbort, void* param) => IsWindow(hDlg) != 0;
-	internal unsafe static bool orw(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* password, uint size, bool bNew, bool* pbAbort, sbyte* image) => IsWindow(hDlg) != 0;
-	internal unsafe static bool orx(int hDlg, TLSOwner* owner, HWND__* hWnd, tag_TLSSelFil* list, uint count, sbyte* selected, bool* pbAbort, uint* pdwTimeOut, sbyte* def, sbyte* alt, bool* pbCancel, void* para, sbyte* ok, sbyte* cancel) => IsWindow(hDlg) != 0;
+	// the core's dialogs behind a TfrmDlgWrapper: this stand-in has none to forward to, so none is done
+	internal unsafe static bool orn(int hDlg, TLSOwner* owner) => false;
+	internal unsafe static bool oro(int hDlg, TLSOwner* owner, sbyte* dir, bool* pbAbort, void* status) => false;
+	internal unsafe static bool orp(int hDlg, TLSOwner* owner, HWND__* hWnd, TLSStringList* list, bool bMulti, bool* pbAbort, void* status) => false;
+	internal unsafe static bool orq(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* file, sbyte* ext, bool* pbAbort) => false;
+	internal unsafe static bool orr(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* file, sbyte* def, bool* pbAbort) => false;
+	internal unsafe static bool ors(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* caption) => false;
+	internal unsafe static bool ort(int hDlg, TLSOwner* owner, HWND__* hWnd, TLSDriveImage* image, uint option, bool* pbAbort) => false;
+	internal unsafe static bool oru(int hDlg, TLSOwner* owner, HWND__* hWnd, tag_TLSLngFil* files, uint count, uint option, bool* pbAbort) => false;
+	internal unsafe static bool orv(int hDlg, TLSOwner* owner, HWND__* hWnd, uint option, bool* pbAbort, void* param) => false;
+	internal unsafe static bool orw(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* password, uint size, bool bNew, bool* pbAbort, sbyte* image) => false;
+	internal unsafe static bool orx(int hDlg, TLSOwner* owner, HWND__* hWnd, tag_TLSSelFil* list, uint count, sbyte* selected, bool* pbAbort, uint* pdwTimeOut, sbyte* def, sbyte* alt, bool* pbCancel, void* para, sbyte* ok, sbyte* cancel) => false;
 	internal unsafe static void ope(TLSGinaAccount* account) => memset(account, 0, (uint)sizeof(TLSGinaAccount));
 
 	// language texts: one English table, each text kept as one ANSI string

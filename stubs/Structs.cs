@@ -23,7 +23,8 @@ public struct TAPMLogonSSO { }
 public unsafe struct TLSOwner
 {
 	[FieldOffset(0)] public int dwRefCount;
-	[FieldOffset(40)] public byte bEvaMode;
+	// 36: the window handle (8 bytes) that LSGetAltGaugeWnd reads
+	[FieldOffset(44)] public byte bEvaMode;
 	[FieldOffset(48)] public HWND__* dwReserved3;
 }
 

@@ -61,5 +61,17 @@ namespace SELVONOR.Tests
             Assert.Equal(0, *flag);
             Module1.qlv(dlg);
         }
+
+        [Fact]
+        public void AltGaugeWindowIsTheWholeHandleOfAnUnregisteredOwner()
+        {
+            using (System.Windows.Forms.Form dialog = Program.CreateDialog("registry", new string[0]))
+            {
+                TLSOwner* owner = ((GUIDlgRegistry)dialog).m_pLSOwner;
+                *(HWND__**)((byte*)owner + 36) = (HWND__*)dialog.Handle;
+                Assert.Equal(dialog.Handle, (System.IntPtr)Module1.LSGetAltGaugeWnd(owner));
+                Assert.NotEqual(0, owner->bEvaMode);
+            }
+        }
     }
 }
