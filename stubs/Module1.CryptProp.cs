@@ -1,7 +1,7 @@
 // Stand-in: the native core's functions that only the crypto settings window (GUIDlgCryptProp) calls.
 // The core's data (crypt drives, shares, logon accounts, SSO users and applications) is kept in memory,
-// handed in by the start (InitCryptProp). This machine has no crypt-drive driver, desktop, smart card,
-// SSO card or pending reboot; the shared drive plug-in is a setting kept here.
+// handed in by the start (InitCryptProp). This machine has no crypt-drive driver, desktop, smart card
+// or SSO card; the shared drive plug-in is a setting kept here, whose change asks for a reboot.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -95,6 +95,8 @@ internal partial class Module1
 	internal unsafe static bool qcj(TLSGUIProp* prop, bool bInstall, bool bAsk)
 	{
 		sharedDrivePlugIn = bInstall;
+		// the Explorer plug-in changes after a restart: a reboot is pending
+		prop->bit3 = 1;
 		return true;
 	}
 	internal unsafe static void qci(TLSGUIProp* prop, ListView lv) => DoList(lv, shares);
@@ -116,6 +118,13 @@ internal partial class Module1
 		StrSet(prop->aDomain, Environment.MachineName);
 		StrSet(prop->aPath, Str(file));
 		StrSet(prop->aVersion, Str(prop->aTmplAccount.aCertRecCryptAlg));
+		return true;
+	}
+	// writes an account's properties back to its file, where pka reads them
+	internal unsafe static bool SaveLogonAccountProp(TLSOwner* owner, sbyte* file, TLSLogonAccountProp* prop)
+	{
+		if (!logonFiles.ContainsKey(Str(file))) return false;
+		logonFiles[Str(file)] = new[] { Str(prop->aUser), Str(prop->aPassword) };
 		return true;
 	}
 	internal unsafe static bool oyk(TLSGUIProp* prop, TreeView tv, bool bCard, bool bAsk) =>

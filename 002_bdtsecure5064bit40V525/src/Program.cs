@@ -23,6 +23,9 @@ namespace SELVONOR
                 return 1;
             }
             Application.Run(dialog);
+            string answer = HostAnswer(dialog);
+            if (answer != null)
+                Console.WriteLine(answer);
             if (MessageFilter != null)
             {
                 Application.RemoveMessageFilter(MessageFilter);
@@ -47,6 +50,18 @@ namespace SELVONOR
                 case "credlogon": return CreateCredLogon(input);
                 default: return null;
             }
+        }
+
+        /// <summary>What the host reads back from the dialog when it has ended, as one line (null: nothing).</summary>
+        public static string HostAnswer(Form dialog)
+        {
+            if (dialog is GUIDlgCredLogon logon)
+                return logon.m_bESCPress ? "logon cancelled" : (logon.m_bShutdown || logon.m_bGlobalAbort) ? "logon aborted: shut down the computer"
+                    : logon.m_bSecureID ? "logon by SecureID" : "logon ended";
+            if (dialog is GUIDlgLogonAccounts accounts)
+                return (accounts.m_bGlobalAbort || *accounts.m_piSelIndex < 0) ? "no account chosen: cancelled"
+                    : "account " + *accounts.m_piSelIndex + " chosen: " + new string(accounts.m_pLSPostLogon[*accounts.m_piSelIndex].aAccount);
+            return null;
         }
 
         static TLSOwner* NewOwner()
@@ -74,6 +89,8 @@ namespace SELVONOR
 
         static Form CreateSchredder(string[] input)
         {
+            // input: schredder [option=<m_dwOption>] [drives=<letters>] [file...]
+            string[] files = input.Where(arg => !arg.StartsWith("option=") && !arg.StartsWith("drives=")).ToArray();
             GUIDlgSchredder dialog = new GUIDlgSchredder();
             TLSOwner* owner = NewOwner();
             dialog.m_pLSOwner = owner;
@@ -86,15 +103,18 @@ namespace SELVONOR
             dialog.m_pWorkFileList = NewList();
             dialog.m_pRemoveFileList = NewList();
             dialog.m_pDropFileList = dialog.m_pWipeFileList;
-            dialog.m_pDrives = Module1.NewStr("");
+            dialog.m_pDrives = Module1.NewStr(string.Concat(input.Where(arg => arg.StartsWith("drives=")).Select(arg => arg.Substring(7))));
             dialog.m_pWipeInfoEnv = (TLSWipeInfoEnv*)Module1.qlb((ulong)sizeof(TLSWipeInfoEnv));
             dialog.m_psbInfoWipeFile = (sbyte*)Module1.qlb(1025);
-            dialog.m_dwOption = input.Length > 0 ? 1u : 0u;
+            dialog.m_dwOption = files.Length > 0 ? 1u : 0u;
+            foreach (string arg in input)
+                if (arg.StartsWith("option="))
+                    dialog.m_dwOption = uint.Parse(arg.Substring(7));
             Initialized(dialog, dialog.LSInitializeComponent());
-            if (input.Length > 0)
+            if (files.Length > 0)
             {
                 TLSStringList* dropFiles = NewList();
-                foreach (string file in input)
+                foreach (string file in files)
                 {
                     sbyte* pFile = Module1.NewStr(file);
                     Module1.pgd(dropFiles, pFile);
@@ -112,8 +132,8 @@ namespace SELVONOR
         static Form CreateCryptProp(string[] input)
         {
             // input: cryptprop [page=<m_dwExpandOption>] [drive=<container file>] [share=<name>]
-            //   [account=<user>:<password>] [sso=<user>:<application>], each but page repeatable:
-            // the page to open at, and the core's data, handed to its stand-in, which keeps it.
+            //   [account=<user>:<password>] [sso=<user>:<application>] [autoclose], each but page repeatable:
+            // the page to open at, the core's data, handed to its stand-in, which keeps it, and whether to close once open.
             GUIDlgCryptProp dialog = new GUIDlgCryptProp();
             TLSOwner* owner = NewOwner();
             dialog.m_pLSOwner = owner;
@@ -123,6 +143,7 @@ namespace SELVONOR
             foreach (string arg in input)
                 if (arg.StartsWith("page="))
                     dialog.m_dwExpandOption = uint.Parse(arg.Substring(5));
+            dialog.m_bAutoClose = input.Contains("autoclose");
             Module1.InitCryptProp(input);
             Initialized(dialog, dialog.LSInitializeComponent());
             SELVONOR.LSMessageFilter filter = new SELVONOR.LSMessageFilter(owner, dialog);
@@ -158,6 +179,8 @@ namespace SELVONOR
 
         static Form CreateLogonAccounts(string[] input)
         {
+            // input: logonaccounts [timeout=<seconds>] <account>...
+            string[] names = input.Where(arg => !arg.StartsWith("timeout=")).ToArray();
             GUIDlgLogonAccounts dialog = new GUIDlgLogonAccounts();
             dialog.m_pLSOwner = NewOwner();
             dialog.m_pLSUserConfig = NewUserConfig();
@@ -176,24 +199,28 @@ namespace SELVONOR
             }
             string[] Accounts(GUIDlgLogonAccounts d) =>
                 Enumerable.Range(0, (int)d.m_dwLSPostLogon).Select(i => new string(d.m_pLSPostLogon[i].aAccount)).ToArray();
-            SetAccounts(dialog, input);
+            SetAccounts(dialog, names);
+            foreach (string arg in input)
+                if (arg.StartsWith("timeout="))
+                    dialog.m_dwTimeOut = uint.Parse(arg.Substring(8));
             dialog.m_piSelIndex = (int*)Module1.qlb(sizeof(int));
             *dialog.m_piSelIndex = -1;
-            dialog.m_pNetUserData = dialog;
+            // the user data is the smart-card logon screen whose card the chooser watches; no card reader
+            // here: it stands for a logon done by SecureID, which its card check accepts without a card
+            GUIDlgCredLogon logon = (GUIDlgCredLogon)CreateCredLogon(new string[0]);
+            logon.m_bSecureID = true;
+            dialog.m_pNetUserData = logon;
+            dialog.m_pNetIsCardInsert = GUIDlgCredLogon.IsCardInsert;
             dialog.m_pNetOnNewAccount = pUserData =>
             {
-                GUIDlgLogonAccounts d = (GUIDlgLogonAccounts)pUserData;
-                SetAccounts(d, Accounts(d).Concat(new[] { "Account " + (d.m_dwLSPostLogon + 1) }).ToArray());
+                SetAccounts(dialog, Accounts(dialog).Concat(new[] { "Account " + (dialog.m_dwLSPostLogon + 1) }).ToArray());
                 return true;
             };
             dialog.m_pNetOnRmvAccount = (pUserData, iIndex) =>
             {
-                GUIDlgLogonAccounts d = (GUIDlgLogonAccounts)pUserData;
-                SetAccounts(d, Accounts(d).Where((name, i) => i != iIndex).ToArray());
+                SetAccounts(dialog, Accounts(dialog).Where((name, i) => i != iIndex).ToArray());
                 return true;
             };
-            // no card reader here: a chooser without a card never sees it pulled
-            dialog.m_pNetIsCardInsert = pUserData => true;
             return Initialized(dialog, dialog.LSInitializeComponent());
         }
 

@@ -54,10 +54,20 @@ namespace SELVONOR.Tests
         {
             dialog.m_bAllowESCKey = allow;
             Show();
-            FormTest.Call(dialog, "GUIDlgCredLogon_KeyDown", dialog, new KeyEventArgs(Keys.Escape));
+            FormTest.SendKey(dialog, Keys.Escape);
             Pump(() => dialog.IsDisposed, allow ? 5000 : 500);
             Assert.Equal(allow, dialog.m_bESCPress);
             Assert.Equal(allow, dialog.IsDisposed);
+        }
+
+        [Theory]
+        [InlineData("btnCancel", "logon cancelled")]
+        [InlineData("btnShutdown", "logon aborted: shut down the computer")]
+        [InlineData("btnSecureID", "logon by SecureID")]
+        public void TheStartPrintsHowTheLogonEnded(string button, string line)
+        {
+            string output = FormTest.RunMain(form => FormTest.Get<Button>(form, button).PerformClick(), "credlogon");
+            Assert.Equal(line + Environment.NewLine, output);
         }
 
         [Fact]
@@ -78,8 +88,8 @@ namespace SELVONOR.Tests
             Console.SetOut(output);
             try
             {
-                FormTest.Call(dialog, "GUIDlgCredLogon_KeyDown", dialog, new KeyEventArgs(Keys.F10));
-                FormTest.Call(dialog, "GUIDlgCredLogon_KeyDown", dialog, new KeyEventArgs(Keys.F10));
+                FormTest.SendKey(dialog, Keys.F10);
+                FormTest.SendKey(dialog, Keys.F10);
             }
             finally { Console.SetOut(stdout); }
             Assert.Equal("open certmgr.msc" + Environment.NewLine, output.ToString());

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -67,6 +68,39 @@ namespace SELVONOR.Tests
                 FormTest.Call(dialog, "btnLogonAccountPass_Click", null, null);
                 Assert.Equal('*', pass.PasswordChar);
             }
+        }
+
+        [Fact]
+        public void EditedPasswordIsShownAgainAfterLeavingThePage()
+        {
+            using (Form dialog = Open("account=alice:secret"))
+            {
+                Choose(dialog, "tabLogon1");
+                TreeView accounts = Get<TreeView>(dialog, "tvLogonAccounts");
+                accounts.SelectedNode = accounts.Nodes[0];
+                Button show = Get<Button>(dialog, "btnLogonAccountPass");
+                show.PerformClick();
+                Get<TextBox>(dialog, "edtLogonAccountPass").Text = "changed";
+                Choose(dialog, "tabLogon");
+                Choose(dialog, "tabLogon1");
+                accounts.SelectedNode = accounts.Nodes[0];
+                show.PerformClick();
+                Assert.Equal("changed", Get<TextBox>(dialog, "edtLogonAccountPass").Text);
+            }
+        }
+
+        [Fact]
+        public void ClosingAfterSwitchingThePlugInAsksToRestart()
+        {
+            Form dialog = Open("page=8");
+            Get<Button>(dialog, "tbSharedDrivePlugInActive").PerformClick();
+            string question = null;
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != dialog).ToList().ForEach(f => { question = f.Text; f.Close(); });
+            t.Start();
+            dialog.Close();
+            t.Dispose();
+            Assert.Equal("SELVONOR", question);
         }
 
         [Fact]

@@ -9,8 +9,7 @@ namespace SELVONOR.Tests
     {
         static GUIDlgLogonAccounts Open(uint dwTimeOut = 0, bool bWriteProtected = false)
         {
-            var dialog = (GUIDlgLogonAccounts)Program.CreateDialog("logonaccounts", new[] { "alice", "bob", "carol" });
-            dialog.m_dwTimeOut = dwTimeOut;
+            var dialog = (GUIDlgLogonAccounts)Program.CreateDialog("logonaccounts", new[] { "timeout=" + dwTimeOut, "alice", "bob", "carol" });
             dialog.m_bWriteProtected = bWriteProtected;
             dialog.Show();
             Application.DoEvents();
@@ -20,18 +19,18 @@ namespace SELVONOR.Tests
         static void Choose(GUIDlgLogonAccounts dialog, int i) =>
             FormTest.Get<TreeView>(dialog, "tvLogon").SelectedNode = dialog.m_pRootNode.Nodes[i];
 
-        [Fact]
-        public void ChoosingTheSecondAccountReturnsIndex1()
+        [Theory]
+        [InlineData(true, "account 1 chosen: bob")]
+        [InlineData(false, "no account chosen: cancelled")]
+        public void TheStartPrintsTheChosenAccountOrTheCancel(bool bChoose, string line)
         {
-            using (var dialog = Open())
+            string output = FormTest.RunMain(form =>
             {
-                Assert.False(FormTest.Get<Button>(dialog, "btnOk").Enabled);
-                Choose(dialog, 1);
-                FormTest.Call(dialog, "btnOk_Click", null, null);
-                Assert.Equal(1, *dialog.m_piSelIndex);
-                Assert.False(dialog.m_bGlobalAbort);
-                Assert.False(dialog.Visible);
-            }
+                Assert.False(FormTest.Get<Button>(form, "btnOk").Enabled);
+                if (bChoose) Choose((GUIDlgLogonAccounts)form, 1);
+                FormTest.Get<Button>(form, bChoose ? "btnOk" : "btnCancel").PerformClick();
+            }, "logonaccounts", "alice", "bob", "carol");
+            Assert.Equal(line + Environment.NewLine, output);
         }
 
         [Theory]
@@ -51,12 +50,14 @@ namespace SELVONOR.Tests
         }
 
         [Fact]
-        public void PulledCardCancels()
+        public void LogonScreenWithoutCardOrSecureIDCancels()
         {
             using (var dialog = Open())
             {
-                dialog.m_pNetIsCardInsert = data => false;
-                FormTest.Call(dialog, "tmrCardInsert_Tick", null, null);
+                Assert.True(dialog.IsCardInsert());
+                ((GUIDlgCredLogon)dialog.m_pNetUserData).m_bSecureID = false;
+                for (var until = DateTime.Now.AddSeconds(2.5); dialog.Visible && DateTime.Now < until;)
+                    Application.DoEvents();
                 Assert.True(dialog.m_bGlobalAbort);
                 Assert.False(dialog.Visible);
             }

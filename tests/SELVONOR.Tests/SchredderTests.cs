@@ -12,8 +12,7 @@ namespace SELVONOR.Tests
         // started as the program starts it; shown, so that Shown runs DoStartUp
         static GUIDlgSchredder Start(uint option, params string[] files)
         {
-            GUIDlgSchredder d = (GUIDlgSchredder)Program.CreateDialog("schredder", files);
-            d.m_dwOption = option;
+            GUIDlgSchredder d = (GUIDlgSchredder)Program.CreateDialog("schredder", files.Prepend("option=" + option).ToArray());
             d.Show();
             for (int i = 0; i < 200 && Get<TabControl>(d, "tabWipe").TabPages.Count == 0; i++)
                 Application.DoEvents();

@@ -541,9 +541,14 @@ namespace SELVONOR
 			TreeNode node = tvLogonAccounts.SelectedNode;
 			TABYLogonAccountsItem aItem = (node != null) ? (TABYLogonAccountsItem)(node.Tag) : null;
 
-			// the alias is the one property that may be changed here
+			// the alias may be changed here, and the password once shown for an administrator
 			if ((aItem != null) && (aItem.bValid == true) && (aItem.pAPMLogonAccounts != null) && (edtLogonAccountAlias.Enabled == true))
 				Module1.StrSet(aItem.pAPMLogonAccounts->aTmplAccount.aAlias, edtLogonAccountAlias.Text);
+			if ((aItem != null) && (aItem.bValid == true) && (aItem.pAPMLogonAccounts != null) && (edtLogonAccountPass.Enabled == true))
+			{
+				Module1.StrSet(aItem.pAPMLogonAccounts->aLSLogonAccountProp.aPassword, edtLogonAccountPass.Text);
+				Module1.SaveLogonAccountProp(m_pLSOwner, aItem.pAPMLogonAccounts->aTmplAccount.aCertRecCryptFile, &(aItem.pAPMLogonAccounts->aLSLogonAccountProp));
+			}
 			return (pTabPage != null);
 		}
 
