@@ -64,6 +64,10 @@ namespace SELVONOR
             return null;
         }
 
+        // the value of the input "<name>=<value>" (the last one given), or null
+        static string Input(string[] input, string name) =>
+            input.LastOrDefault(arg => arg.StartsWith(name + "="))?.Substring(name.Length + 1);
+
         static TLSOwner* NewOwner()
         {
             TLSOwner* owner = (TLSOwner*)Module1.qlb((ulong)sizeof(TLSOwner));
@@ -103,13 +107,10 @@ namespace SELVONOR
             dialog.m_pWorkFileList = NewList();
             dialog.m_pRemoveFileList = NewList();
             dialog.m_pDropFileList = dialog.m_pWipeFileList;
-            dialog.m_pDrives = Module1.NewStr(string.Concat(input.Where(arg => arg.StartsWith("drives=")).Select(arg => arg.Substring(7))));
+            dialog.m_pDrives = Module1.NewStr(Input(input, "drives") ?? "");
             dialog.m_pWipeInfoEnv = (TLSWipeInfoEnv*)Module1.qlb((ulong)sizeof(TLSWipeInfoEnv));
             dialog.m_psbInfoWipeFile = (sbyte*)Module1.qlb(1025);
-            dialog.m_dwOption = files.Length > 0 ? 1u : 0u;
-            foreach (string arg in input)
-                if (arg.StartsWith("option="))
-                    dialog.m_dwOption = uint.Parse(arg.Substring(7));
+            dialog.m_dwOption = uint.Parse(Input(input, "option") ?? (files.Length > 0 ? "1" : "0"));
             Initialized(dialog, dialog.LSInitializeComponent());
             if (files.Length > 0)
             {
@@ -140,9 +141,7 @@ namespace SELVONOR
             dialog.m_pGUIProp = (TLSGUIProp*)Module1.qlb((ulong)sizeof(TLSGUIProp));
             dialog.m_bRegAccessAdm = true;
             dialog.m_bOnStartUp = true;
-            foreach (string arg in input)
-                if (arg.StartsWith("page="))
-                    dialog.m_dwExpandOption = uint.Parse(arg.Substring(5));
+            dialog.m_dwExpandOption = uint.Parse(Input(input, "page") ?? "0");
             dialog.m_bAutoClose = input.Contains("autoclose");
             Module1.InitCryptProp(input);
             Initialized(dialog, dialog.LSInitializeComponent());
@@ -200,9 +199,7 @@ namespace SELVONOR
             string[] Accounts(GUIDlgLogonAccounts d) =>
                 Enumerable.Range(0, (int)d.m_dwLSPostLogon).Select(i => new string(d.m_pLSPostLogon[i].aAccount)).ToArray();
             SetAccounts(dialog, names);
-            foreach (string arg in input)
-                if (arg.StartsWith("timeout="))
-                    dialog.m_dwTimeOut = uint.Parse(arg.Substring(8));
+            dialog.m_dwTimeOut = uint.Parse(Input(input, "timeout") ?? "0");
             dialog.m_piSelIndex = (int*)Module1.qlb(sizeof(int));
             *dialog.m_piSelIndex = -1;
             // the user data is the smart-card logon screen whose card the chooser watches; no card reader

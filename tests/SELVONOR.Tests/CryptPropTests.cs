@@ -23,6 +23,15 @@ namespace SELVONOR.Tests
             Get<TreeView>(dialog, "tvProp").SelectedNode = node;
         }
 
+        // the accounts page with its first account chosen
+        static TreeView ChooseFirstAccount(Form dialog)
+        {
+            Choose(dialog, "tabLogon1");
+            TreeView accounts = Get<TreeView>(dialog, "tvLogonAccounts");
+            accounts.SelectedNode = accounts.Nodes[0];
+            return accounts;
+        }
+
         [Fact]
         public void OpensAtThePageOfTheExpandOption()
         {
@@ -40,9 +49,7 @@ namespace SELVONOR.Tests
         {
             using (Form dialog = Open("account=alice:secret"))
             {
-                Choose(dialog, "tabLogon1");
-                TreeView accounts = Get<TreeView>(dialog, "tvLogonAccounts");
-                accounts.SelectedNode = accounts.Nodes[0];
+                TreeView accounts = ChooseFirstAccount(dialog);
                 Get<TextBox>(dialog, "edtLogonAccountAlias").Text = "Work";
                 Choose(dialog, "tabLogon");
                 Choose(dialog, "tabLogon1");
@@ -55,9 +62,7 @@ namespace SELVONOR.Tests
         {
             using (Form dialog = Open("account=alice:secret"))
             {
-                Choose(dialog, "tabLogon1");
-                TreeView accounts = Get<TreeView>(dialog, "tvLogonAccounts");
-                accounts.SelectedNode = accounts.Nodes[0];
+                ChooseFirstAccount(dialog);
                 TextBox pass = Get<TextBox>(dialog, "edtLogonAccountPass");
                 Assert.Equal("alice", Get<TextBox>(dialog, "edtLogonAccountUser").Text);
                 Assert.NotEqual("secret", pass.Text);
@@ -75,9 +80,7 @@ namespace SELVONOR.Tests
         {
             using (Form dialog = Open("account=alice:secret"))
             {
-                Choose(dialog, "tabLogon1");
-                TreeView accounts = Get<TreeView>(dialog, "tvLogonAccounts");
-                accounts.SelectedNode = accounts.Nodes[0];
+                TreeView accounts = ChooseFirstAccount(dialog);
                 Button show = Get<Button>(dialog, "btnLogonAccountPass");
                 show.PerformClick();
                 Get<TextBox>(dialog, "edtLogonAccountPass").Text = "changed";
