@@ -39,9 +39,11 @@ internal partial class Module1
 		do { dst[i] = src[i]; } while (src[i++] != 0);
 		return dst;
 	}
-	internal unsafe static void StrSet(sbyte* dst, string s)
+	// copies s as an ANSI string into dst, a field of size bytes: what does not fit is cut off
+	internal unsafe static void StrSet(sbyte* dst, string s, int size = int.MaxValue)
 	{
-		byte[] bytes = Encoding.Default.GetBytes(s ?? "");
+		for (s = s ?? ""; Encoding.Default.GetByteCount(s) >= size; ) s = s.Substring(0, s.Length - 1);
+		byte[] bytes = Encoding.Default.GetBytes(s);
 		Marshal.Copy(bytes, 0, (IntPtr)dst, bytes.Length);
 		dst[bytes.Length] = 0;
 	}
@@ -142,13 +144,15 @@ internal partial class Module1
 	internal unsafe static void pig(sbyte* path, sbyte* dir, sbyte* name, int option)
 	{
 		string p = Str(path);
-		StrSet(dir, System.IO.Path.GetDirectoryName(p) ?? "");
-		StrSet(name, System.IO.Path.GetFileName(p));
+		StrSet(dir, System.IO.Path.GetDirectoryName(p) ?? "", 511);
+		StrSet(name, System.IO.Path.GetFileName(p), 511);
 	}
 	internal unsafe static void FormatFileStr(int owner, sbyte* file, sbyte* result)
 	{
-		string s = Str(file);
-		StrSet(result, s.Length < 255 ? s : "..." + s.Substring(s.Length - 251));
+		// at most 254 bytes: the end of a longer name after "..."
+		string s = Str(file), text = s;
+		for (int i = 0; Encoding.Default.GetByteCount(text) > 254; i++) text = "..." + s.Substring(Math.Max(0, s.Length - 251) + i);
+		StrSet(result, text);
 	}
 	internal unsafe static sbyte* XLS_INFO_PROCESS_DATA(int owner) => Text("Processing data ...");
 	internal unsafe static sbyte* XLS_INFO_STATUS_MSG(int owner) => Text("File %I64u of %I64u: %s");

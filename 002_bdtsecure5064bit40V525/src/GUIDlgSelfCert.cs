@@ -7,10 +7,10 @@ namespace SELVONOR
 
     public unsafe partial class GUIDlgSelfCert : Form
     {
-        // a value in the subject: the characters that separate names are escaped
+        // a value in the subject: the characters that separate names are escaped, and a leading '#' or space and a trailing space
         private static string DoEscape(string sValue)
         {
-            return Regex.Replace(sValue, "[\\\\,+\"=;<>]", "\\$0");
+            return Regex.Replace(sValue, "^[ #]|[\\\\,+\"=;<>]| $", "\\$0");
         }
 
         private void DoErstellen()

@@ -19,6 +19,7 @@ namespace SELVONOR.Tests
 
         public void Dispose()
         {
+            dialog.m_bNotifyCloseThread = true;
             dialog.Close();
             dialog.Dispose();
             Module1.g_dwProgressStatus = 0;
@@ -55,6 +56,8 @@ namespace SELVONOR.Tests
             dialog.m_bAllowESCKey = allow;
             Show();
             FormTest.SendKey(dialog, Keys.Escape);
+            if (!allow)
+                dialog.Close();
             Pump(() => dialog.IsDisposed, allow ? 5000 : 500);
             Assert.Equal(allow, dialog.m_bESCPress);
             Assert.Equal(allow, dialog.IsDisposed);
@@ -64,9 +67,15 @@ namespace SELVONOR.Tests
         [InlineData("btnCancel", "logon cancelled")]
         [InlineData("btnShutdown", "logon aborted: shut down the computer")]
         [InlineData("btnSecureID", "logon by SecureID")]
+        [InlineData(null, "logon cancelled")]
         public void TheStartPrintsHowTheLogonEnded(string button, string line)
         {
-            string output = FormTest.RunMain(form => FormTest.Get<Button>(form, button).PerformClick(), "credlogon");
+            // no button: the user closes the window
+            string output = FormTest.RunMain(form =>
+            {
+                if (button == null) form.Close();
+                else FormTest.Get<Button>(form, button).PerformClick();
+            }, "credlogon");
             Assert.Equal(line + Environment.NewLine, output);
         }
 

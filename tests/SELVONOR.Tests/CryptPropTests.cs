@@ -45,15 +45,21 @@ namespace SELVONOR.Tests
         }
 
         [Fact]
-        public void LeavingALogonPageSavesTheAlias()
+        public void LeavingALogonPageOrAccountSavesTheAlias()
         {
-            using (Form dialog = Open("account=alice:secret"))
+            using (Form dialog = Open("account=alice:secret", "account=bob:pw"))
             {
                 TreeView accounts = ChooseFirstAccount(dialog);
                 Get<TextBox>(dialog, "edtLogonAccountAlias").Text = "Work";
                 Choose(dialog, "tabLogon");
                 Choose(dialog, "tabLogon1");
                 Assert.Equal("Work", accounts.Nodes[0].Text);
+                accounts.SelectedNode = accounts.Nodes[0];
+                Get<TextBox>(dialog, "edtLogonAccountAlias").Text = "Home";
+                accounts.SelectedNode = accounts.Nodes[1];
+                Choose(dialog, "tabLogon");
+                Choose(dialog, "tabLogon1");
+                Assert.Equal(new[] { "Home", "bob" }, accounts.Nodes.Cast<TreeNode>().Select(n => n.Text));
             }
         }
 
@@ -135,6 +141,33 @@ namespace SELVONOR.Tests
                 Assert.Single(users.Nodes);
                 Assert.Equal("bob", users.Nodes[0].Text);
                 Assert.Equal("Mail", users.Nodes[0].Nodes[0].Text);
+                // Del on an application removes it
+                users.SelectedNode = users.Nodes[0].Nodes[0];
+                users.Focus();
+                FormTest.SendKey(dialog, Keys.Delete);
+                Assert.Empty(users.Nodes[0].Nodes);
+            }
+        }
+
+        [Fact]
+        public void NameBoxRenamesTheChosenApplicationOnly()
+        {
+            using (Form dialog = Open("sso=bob:Mail", "sso=bob:Web"))
+            {
+                Choose(dialog, "tabSSO3");
+                ListView apps = Get<ListView>(dialog, "lvSSOApplications");
+                TextBox name = Get<TextBox>(dialog, "edtSSOApplication");
+                apps.Items[0].Selected = true;
+                name.Focus();
+                name.Text = "Mail2";
+                apps.Focus();
+                apps.Items[1].Selected = true;
+                Assert.Equal("Web", name.Text);
+                name.Focus();
+                apps.Focus();
+                Choose(dialog, "tabSSO2");
+                Choose(dialog, "tabSSO3");
+                Assert.Equal(new[] { "Mail2", "Web" }, apps.Items.Cast<ListViewItem>().Select(i => i.Text));
             }
         }
     }

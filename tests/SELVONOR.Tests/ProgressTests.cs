@@ -23,6 +23,10 @@ namespace SELVONOR.Tests
             Module1.SetProgressStatus(dlg, null, Module1.NewStr("/tmp/dir/secret.txt"), null, 3, 200, 10, 100);
             Assert.Equal("File 3 of 200: secret.txt", Status(dlg));
             Assert.Equal("/tmp/dir/secret.txt", Module1.Str((sbyte*)dlg + 2252));
+            // a long name with umlauts: its end, in the 256 bytes of the field
+            Module1.SetProgressStatus(dlg, null, Module1.NewStr("/tmp/" + new string('ä', 150) + "/secret.txt"), null, 4, 200, 10, 100);
+            Assert.StartsWith("...", Module1.Str((sbyte*)dlg + 2252));
+            Assert.EndsWith("ä/secret.txt", Module1.Str((sbyte*)dlg + 2252));
             Module1.SetProgressStatus(dlg, Module1.NewStr("Wiping"), null, null, 0, 0, 0, 0);
             Assert.Equal("Wiping", Status(dlg));
             Module1.SetProgressStatus(dlg, null, null, null, 0, 0, 0, 0);

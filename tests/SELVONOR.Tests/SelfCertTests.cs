@@ -24,7 +24,7 @@ namespace SELVONOR.Tests
             {
                 FormTest.Get<TextBox>(dialog, "edtZertifikatsinhaber").Text = "Müller, Erika";
                 FormTest.Get<TextBox>(dialog, "edtEMailadresse").Text = "erika@example.com";
-                FormTest.Get<TextBox>(dialog, "edtOrganisation").Text = "Muster GmbH";
+                FormTest.Get<TextBox>(dialog, "edtOrganisation").Text = "#1 Muster GmbH";
                 FormTest.Get<ComboBox>(dialog, "cmbCountry").SelectedItem = "DE";
                 FormTest.Get<TextBox>(dialog, "edtSerialNumber").Text = "4660";
                 FormTest.Get<TextBox>(dialog, "edtValidDays").Text = "30";
@@ -45,7 +45,7 @@ namespace SELVONOR.Tests
             X509Certificate2 cert = new X509Certificate2(file);
             File.Delete(file);
             Assert.Equal("Müller, Erika", cert.GetNameInfo(X509NameType.SimpleName, false));
-            Assert.Contains("O=Muster GmbH", cert.Subject);
+            Assert.Contains("O=#1 Muster GmbH", cert.Subject);
             Assert.Contains("C=DE", cert.Subject);
             Assert.Equal(cert.Subject, cert.Issuer);
             Assert.Equal(4660u, Convert.ToUInt32(cert.SerialNumber, 16));

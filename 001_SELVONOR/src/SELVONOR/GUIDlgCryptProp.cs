@@ -327,7 +327,8 @@ namespace SELVONOR
 				pChar = (sbyte*)(void*)Marshal.StringToHGlobalAnsi(edtSSOApplication.Text.ToString());
 				if ((pChar != null) && (*pChar != 0x00))
 				{
-					Module1.strcpy(pINI->aLSSingleSignOnAccount.aApplication, pChar);
+					Module1.StrSet(pINI->aLSSingleSignOnAccount.aApplication, edtSSOApplication.Text, 257);
+					Module1.oxd(m_pGUIProp, lvSSOApplications).Text = new string(pINI->aLSSingleSignOnAccount.aApplication);
 				}
 				Marshal.FreeHGlobal((IntPtr)pChar);
 				pChar = null;

@@ -269,6 +269,7 @@ namespace SELVONOR
 			tvLogonAccounts = new TreeView();
 			tvLogonAccounts.Dock = DockStyle.Fill;
 			tvLogonAccounts.HideSelection = false;
+			tvLogonAccounts.BeforeSelect += (s, e) => DoSaveTabLogon(tabLogon1);
 			tvLogonAccounts.AfterSelect += tvLogonAccounts_AfterSelect;
 			tvLogonAccounts.KeyDown += tvLogonAccounts_KeyDown;
 			tabLogon1.Controls.Add(tvLogonAccounts);
@@ -308,6 +309,12 @@ namespace SELVONOR
 			tvSSOAccounts.Dock = DockStyle.Fill;
 			tvSSOAccounts.HideSelection = false;
 			tvSSOAccounts.KeyDown += tvSSOAccounts_KeyDown;
+			// what can be removed follows the chosen node: a user (no tag) or one of its applications
+			tvSSOAccounts.AfterSelect += (s, e) =>
+			{
+				tbSSORmvUser.Enabled = tbSSONewUser.Enabled && (e.Node != null) && (e.Node.Tag == null);
+				tbSSORmvApplication.Enabled = tbSSONewUser.Enabled && (e.Node?.Tag != null);
+			};
 			tabSSO2.Controls.Add(tvSSOAccounts);
 			btnSSOAddAsAdmin = DoNewButton(tabSSO2, "Run as administrator", null);
 			toolStripSSO2 = DoNewToolStrip(tabSSO2);
@@ -320,6 +327,8 @@ namespace SELVONOR
 			lvSSOApplications.CheckBoxes = true;
 			lvSSOApplications.ItemChecked += lvSSOApplications_ItemChecked;
 			lvSSOApplications.KeyDown += lvSSOApplications_KeyDown;
+			lvSSOApplications.SelectedIndexChanged += (s, e) =>
+				edtSSOApplication.Text = (lvSSOApplications.SelectedItems.Count > 0) ? lvSSOApplications.SelectedItems[0].Text : "";
 			edtSSOApplication = DoNewEdit(tabSSO3, "Name of the chosen application");
 			edtSSOApplication.MaxLength = 256;
 			edtSSOApplication.Parent.Dock = DockStyle.Bottom;
@@ -543,10 +552,10 @@ namespace SELVONOR
 
 			// the alias may be changed here, and the password once shown for an administrator
 			if ((aItem != null) && (aItem.bValid == true) && (aItem.pAPMLogonAccounts != null) && (edtLogonAccountAlias.Enabled == true))
-				Module1.StrSet(aItem.pAPMLogonAccounts->aTmplAccount.aAlias, edtLogonAccountAlias.Text);
+				Module1.StrSet(aItem.pAPMLogonAccounts->aTmplAccount.aAlias, edtLogonAccountAlias.Text, 65);
 			if ((aItem != null) && (aItem.bValid == true) && (aItem.pAPMLogonAccounts != null) && (edtLogonAccountPass.Enabled == true))
 			{
-				Module1.StrSet(aItem.pAPMLogonAccounts->aLSLogonAccountProp.aPassword, edtLogonAccountPass.Text);
+				Module1.StrSet(aItem.pAPMLogonAccounts->aLSLogonAccountProp.aPassword, edtLogonAccountPass.Text, 513);
 				Module1.SaveLogonAccountProp(m_pLSOwner, aItem.pAPMLogonAccounts->aTmplAccount.aCertRecCryptFile, &(aItem.pAPMLogonAccounts->aLSLogonAccountProp));
 			}
 			return (pTabPage != null);

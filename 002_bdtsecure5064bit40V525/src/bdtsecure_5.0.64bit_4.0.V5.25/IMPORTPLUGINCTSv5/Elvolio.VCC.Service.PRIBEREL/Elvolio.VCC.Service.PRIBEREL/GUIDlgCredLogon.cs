@@ -47,6 +47,14 @@ namespace SELVONOR
 
 		private void GUIDlgCredLogon_FormClosing(object sender, FormClosingEventArgs e)
 		{
+			// the user closing the window (Alt+F4) is the ESC key: it cancels the logon, where ESC may
+			if (e.CloseReason == CloseReason.UserClosing && !this.m_bNotifyCloseThread)
+			{
+				e.Cancel = !this.m_bAllowESCKey;
+				this.m_bESCPress = this.m_bAllowESCKey;
+				if (e.Cancel)
+					return;
+			}
 			this.tmrStartUp.Enabled = false;
 			this.tmrScrSaver.Enabled = false;
 			this.m_bNotifyCloseThread = true;
