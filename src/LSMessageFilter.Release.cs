@@ -4,28 +4,28 @@ using System.Windows.Forms;
 
 public partial class LSMessageFilter : IMessageFilter, IDisposable
 {
-	private unsafe void ruv()
+	private unsafe void ReleaseMembers()
 	{
 		bool flag = this.m_pDropStringList != null;
 		if (flag)
 		{
-			Module1.qkx(this.m_pDropStringList);
+			LSAPI.LSStringList_Release(this.m_pDropStringList);
 		}
 		this.m_pDropStringList = null;
 		bool flag2 = this.m_pLSOwner != null;
 		if (flag2)
 		{
-			Module1.qld(this.m_pLSOwner);
+			LSAPI.LSOwner_Release(this.m_pLSOwner);
 		}
 		this.m_pLSOwner = null;
 	}
 
-	protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
-		bool flag = A_0;
+		bool flag = disposing;
 		if (flag)
 		{
-			this.ruv();
+			this.ReleaseMembers();
 		}
 	}
 

@@ -8,7 +8,7 @@ public partial class LSMessageFilter : IMessageFilter, IDisposable
 		this.m_pLSOwner = pLSOwner;
 		if (this.m_pLSOwner != null)
 		{
-			Module1.qlc(this.m_pLSOwner);
+			LSAPI.LSOwner_AddRef(this.m_pLSOwner);
 		}
 		this.FOwner = aOwner;
 	}

@@ -3,11 +3,11 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 
-internal partial class Module1
+internal partial class LSAPI
 {
 	internal unsafe static sbyte* strrchr(sbyte* _String, int _Ch)
 	{
-		sbyte* ptr = qdf(_String, _Ch);
+		sbyte* ptr = StrRChr(_String, _Ch);
 		return ptr;
 	}
 
@@ -305,7 +305,7 @@ internal partial class Module1
 				*((sbyte*)dlg + 2764) = 0;
 			}
 			Application.DoEvents();
-			pii(0, 0u, 0u);
+			ProcessMessages(null, 0u, 0u);
 			result = flag;
 		}
 		return result;
@@ -333,7 +333,7 @@ internal partial class Module1
 		if (flag)
 		{
 			Application.DoEvents();
-			pii(0, 0u, 0u);
+			ProcessMessages(null, 0u, 0u);
 		}
 		return result;
 	}
@@ -383,7 +383,7 @@ internal partial class Module1
 			{
 				if (pcSrcFile != null && *pcSrcFile != 0)
 				{
-					pig(pcSrcFile, (sbyte*)((nint)dlg + 5379), (sbyte*)((nint)dlg + 4868), 0);
+					SplitPath(pcSrcFile, (sbyte*)((nint)dlg + 5379), (sbyte*)((nint)dlg + 4868), 0);
 					sprintf((sbyte*)((nint)dlg + 1227), XLS_INFO_STATUS_MSG(*(int*)((nint)dlg + 7164)), dwDateiNr, dwDateiAnz, (sbyte*)((nint)dlg + 4868));
 					FormatFileStr(*(int*)((nint)dlg + 7164), pcSrcFile, (sbyte*)((nint)dlg + 2252));
 				}
@@ -457,7 +457,7 @@ internal partial class Module1
 
 	internal unsafe static tag_TLSLogonAccountPropInt* InitLogonAccountPropInt(tag_TLSLogonAccountPropInt* prop)
 	{
-		ope((TLSGinaAccount*)((nint)prop + 1700));
+		InitGinaAccount((TLSGinaAccount*)((nint)prop + 1700));
 		return prop;
 	}
 
@@ -547,7 +547,7 @@ internal partial class Module1
 		bool result = false;
 		if (*(int*)((nint)wrapper + 4) != 0)
 		{
-			result = orn(*(int*)((nint)wrapper + 4), pLSOwner);
+			result = DlgWrapper_SetOwner(*(int*)((nint)wrapper + 4), pLSOwner);
 		}
 		return result;
 	}
@@ -558,7 +558,7 @@ internal partial class Module1
 		bool result = false;
 		if (*(int*)((nint)wrapper + 4) != 0)
 		{
-			result = oro(*(int*)((nint)wrapper + 4), pLSOwner, pDirNam, pbAbort, pLSStatusHandle);
+			result = DlgWrapper_SelectDirectory(*(int*)((nint)wrapper + 4), pLSOwner, pDirNam, pbAbort, pLSStatusHandle);
 		}
 		return result;
 	}
@@ -569,7 +569,7 @@ internal partial class Module1
 		bool result = false;
 		if (*(int*)((nint)wrapper + 4) != 0)
 		{
-			result = orp(*(int*)((nint)wrapper + 4), pLSOwner, hWndOwner, pLSStringList, bMultiSelect, pbAbort, pLSStatusHandle);
+			result = DlgWrapper_SelectFiles(*(int*)((nint)wrapper + 4), pLSOwner, hWndOwner, pLSStringList, bMultiSelect, pbAbort, pLSStatusHandle);
 		}
 		return result;
 	}
@@ -580,7 +580,7 @@ internal partial class Module1
 		bool result = false;
 		if (*(int*)((nint)wrapper + 4) != 0)
 		{
-			result = orq(*(int*)((nint)wrapper + 4), pLSOwner, hWndOwner, pFileName, pDefFilExt, pbAbort);
+			result = DlgWrapper_OpenFile(*(int*)((nint)wrapper + 4), pLSOwner, hWndOwner, pFileName, pDefFilExt, pbAbort);
 		}
 		return result;
 	}
@@ -591,7 +591,7 @@ internal partial class Module1
 		bool result = false;
 		if (*(int*)((nint)wrapper + 4) != 0)
 		{
-			result = orr(*(int*)((nint)wrapper + 4), pLSOwner, hWndOwner, pFileName, pDefFil, pbAbort);
+			result = DlgWrapper_SaveFile(*(int*)((nint)wrapper + 4), pLSOwner, hWndOwner, pFileName, pDefFil, pbAbort);
 		}
 		return result;
 	}
@@ -602,7 +602,7 @@ internal partial class Module1
 		bool result = false;
 		if (*(int*)((nint)wrapper + 4) != 0)
 		{
-			result = ors(*(int*)((nint)wrapper + 4), pLSOwner, hWndOwner, pCaption);
+			result = DlgWrapper_ShowCaption(*(int*)((nint)wrapper + 4), pLSOwner, hWndOwner, pCaption);
 		}
 		return result;
 	}
@@ -613,7 +613,7 @@ internal partial class Module1
 		bool result = false;
 		if (*(int*)((nint)wrapper + 4) != 0)
 		{
-			result = ort(*(int*)((nint)wrapper + 4), pLSOwner, hWndOwner, pLSDriveImage, dwOption, pbAbort);
+			result = DlgWrapper_DriveImage(*(int*)((nint)wrapper + 4), pLSOwner, hWndOwner, pLSDriveImage, dwOption, pbAbort);
 		}
 		return result;
 	}
@@ -624,7 +624,7 @@ internal partial class Module1
 		bool result = false;
 		if (*(int*)((nint)wrapper + 4) != 0)
 		{
-			result = oru(*(int*)((nint)wrapper + 4), pLSOwner, hWndOwner, pSelFiles, dwSelFiles, dwOption, pbAbort);
+			result = DlgWrapper_SelectedFiles(*(int*)((nint)wrapper + 4), pLSOwner, hWndOwner, pSelFiles, dwSelFiles, dwOption, pbAbort);
 		}
 		return result;
 	}
@@ -635,7 +635,7 @@ internal partial class Module1
 		bool result = false;
 		if (*(int*)((nint)wrapper + 4) != 0)
 		{
-			result = orv(*(int*)((nint)wrapper + 4), pLSOwner, hWndOwner, dwOption, pbAbort, pvParam);
+			result = DlgWrapper_Option(*(int*)((nint)wrapper + 4), pLSOwner, hWndOwner, dwOption, pbAbort, pvParam);
 		}
 		return result;
 	}
@@ -646,7 +646,7 @@ internal partial class Module1
 		bool result = false;
 		if (*(int*)((nint)wrapper + 4) != 0)
 		{
-			result = orw(*(int*)((nint)wrapper + 4), pLSOwner, hWndOwner, pPassword, dwPasswordSize, bNew, pbAbort, pImageName);
+			result = DlgWrapper_Password(*(int*)((nint)wrapper + 4), pLSOwner, hWndOwner, pPassword, dwPasswordSize, bNew, pbAbort, pImageName);
 		}
 		return result;
 	}
@@ -657,7 +657,7 @@ internal partial class Module1
 		bool result = false;
 		if (*(int*)((nint)wrapper + 4) != 0)
 		{
-			result = orx(*(int*)((nint)wrapper + 4), pLSOwner, hWndOwner, pLSInList, dwInList, pSelected, pbAbort, pdwTimeOut, pDefault, pAltInfo, pbCancel, pvPara, pOkCaption, pCancelCaption);
+			result = DlgWrapper_SelectFromList(*(int*)((nint)wrapper + 4), pLSOwner, hWndOwner, pLSInList, dwInList, pSelected, pbAbort, pdwTimeOut, pDefault, pAltInfo, pbCancel, pvPara, pOkCaption, pCancelCaption);
 		}
 		return result;
 	}

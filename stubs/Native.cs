@@ -28,5 +28,5 @@ public static unsafe class Utf8
 	public const int CHAR_SIZE = 8;
 	public const int BYTE_SIZE = 8;
 
-	public static sbyte* strcpy(sbyte* dst, sbyte* src) => Module1.strcpy(dst, src);
+	public static sbyte* strcpy(sbyte* dst, sbyte* src) => LSAPI.strcpy(dst, src);
 }

@@ -41,7 +41,7 @@ public struct TLSUserConfig
 public struct TLSGUIProp
 {
 	[FieldOffset(0)] public byte bInitialized;
-	[FieldOffset(1)] public byte bit3;
+	[FieldOffset(1)] public byte bRebootPending;
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 8)]

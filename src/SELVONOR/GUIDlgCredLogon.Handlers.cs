@@ -36,7 +36,7 @@ namespace SELVONOR
 		{
 			this.btnSecureID.Enabled = false;
 			this.m_bSecureID = true;
-			Module1.qng(50u);
+			LSAPI.Sleep(50u);
 		}
 
 		// the keys (F10, ESC) go to the form, not to a button
@@ -61,70 +61,70 @@ namespace SELVONOR
 			while (this.backgroundWorker.IsBusy)
 			{
 				Application.DoEvents();
-				Module1.qng(10u);
+				LSAPI.Sleep(10u);
 			}
 		}
 
 		private unsafe void DoCertificateMgr()
 		{
 			this.m_bOnCertMgr = true;
-			Module1.qpo(this.m_pLSOwner, Module1.Text("certmgr.msc"), false);
+			LSAPI.ShellExecute(this.m_pLSOwner, LSAPI.Text("certmgr.msc"), false);
 		}
 
-		private unsafe void ruw()
+		private unsafe void ReleaseMembers()
 		{
 			bool flag = this.m_plblInfo != null;
 			if (flag)
 			{
-				Module1.qlv(this.m_plblInfo);
+				LSAPI.FreeMem(this.m_plblInfo);
 			}
 			this.m_plblInfo = null;
 			bool flag2 = this.m_plblStart != null;
 			if (flag2)
 			{
-				Module1.qlv(this.m_plblStart);
+				LSAPI.FreeMem(this.m_plblStart);
 			}
 			this.m_plblStart = null;
 			bool flag3 = this.m_pCurReader != null;
 			if (flag3)
 			{
-				Module1.qlv(this.m_pCurReader);
+				LSAPI.FreeMem(this.m_pCurReader);
 			}
 			this.m_pCurReader = null;
 			bool flag4 = this.m_pLSScard != null;
 			if (flag4)
 			{
-				Module1.qlv(this.m_pLSScard);
+				LSAPI.FreeMem(this.m_pLSScard);
 			}
 			this.m_pLSScard = null;
 			bool flag5 = this.m_pProductID != null;
 			if (flag5)
 			{
-				Module1.qlv(this.m_pProductID);
+				LSAPI.FreeMem(this.m_pProductID);
 			}
 			this.m_pProductID = null;
 			bool flag6 = this.m_pUsrNam != null;
 			if (flag6)
 			{
-				Module1.qlv(this.m_pUsrNam);
+				LSAPI.FreeMem(this.m_pUsrNam);
 			}
 			this.m_pUsrNam = null;
 			bool flag7 = this.m_pLSOwner != null;
 			if (flag7)
 			{
-				Module1.qld(this.m_pLSOwner);
+				LSAPI.LSOwner_Release(this.m_pLSOwner);
 			}
 			this.m_pLSOwner = null;
 			bool flag8 = this.m_pLSUserConfig != null;
 			if (flag8)
 			{
-				Module1.delete(this.m_pLSUserConfig, 728);
+				LSAPI.delete(this.m_pLSUserConfig, 728);
 			}
 			this.m_pLSUserConfig = null;
 			bool flag9 = this.m_pLSSkin != null;
 			if (flag9)
 			{
-				Module1.delete(this.m_pLSSkin, 200);
+				LSAPI.delete(this.m_pLSSkin, 200);
 			}
 			this.m_pLSSkin = null;
 			bool flag10 = this.components != null;

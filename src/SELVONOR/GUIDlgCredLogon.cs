@@ -163,7 +163,7 @@ namespace SELVONOR
 				if (flag4)
 				{
 					int num;
-					if (!Module1.qve(guidlgCredLogon.m_pLSScard, guidlgCredLogon.GetCurrentReaderName(), -1L) && !guidlgCredLogon.m_bSecureID)
+					if (!LSAPI.IsCardPresent(guidlgCredLogon.m_pLSScard, guidlgCredLogon.GetCurrentReaderName(), -1L) && !guidlgCredLogon.m_bSecureID)
 					{
 						num = 0;
 					}
@@ -182,15 +182,15 @@ namespace SELVONOR
 		public unsafe bool DoLogonUpdateGUI()
 		{
 			string text = null;
-			this.btnSecureID.Visible = Module1.g_bSecureIDVisible;
-			this.btnShutdown.Visible = Module1.g_bShutdownVisible;
+			this.btnSecureID.Visible = LSAPI.g_bSecureIDVisible;
+			this.btnShutdown.Visible = LSAPI.g_bShutdownVisible;
 			text = new string(this.m_plblInfo);
 			this.lblInfo.Text = text;
 			text = null;
 			text = new string(this.m_plblStart);
 			this.lblStart.Text = text;
 			text = null;
-			uint num = Module1.g_dwProgressStatus;
+			uint num = LSAPI.g_dwProgressStatus;
 			switch (num)
 			{
 			case 1U:
@@ -250,7 +250,7 @@ namespace SELVONOR
 			while (this.m_bUpdateThreadRun && !this.m_bNotifyCloseThread)
 			{
 				this.backgroundWorker.ReportProgress(0);
-				Module1.qng(100u);
+				LSAPI.Sleep(100u);
 			}
 			this.m_bUpdateThreadRun = false;
 		}
@@ -272,9 +272,9 @@ namespace SELVONOR
 			if (visible)
 			{
 				this.TopMost = true;
-				Module1.qng(50u);
+				LSAPI.Sleep(50u);
 				IntPtr handle = this.Handle;
-				Module1.qnw(this.m_pLSOwner, (HWND__*)handle.ToPointer(), true);
+				LSAPI.SetWindowOnTop(this.m_pLSOwner, (HWND__*)handle.ToPointer(), true);
 			}
 			this.tmrStartUp.Enabled = true;
 			this.tmrScrSaver.Enabled = true;
@@ -291,28 +291,28 @@ namespace SELVONOR
 				if (isBusy)
 				{
 					this.backgroundWorker.CancelAsync();
-					Module1.qng(100u);
+					LSAPI.Sleep(100u);
 				}
 			}
 		}
 
 		private void btnShutdown_Click(object sender, EventArgs e)
 		{
-			Module1.g_bSecureIDVisible = false;
-			this.btnSecureID.Visible = Module1.g_bSecureIDVisible;
+			LSAPI.g_bSecureIDVisible = false;
+			this.btnSecureID.Visible = LSAPI.g_bSecureIDVisible;
 			this.btnShutdown.Enabled = false;
 			this.m_bShutdown = true;
 			this.m_bGlobalAbort = true;
-			Module1.qng(50u);
+			LSAPI.Sleep(50u);
 		}
 
 		private unsafe void tmrScrSaver_Tick(object sender, EventArgs e)
 		{
 			this.tmrScrSaver.Enabled = false;
-			bool flag = Module1.qqu(this.m_pLSOwner);
+			bool flag = LSAPI.IsScreenSaverWatchOff(this.m_pLSOwner);
 			if (!flag)
 			{
-				bool flag2 = Module1.qrc(this.m_pLSOwner);
+				bool flag2 = LSAPI.IsScreenSaverRunning(this.m_pLSOwner);
 				if (flag2)
 				{
 					bool flag3 = !this.m_bTopMostAfterSceenS;
@@ -329,9 +329,9 @@ namespace SELVONOR
 					{
 						bool topMost = this.TopMost;
 						this.TopMost = true;
-						Module1.qng(50u);
+						LSAPI.Sleep(50u);
 						IntPtr handle = this.Handle;
-						Module1.qnw(this.m_pLSOwner, (HWND__*)handle.ToPointer(), true);
+						LSAPI.SetWindowOnTop(this.m_pLSOwner, (HWND__*)handle.ToPointer(), true);
 						this.m_bTopMostAfterSceenS = false;
 						this.TopMost = topMost;
 					}
@@ -341,7 +341,7 @@ namespace SELVONOR
 				if (flag5)
 				{
 					this.m_dwScreenTO = 50U;
-					Module1.qrd(this.m_pLSOwner, true, 0L);
+					LSAPI.ResetScreenSaver(this.m_pLSOwner, true, 0L);
 				}
 			}
 			this.m_bFirstCall = false;
@@ -411,14 +411,14 @@ namespace SELVONOR
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			bool flag = A_0;
+			bool flag = disposing;
 			if (flag)
 			{
 				try
 				{
-					this.ruw();
+					this.ReleaseMembers();
 				}
 				finally
 				{

@@ -15,14 +15,14 @@ namespace SELVONOR
 
 			APMSaveWindowRect();
 
-			Module1.pjk(m_pLSOwner, false);
+			LSAPI.pjk(m_pLSOwner, false);
 
 			if (m_pLSOwner != null)
 				m_pLSOwner->dwReserved3 = m_hWndParent;
 
-			Module1.pkm(m_pLSOwner, (int)0, 
-				(m_pGUIProp->bit3 != 0), Module1.XLS_PROGRAM_NAME(m_pLSOwner, 0), 
-				Module1.XLS_ASK_SYSTEMREBOOT(m_pLSOwner));
+			LSAPI.AskSystemReboot(m_pLSOwner, (int)0, 
+				(m_pGUIProp->bRebootPending != 0), LSAPI.XLS_PROGRAM_NAME(m_pLSOwner, 0), 
+				LSAPI.XLS_ASK_SYSTEMREBOOT(m_pLSOwner));
 
 		}
 
@@ -47,7 +47,7 @@ namespace SELVONOR
 
 			tbLogonRmvAccount.Enabled = false;
 			tbLogonRmvCard.Enabled = false;
-			pnlLogonAccountProp.Enabled = ((bAccount==true) && (m_bRegAccessAdm == true) && (Module1.FLS_IS_CREATEOBJECT(m_pLSOwner) == true)) ? true : false;
+			pnlLogonAccountProp.Enabled = ((bAccount==true) && (m_bRegAccessAdm == true) && (LSAPI.FLS_IS_CREATEOBJECT(m_pLSOwner) == true)) ? true : false;
 
 			btnLogonAccountPass.Enabled = false;
 			edtLogonAccountUser.Enabled = false;
@@ -66,7 +66,7 @@ namespace SELVONOR
 
 			edtLogonAccountPass.PasswordChar = '*';
 			
-			sText = new string(Module1.XLS_TXT_PW_IN_PLAIN(m_pLSOwner));
+			sText = new string(LSAPI.XLS_TXT_PW_IN_PLAIN(m_pLSOwner));
 			toolTip.SetToolTip(btnLogonAccountPass, sText);
 			sText = null;
 
@@ -86,7 +86,7 @@ namespace SELVONOR
 					if ((aAccount->dwFlags & 1) != 0)
 					{
 						tbLogonRmvAccount.Enabled = false;
-						tbLogonRmvCard.Enabled = ((bAccount==true) && (m_bRegAccessAdm == true) && (Module1.FLS_IS_CREATEOBJECT(m_pLSOwner) == true)) ? true : false;
+						tbLogonRmvCard.Enabled = ((bAccount==true) && (m_bRegAccessAdm == true) && (LSAPI.FLS_IS_CREATEOBJECT(m_pLSOwner) == true)) ? true : false;
 					}
 					else if ((aAccount->dwFlags & 4) != 0)
 					{
@@ -95,21 +95,21 @@ namespace SELVONOR
 					}
 					else
 					{
-						tbLogonRmvAccount.Enabled = ((bAccount==true) && (m_bRegAccessAdm == true) && (Module1.FLS_IS_CREATEOBJECT(m_pLSOwner) == true)) ? true : false;
+						tbLogonRmvAccount.Enabled = ((bAccount==true) && (m_bRegAccessAdm == true) && (LSAPI.FLS_IS_CREATEOBJECT(m_pLSOwner) == true)) ? true : false;
 						tbLogonRmvCard.Enabled = false;
 					}
 
 					if (((aAccount->dwFlags & 2) != 0) || ((aAccount->dwFlags & 4) != 0))
 					{
-						Module1.strcpy(aAccount->aLSLogonAccountProp.aTmplAccount.aCertRecCryptAlg, aAccount->aTmplAccount.aCertRecCryptAlg);
-						Module1.strcpy(aAccount->aLSLogonAccountProp.aTmplAccount.aCert, aAccount->aTmplAccount.aCert);
-						Module1.strcpy(aAccount->aLSLogonAccountProp.aTmplAccount.aAlias, aAccount->aTmplAccount.aAlias);
+						LSAPI.strcpy(aAccount->aLSLogonAccountProp.aTmplAccount.aCertRecCryptAlg, aAccount->aTmplAccount.aCertRecCryptAlg);
+						LSAPI.strcpy(aAccount->aLSLogonAccountProp.aTmplAccount.aCert, aAccount->aTmplAccount.aCert);
+						LSAPI.strcpy(aAccount->aLSLogonAccountProp.aTmplAccount.aAlias, aAccount->aTmplAccount.aAlias);
 						btnLogonAccountPass.Enabled = false;
 						edtLogonAccountUser.Enabled = false;
-						edtLogonAccountAlias.Enabled = ((m_bRegAccessAdm == true) && (Module1.FLS_IS_CREATEOBJECT(m_pLSOwner) == true)) ? true : false;
+						edtLogonAccountAlias.Enabled = ((m_bRegAccessAdm == true) && (LSAPI.FLS_IS_CREATEOBJECT(m_pLSOwner) == true)) ? true : false;
 						edtLogonAccountPass.Enabled = false;
 						edtLogonAccountDomain.Enabled = false;
-						if (Module1.pka(m_pLSOwner, aAccount->aTmplAccount.aCertRecCryptFile, false, &(aAccount->aLSLogonAccountProp)) == true)
+						if (LSAPI.ReadLogonAccountProp(m_pLSOwner, aAccount->aTmplAccount.aCertRecCryptFile, false, &(aAccount->aLSLogonAccountProp)) == true)
 						{
 							sText = new string(aAccount->aLSLogonAccountProp.aUser);
 							edtLogonAccountUser.Text = sText;
@@ -179,7 +179,7 @@ namespace SELVONOR
 						case (char)(0x00):
 							edtLogonAccountPass.PasswordChar = '*';
 
-							sText = new string(Module1.XLS_TXT_PW_IN_PLAIN(m_pLSOwner));
+							sText = new string(LSAPI.XLS_TXT_PW_IN_PLAIN(m_pLSOwner));
 							toolTip.SetToolTip(btnLogonAccountPass, sText);
 							sText = null;
 
@@ -187,7 +187,7 @@ namespace SELVONOR
 
 						case (char)('*'):
 							bAccount = true;
-							if ((Module1.pka(m_pLSOwner, aAccount->aTmplAccount.aCertRecCryptFile, bAccount, 
+							if ((LSAPI.ReadLogonAccountProp(m_pLSOwner, aAccount->aTmplAccount.aCertRecCryptFile, bAccount, 
 												&(aAccount->aLSLogonAccountProp)) == true) &&
 								(aAccount->aLSLogonAccountProp.bPasswordValid != 0))
 							{
@@ -196,9 +196,9 @@ namespace SELVONOR
 								sText = null;
 
 								edtLogonAccountPass.PasswordChar = (char)(0x00);
-								edtLogonAccountPass.Enabled = ((m_bRegAccessAdm == true) && (Module1.FLS_IS_CREATEOBJECT(m_pLSOwner) == true)) ? true : false;
+								edtLogonAccountPass.Enabled = ((m_bRegAccessAdm == true) && (LSAPI.FLS_IS_CREATEOBJECT(m_pLSOwner) == true)) ? true : false;
 
-								sText = new string(Module1.XLS_TXT_PW_HIDE(m_pLSOwner));
+								sText = new string(LSAPI.XLS_TXT_PW_HIDE(m_pLSOwner));
 								toolTip.SetToolTip(btnLogonAccountPass, sText);
 								sText = null;
 							}
@@ -208,7 +208,7 @@ namespace SELVONOR
 						default:
 							edtLogonAccountPass.PasswordChar = (char)(0x00);
 
-							sText = new string(Module1.XLS_TXT_PW_HIDE(m_pLSOwner));
+							sText = new string(LSAPI.XLS_TXT_PW_HIDE(m_pLSOwner));
 							toolTip.SetToolTip(btnLogonAccountPass, sText);
 							sText = null;
 
@@ -237,7 +237,7 @@ namespace SELVONOR
 				{
 					tbLogonRmvAccount.Enabled = false;
 
-					if (Module1.oyk(m_pGUIProp, tvLogonAccounts, false, true) == true)
+					if (LSAPI.RemoveLogonAccount(m_pGUIProp, tvLogonAccounts, false, true) == true)
 					{
 						DoReadTabLogon(tabLogon1, false);
 					}
@@ -263,7 +263,7 @@ namespace SELVONOR
 				{
 					tbLogonRmvCard.Enabled = false;
 
-					if (Module1.oyk(m_pGUIProp, tvLogonAccounts, true, true) == true)
+					if (LSAPI.RemoveLogonAccount(m_pGUIProp, tvLogonAccounts, true, true) == true)
 					{
 						DoReadTabLogon(tabLogon1, false);
 					}
@@ -316,7 +316,7 @@ namespace SELVONOR
 			TSSOItem app = null;
 			TLSSingleSignOnINI* pINI = null;
 
-			app = (TSSOItem)(Module1.oxd(m_pGUIProp, lvSSOApplications).Tag);
+			app = (TSSOItem)(LSAPI.GetSelectedItem(m_pGUIProp, lvSSOApplications).Tag);
 			if ((app != null) && (app.bValid == true))
 			{
 				pINI = app.pLSSingleSignOnINI;
@@ -327,8 +327,8 @@ namespace SELVONOR
 				pChar = (sbyte*)(void*)Marshal.StringToHGlobalAnsi(edtSSOApplication.Text.ToString());
 				if ((pChar != null) && (*pChar != 0x00))
 				{
-					Module1.StrSet(pINI->aLSSingleSignOnAccount.aApplication, edtSSOApplication.Text, 257);
-					Module1.oxd(m_pGUIProp, lvSSOApplications).Text = new string(pINI->aLSSingleSignOnAccount.aApplication);
+					LSAPI.StrSet(pINI->aLSSingleSignOnAccount.aApplication, edtSSOApplication.Text, 257);
+					LSAPI.GetSelectedItem(m_pGUIProp, lvSSOApplications).Text = new string(pINI->aLSSingleSignOnAccount.aApplication);
 				}
 				Marshal.FreeHGlobal((IntPtr)pChar);
 				pChar = null;

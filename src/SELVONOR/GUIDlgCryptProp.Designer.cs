@@ -479,7 +479,7 @@ namespace SELVONOR
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool DoReadTabSharedDrive(TabPage pTabPage, [MarshalAs(UnmanagedType.U1)] bool bIntern)
 		{
-			bool bActive = Module1.qqk(m_pLSOwner);
+			bool bActive = LSAPI.IsSharedDrivePlugInActive(m_pLSOwner);
 
 			if (pTabPage == tabSharedDrive)
 			{
@@ -490,7 +490,7 @@ namespace SELVONOR
 			}
 			else if (pTabPage == tabSharedDrive1)
 			{
-				Module1.qci(m_pGUIProp, lvSharedDrive);
+				LSAPI.ReadShares(m_pGUIProp, lvSharedDrive);
 				bActive = ((bActive == true) && (m_bRegAccessAdm == true) && (lvSharedDrive.Items.Count > 0)) ? true : false;
 				tbSharedDriveModify.Enabled = bActive;
 				tbSharedDriveRemove.Enabled = bActive;
@@ -505,7 +505,7 @@ namespace SELVONOR
 
 			if (pTabPage == tabCryptDrive)
 			{
-				Module1.qcy(m_pGUIProp, lvCryptDrive);
+				LSAPI.ReadCryptDrives(m_pGUIProp, lvCryptDrive);
 				bChange = ((m_bRegAccessAdm == true) && (lvCryptDrive.Items.Count > 0)) ? true : false;
 				tbCryptDriveModify.Enabled = bChange;
 				tbCryptDriveRemove.Enabled = bChange;
@@ -518,10 +518,10 @@ namespace SELVONOR
 		{
 			if (pTabPage == tabLogon1)
 			{
-				Module1.oyj(m_pGUIProp, tvLogonAccounts);
+				LSAPI.ReadLogonAccounts(m_pGUIProp, tvLogonAccounts);
 				tvLogonAccounts_AfterSelect(tvLogonAccounts, null);
 			}
-			tbLogonCert.Enabled = ((m_bRegAccessAdm == true) && (Module1.FLS_IS_CREATEOBJECT(m_pLSOwner) == true)) ? true : false;
+			tbLogonCert.Enabled = ((m_bRegAccessAdm == true) && (LSAPI.FLS_IS_CREATEOBJECT(m_pLSOwner) == true)) ? true : false;
 			return (pTabPage != null);
 		}
 
@@ -538,9 +538,9 @@ namespace SELVONOR
 			edtSSOApplication.Enabled = bChange;
 
 			if (pTabPage == tabSSO2)
-				Module1.qdq(m_pGUIProp, tvSSOAccounts);
+				LSAPI.ReadSSOAccounts(m_pGUIProp, tvSSOAccounts);
 			else if (pTabPage == tabSSO3)
-				Module1.qdm(m_pGUIProp, lvSSOApplications);
+				LSAPI.ReadSSOApplications(m_pGUIProp, lvSSOApplications);
 			return (pTabPage != null);
 		}
 
@@ -552,11 +552,11 @@ namespace SELVONOR
 
 			// the alias may be changed here, and the password once shown for an administrator
 			if ((aItem != null) && (aItem.bValid == true) && (aItem.pAPMLogonAccounts != null) && (edtLogonAccountAlias.Enabled == true))
-				Module1.StrSet(aItem.pAPMLogonAccounts->aTmplAccount.aAlias, edtLogonAccountAlias.Text, 65);
+				LSAPI.StrSet(aItem.pAPMLogonAccounts->aTmplAccount.aAlias, edtLogonAccountAlias.Text, 65);
 			if ((aItem != null) && (aItem.bValid == true) && (aItem.pAPMLogonAccounts != null) && (edtLogonAccountPass.Enabled == true))
 			{
-				Module1.StrSet(aItem.pAPMLogonAccounts->aLSLogonAccountProp.aPassword, edtLogonAccountPass.Text, 513);
-				Module1.SaveLogonAccountProp(m_pLSOwner, aItem.pAPMLogonAccounts->aTmplAccount.aCertRecCryptFile, &(aItem.pAPMLogonAccounts->aLSLogonAccountProp));
+				LSAPI.StrSet(aItem.pAPMLogonAccounts->aLSLogonAccountProp.aPassword, edtLogonAccountPass.Text, 513);
+				LSAPI.SaveLogonAccountProp(m_pLSOwner, aItem.pAPMLogonAccounts->aTmplAccount.aCertRecCryptFile, &(aItem.pAPMLogonAccounts->aLSLogonAccountProp));
 			}
 			return (pTabPage != null);
 		}
@@ -574,20 +574,20 @@ namespace SELVONOR
 
 		private unsafe void APMSaveWindowRect()
 		{
-			Module1.qnv(m_pLSOwner, (WindowState == FormWindowState.Normal) ? Bounds : RestoreBounds);
+			LSAPI.SaveCryptPropRect(m_pLSOwner, (WindowState == FormWindowState.Normal) ? Bounds : RestoreBounds);
 		}
 
 		private unsafe void tbSharedDriveModify_Click(object sender, EventArgs e)
 		{
 			tbSharedDriveModify.Enabled = false;
-			Module1.qch(m_pGUIProp, lvSharedDrive, false);
+			LSAPI.ModifyShare(m_pGUIProp, lvSharedDrive, false);
 			tbSharedDriveModify.Enabled = true;
 		}
 
 		private unsafe void tbSharedDriveRemove_Click(object sender, EventArgs e)
 		{
 			tbSharedDriveRemove.Enabled = false;
-			if (Module1.qch(m_pGUIProp, lvSharedDrive, true) == true)
+			if (LSAPI.ModifyShare(m_pGUIProp, lvSharedDrive, true) == true)
 				DoReadTabSharedDrive(tabSharedDrive1, false);
 			else
 				tbSharedDriveRemove.Enabled = true;
@@ -596,14 +596,14 @@ namespace SELVONOR
 		private unsafe void tbCryptDriveModify_Click(object sender, EventArgs e)
 		{
 			tbCryptDriveModify.Enabled = false;
-			Module1.qcx(m_pGUIProp, lvCryptDrive, false);
+			LSAPI.ModifyCryptDrive(m_pGUIProp, lvCryptDrive, false);
 			tbCryptDriveModify.Enabled = true;
 		}
 
 		private unsafe void tbCryptDriveRemove_Click(object sender, EventArgs e)
 		{
 			tbCryptDriveRemove.Enabled = false;
-			if (Module1.qcx(m_pGUIProp, lvCryptDrive, true) == true)
+			if (LSAPI.ModifyCryptDrive(m_pGUIProp, lvCryptDrive, true) == true)
 				DoReadTabCryptDrive(tabCryptDrive, false);
 			else
 				tbCryptDriveRemove.Enabled = true;
@@ -613,7 +613,7 @@ namespace SELVONOR
 		{
 			tbSSOAppRmv.Enabled = false;
 			DoSetEnabled(false);
-			if (Module1.qdn(m_pGUIProp, lvSSOApplications, true) == true)
+			if (LSAPI.DeleteSSOApplication(m_pGUIProp, lvSSOApplications, true) == true)
 			{
 				DoReadTabSSO(tabSSO3, true);
 			}

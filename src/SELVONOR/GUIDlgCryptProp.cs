@@ -245,7 +245,7 @@ namespace SELVONOR
 				{
 					DoSaveTabAllgemein(pTabPage);
 				}
-				Module1.DoSetLSNotifyEvent(m_pLSOwner, 7292u, false);
+				LSAPI.DoSetLSNotifyEvent(m_pLSOwner, 7292u, false);
 			}
 			return flag;
 		}
@@ -254,11 +254,11 @@ namespace SELVONOR
 		public unsafe bool DoSaveTabManager(TabPage pTabPage)
 		{
 			bool flag = true;
-			sbyte* ptr = (sbyte*)Module1.qlb(4098uL);
+			sbyte* ptr = (sbyte*)LSAPI.AllocMem(4098uL);
 			flag = ((pTabPage != null) ? 1 : 0) != 0;
 			if (ptr != null)
 			{
-				Module1.qlv(ptr);
+				LSAPI.FreeMem(ptr);
 			}
 			ptr = null;
 			return flag;
@@ -275,12 +275,12 @@ namespace SELVONOR
 				Color backColor = tvProp.BackColor;
 				Color buttonFace = SystemColors.ButtonFace;
 				tvProp.BackColor = buttonFace;
-				Module1.qnf(null, 0u, 0u);
+				LSAPI.ProcessMessages(null, 0u, 0u);
 				Application.DoEvents();
-				m_bIsSSOAdminCard = ((m_bRegAccessAdm && Module1.qxj(m_pLSOwner, 0L, 0L, true, false, true)) ? true : false);
-				m_bIsSSOEnvWriteProtected = Module1.qxi(m_pLSOwner, 0L, 0L);
-				m_bIsSSOEnvValid = Module1.qxh(m_pLSOwner);
-				m_bIsSSOConfigFileValid = Module1.qxg(m_pLSOwner, 0L, true);
+				m_bIsSSOAdminCard = ((m_bRegAccessAdm && LSAPI.IsSSOAdminCard(m_pLSOwner, 0L, 0L, true, false, true)) ? true : false);
+				m_bIsSSOEnvWriteProtected = LSAPI.IsSSOEnvWriteProtected(m_pLSOwner, 0L, 0L);
+				m_bIsSSOEnvValid = LSAPI.IsSSOEnvValid(m_pLSOwner);
+				m_bIsSSOConfigFileValid = LSAPI.IsSSOConfigFileValid(m_pLSOwner, 0L, true);
 				if (bSetEnabled)
 				{
 					tvProp.Enabled = true;
@@ -293,22 +293,22 @@ namespace SELVONOR
 
 		private unsafe void btnFacebook_Click(object sender, EventArgs e)
 		{
-			Module1.qpo(m_pLSOwner, Module1.XLS_TXT_FACEBOOKLINK(m_pLSOwner), false);
+			LSAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_TXT_FACEBOOKLINK(m_pLSOwner), false);
 		}
 
 		private unsafe void btnTwitter_Click(object sender, EventArgs e)
 		{
-			Module1.qpo(m_pLSOwner, Module1.XLS_TXT_TWITTERLINK(m_pLSOwner), false);
+			LSAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_TXT_TWITTERLINK(m_pLSOwner), false);
 		}
 
 		private unsafe void btnSupport_Click(object sender, EventArgs e)
 		{
-			Module1.qpo(m_pLSOwner, Module1.XLS_MAIL_Support(m_pLSOwner, 0L), false);
+			LSAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_MAIL_Support(m_pLSOwner, 0L), false);
 		}
 
 		private unsafe void btnShop_Click(object sender, EventArgs e)
 		{
-			Module1.qpo(m_pLSOwner, Module1.XLS_TXT_REGISTRATIONSPAGE(m_pLSOwner, 0L), false);
+			LSAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_TXT_REGISTRATIONSPAGE(m_pLSOwner, 0L), false);
 		}
 
 		private void btnClose_Click(object sender, EventArgs e)
@@ -323,7 +323,7 @@ namespace SELVONOR
 				if (Visible)
 				{
 					TopMost = true;
-					Module1.qng(50u);
+					LSAPI.Sleep(50u);
 					TopMost = false;
 					toolStrip.Visible = true;
 					btnMinimize.Text = "0";
@@ -344,7 +344,7 @@ namespace SELVONOR
 					toolStripKeyMgmt2.Visible = true;
 					toolStripAdmin1.Visible = true;
 					toolStripAllgemein1.Visible = true;
-					tbbtnRunAsAdmin.Visible = ((!m_bRegAccessAdm && Module1.qqt(m_pLSOwner)) ? true : false);
+					tbbtnRunAsAdmin.Visible = ((!m_bRegAccessAdm && LSAPI.LSCanRunAsAdmin(m_pLSOwner)) ? true : false);
 					btnExplorerPlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
 					btnManagerPlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
 					btnSharedDrivePlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
@@ -526,7 +526,7 @@ namespace SELVONOR
 			tbSharedDrivePlugInInactive.Enabled = tbSharedDrivePlugInActive.Enabled;
 			pbSharedDriveActive.Enabled = tbSharedDrivePlugInActive.Enabled;
 			pbSharedDriveInactive.Enabled = tbSharedDrivePlugInActive.Enabled;
-			if (Module1.qcj(m_pGUIProp, !Module1.qqk(m_pLSOwner), true))
+			if (LSAPI.InstallSharedDrivePlugIn(m_pGUIProp, !LSAPI.IsSharedDrivePlugInActive(m_pLSOwner), true))
 			{
 				DoReadTabSharedDrive(tabSharedDrive, true);
 				DoReadTabSharedDrive(tabSharedDrive1, false);
@@ -586,28 +586,28 @@ namespace SELVONOR
 		private unsafe void tbCryptDriveCheck_Click(object sender, EventArgs e)
 		{
 			tbCryptDriveCheck.Enabled = false;
-			Module1.qda(m_pGUIProp, lvCryptDrive, true);
+			LSAPI.CheckCryptDrive(m_pGUIProp, lvCryptDrive, true);
 			tbCryptDriveCheck.Enabled = true;
 		}
 
 		private unsafe void tbCryptDriveShortCut_Click(object sender, EventArgs e)
 		{
 			tbCryptDriveShortCut.Enabled = false;
-			Module1.qcz(m_pGUIProp, lvCryptDrive, false, true, 0L);
+			LSAPI.CryptDriveShortCut(m_pGUIProp, lvCryptDrive, false, true, 0L);
 			tbCryptDriveShortCut.Enabled = true;
 		}
 
 		private unsafe void tbCryptDriveOpen_Click(object sender, EventArgs e)
 		{
 			tbCryptDriveOpen.Enabled = false;
-			Module1.qct(m_pGUIProp, lvCryptDrive, 0L, true);
+			LSAPI.OpenCryptDrive(m_pGUIProp, lvCryptDrive, 0L, true);
 			tbCryptDriveOpen.Enabled = true;
 		}
 
 		private unsafe void tbCryptDriveClose_Click(object sender, EventArgs e)
 		{
 			tbCryptDriveClose.Enabled = false;
-			Module1.qct(m_pGUIProp, lvCryptDrive, 0L, false);
+			LSAPI.OpenCryptDrive(m_pGUIProp, lvCryptDrive, 0L, false);
 			tbCryptDriveClose.Enabled = true;
 		}
 
@@ -680,9 +680,9 @@ namespace SELVONOR
 		private unsafe void tbLogonCert_Click(object sender, EventArgs e)
 		{
 			tbLogonCert.Enabled = false;
-			if (Module1.qde(m_pGUIProp, true, false) && !Module1.qqt(m_pLSOwner))
+			if (LSAPI.LogonCert(m_pGUIProp, true, false) && !LSAPI.LSCanRunAsAdmin(m_pLSOwner))
 			{
-				Module1.qpd(m_pLSOwner, 1u);
+				LSAPI.qpd(m_pLSOwner, 1u);
 			}
 			tbLogonCert.Enabled = true;
 		}
@@ -692,8 +692,8 @@ namespace SELVONOR
 			tbSSOReset.Enabled = false;
 			btntabSSOReset.Enabled = tbSSOReset.Enabled;
 			tbSSOReset4.Enabled = tbSSOReset.Enabled;
-			Module1.qou(m_pLSOwner, true);
-			Module1.qdk(m_pGUIProp);
+			LSAPI.ResetSSO(m_pLSOwner, true);
+			LSAPI.qdk(m_pGUIProp);
 			tbSSOReset.Enabled = true;
 			btntabSSOReset.Enabled = tbSSOReset.Enabled;
 			tbSSOReset4.Enabled = tbSSOReset.Enabled;
@@ -769,7 +769,7 @@ namespace SELVONOR
 		{
 			tbSSONewUser.Enabled = false;
 			DoSetEnabled(bEnable: false);
-			if (Module1.qdr(m_pGUIProp, tvSSOAccounts, null, true, false))
+			if (LSAPI.NewSSOUser(m_pGUIProp, tvSSOAccounts, null, true, false))
 			{
 				DoReadTabSSO(tabSSO2, true);
 			}
@@ -785,7 +785,7 @@ namespace SELVONOR
 			if (selectedNode != null)
 			{
 				TSSOAccountItem tSSOAccountItem = (TSSOAccountItem)selectedNode.Tag;
-				if (tSSOAccountItem == null && Module1.qdr(m_pGUIProp, tvSSOAccounts, null, false, false))
+				if (tSSOAccountItem == null && LSAPI.NewSSOUser(m_pGUIProp, tvSSOAccounts, null, false, false))
 				{
 					DoReadTabSSO(tabSSO2, true);
 				}
@@ -802,7 +802,7 @@ namespace SELVONOR
 			if (selectedNode != null)
 			{
 				TSSOAccountItem tSSOAccountItem = (TSSOAccountItem)selectedNode.Tag;
-				if (tSSOAccountItem == null && Module1.qds(m_pGUIProp, tvSSOAccounts, null, false))
+				if (tSSOAccountItem == null && LSAPI.RemoveSSOUser(m_pGUIProp, tvSSOAccounts, null, false))
 				{
 					DoReadTabSSO(tabSSO2, true);
 				}
@@ -822,7 +822,7 @@ namespace SELVONOR
 				if (tSSOAccountItem != null && tSSOAccountItem.bValid)
 				{
 					TAPMLogonSSO* pAPMLogonSSO = tSSOAccountItem.pAPMLogonSSO;
-					if (pAPMLogonSSO != null && Module1.qdo(m_pGUIProp, tvSSOAccounts, null, false))
+					if (pAPMLogonSSO != null && LSAPI.NewSSOApplication(m_pGUIProp, tvSSOAccounts, null, false))
 					{
 						DoReadTabSSO(tabSSO2, true);
 					}
@@ -844,7 +844,7 @@ namespace SELVONOR
 				if (tSSOAccountItem != null && tSSOAccountItem.bValid)
 				{
 					TAPMLogonSSO* pAPMLogonSSO = tSSOAccountItem.pAPMLogonSSO;
-					if (pAPMLogonSSO != null && Module1.qdp(m_pGUIProp, tvSSOAccounts, null, true))
+					if (pAPMLogonSSO != null && LSAPI.RemoveSSOApplication(m_pGUIProp, tvSSOAccounts, null, true))
 					{
 						DoReadTabSSO(tabSSO2, true);
 					}

@@ -1,4 +1,3 @@
-using APILinker = Module1;
 #region
 
 using System;
@@ -75,17 +74,17 @@ namespace SELVONOR
 
         private unsafe void DoReleaseResources()
         {
-            if (m_pProductID != null) APILinker.qlv(m_pProductID);
+            if (m_pProductID != null) LSAPI.FreeMem(m_pProductID);
             m_pProductID = null;
-            if (m_pUsrNam != null) APILinker.qlv(m_pUsrNam);
+            if (m_pUsrNam != null) LSAPI.FreeMem(m_pUsrNam);
             m_pUsrNam = null;
-            if (m_AccountID != null) APILinker.qlv(m_AccountID);
+            if (m_AccountID != null) LSAPI.FreeMem(m_AccountID);
             m_AccountID = null;
-            if (m_pLSOwner != null) APILinker.qld(m_pLSOwner);
+            if (m_pLSOwner != null) LSAPI.LSOwner_Release(m_pLSOwner);
             m_pLSOwner = null;
-            if (m_pLSUserConfig != null) APILinker.delete(m_pLSUserConfig, 728);
+            if (m_pLSUserConfig != null) LSAPI.delete(m_pLSUserConfig, 728);
             m_pLSUserConfig = null;
-            if (m_pLSSkin != null) APILinker.delete(m_pLSSkin, 200);
+            if (m_pLSSkin != null) LSAPI.delete(m_pLSSkin, 200);
             m_pLSSkin = null;
 
             components?.Dispose();

@@ -1,5 +1,3 @@
-using LibAPI = Module1;
-using LSAPI = Module1;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -55,13 +53,13 @@ namespace SELVONOR
             if (m_pProductID != null)
             {
                 // Freigeben
-                LibAPI.delete(m_pProductID);
+                LSAPI.delete(m_pProductID);
             }
             m_pProductID = null;
             if (m_pUsrNam != null)
             {
                 // Freigeben
-                LibAPI.delete(m_pUsrNam);
+                LSAPI.delete(m_pUsrNam);
             }
             m_pUsrNam = null;
             if (m_pLSOwner != null)
@@ -77,13 +75,13 @@ namespace SELVONOR
             if (m_pLSUserConfig != null)
             {
                 // Freigeben
-                LibAPI.delete(m_pLSUserConfig, 728);
+                LSAPI.delete(m_pLSUserConfig, 728);
             }
             m_pLSUserConfig = null;
             if (m_pLSSkin != null)
             {
                 // Freigeben
-                LibAPI.delete(m_pLSSkin, 200);
+                LSAPI.delete(m_pLSSkin, 200);
             }
             m_pLSSkin = null;
         }
@@ -527,29 +525,29 @@ namespace SELVONOR
         #region "Events (Clicking ...)"
         private unsafe void btnFacebook_Click(object sender, EventArgs e)
         {
-            LibAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_TXT_FACEBOOKLINK(m_pLSOwner), false);
+            LSAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_TXT_FACEBOOKLINK(m_pLSOwner), false);
         }
         private unsafe void btnTwitter_Click(object sender, EventArgs e)
         {
-            LibAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_TXT_TWITTERLINK(m_pLSOwner), false);
+            LSAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_TXT_TWITTERLINK(m_pLSOwner), false);
         }
         private unsafe void btnSupport_Click(object sender, EventArgs e)
         {
-            LibAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_MAIL_Support(m_pLSOwner, null), false);
+            LSAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_MAIL_Support(m_pLSOwner, null), false);
         }
         private unsafe void btnShop_Click(object sender, EventArgs e)
         {
-            LibAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_TXT_REGISTRATIONSPAGE(m_pLSOwner, null), false);
+            LSAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_TXT_REGISTRATIONSPAGE(m_pLSOwner, null), false);
         }
         private unsafe void btnOnlineReg_Click(object sender, EventArgs e)
         {
             if (m_bRabattDay)
             {
-                LibAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_PROGRAM_ORDER_RABATTURL(m_pLSOwner, null), false); // Starten
+                LSAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_PROGRAM_ORDER_RABATTURL(m_pLSOwner, null), false); // Starten
             }
             else
             {
-                LibAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_PROGRAM_ORDER_URL(m_pLSOwner, null), false); // Starten
+                LSAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_PROGRAM_ORDER_URL(m_pLSOwner, null), false); // Starten
             }
         }
         private void GUIDlgRegistry_Shown(object sender, EventArgs e)
@@ -557,7 +555,7 @@ namespace SELVONOR
             if (Visible)
             {
                 TopMost = true;
-                LibAPI.Sleep(50);
+                LSAPI.Sleep(50);
                 TopMost = false;
                 edtName.Focus();
             }
@@ -621,8 +619,8 @@ namespace SELVONOR
                 sbyte* p_LinkText = (sbyte*)System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(e.LinkText.ToString());
                 if (p_LinkText != null)
                 {
-                    LibAPI.ShellExecute(m_pLSOwner, p_LinkText, false); // Starten
-                    LibAPI.Sleep(100);
+                    LSAPI.ShellExecute(m_pLSOwner, p_LinkText, false); // Starten
+                    LSAPI.Sleep(100);
                 }
                 System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)p_LinkText);
                 p_LinkText = null;

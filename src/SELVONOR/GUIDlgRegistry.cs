@@ -1,5 +1,3 @@
-using LibAPI = Module1;
-using LSAPI = Module1;
 using System;
 using System.Windows.Forms;
 
@@ -58,7 +56,7 @@ namespace SELVONOR
         }
         private unsafe void linkHomepage_Click(object sender, EventArgs e)
         {
-            LibAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_PROGRAM_HOMEPAGE_URL(m_pLSOwner, null), false);
+            LSAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_PROGRAM_HOMEPAGE_URL(m_pLSOwner, null), false);
         }
     }
 }

@@ -1,4 +1,3 @@
-using LS = Module1;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -437,7 +436,7 @@ namespace SELVONOR
         public unsafe bool DoReadTabWipeTemp(TabPage pTabPage, bool bIntern) {
             if (pTabPage == tsTempDirs) {
                 lvTempDirs.BeginUpdate();
-                LS.pdj(m_pGUIProp, lvTempDirs);
+                LSAPI.ReadTempDirs(m_pGUIProp, lvTempDirs);
                 lvTempDirs.EndUpdate();
             }
 
@@ -495,8 +494,8 @@ namespace SELVONOR
 
             pLV.BeginUpdate();
             pLV.Items.Clear();
-            for (dwCounter = 0; (dwCounter < LS.pgp((Native.TLSList*)pList)); dwCounter++) {
-                pLV.Items.Add(new string(LS.pjr(pList, dwCounter)));
+            for (dwCounter = 0; (dwCounter < LSAPI.LSList_Count((Native.TLSList*)pList)); dwCounter++) {
+                pLV.Items.Add(new string(LSAPI.LSStringList_Get(pList, dwCounter)));
             }
             pLV.EndUpdate();
         }
@@ -536,11 +535,11 @@ namespace SELVONOR
             }
 
             foreach (string sFile in aFiles) {
-                psbFile = LS.NewStr(sFile);
-                if (LS.psv(pList, psbFile) == false) {
-                    LS.pgd(pList, psbFile);
+                psbFile = LSAPI.NewStr(sFile);
+                if (LSAPI.LSStringList_Exists(pList, psbFile) == false) {
+                    LSAPI.LSStringList_Add(pList, psbFile);
                 }
-                LS.pgy(psbFile);
+                LSAPI.FreeMem(psbFile);
             }
             return (DoUpdateList(pLV));
         }
@@ -550,9 +549,9 @@ namespace SELVONOR
             uint            dwCounter;
 
             foreach (ListViewItem pItem in pLV.SelectedItems) {
-                for (dwCounter = 0; (dwCounter < LS.pgp((Native.TLSList*)pList)); dwCounter++) {
-                    if (string.Equals(new string(LS.pjr(pList, dwCounter)), pItem.Text, StringComparison.OrdinalIgnoreCase)) {
-                        LS.pgf(pList, dwCounter);
+                for (dwCounter = 0; (dwCounter < LSAPI.LSList_Count((Native.TLSList*)pList)); dwCounter++) {
+                    if (string.Equals(new string(LSAPI.LSStringList_Get(pList, dwCounter)), pItem.Text, StringComparison.OrdinalIgnoreCase)) {
+                        LSAPI.LSStringList_Delete(pList, dwCounter);
                         break;
                     }
                 }
@@ -567,9 +566,9 @@ namespace SELVONOR
             if ((pItem == null) || (iIndex >= pItem.SubItems.Count)) {
                 return (false);
             }
-            psbFile = LS.NewStr(pItem.SubItems[iIndex].Text);
-            LS.pkr(m_pLSOwner, psbFile, false);
-            LS.pgy(psbFile);
+            psbFile = LSAPI.NewStr(pItem.SubItems[iIndex].Text);
+            LSAPI.ShellExecute(m_pLSOwner, psbFile, false);
+            LSAPI.FreeMem(psbFile);
             return (true);
         }
 
@@ -577,13 +576,13 @@ namespace SELVONOR
             bool      bReturn;
 
             // the core wipes the recycle bin's files at the secure level
-            bReturn = LS.pbc(m_pLSOwner, m_dwSecureLevel);
-            Utf8.strcpy(m_psbInfoWipeFile, LS.XLS_INFO_READY(m_pLSOwner));
+            bReturn = LSAPI.EmptyRecycleBin(m_pLSOwner, m_dwSecureLevel);
+            Utf8.strcpy(m_psbInfoWipeFile, LSAPI.XLS_INFO_READY(m_pLSOwner));
             lblStatusInfo.Text = new string(m_psbInfoWipeFile);
             return (bReturn);
         }
 
-        // admin rights come from the core's elevated start (plw): this machine has none, the window comes back
+        // admin rights come from the core's elevated start (LSCanRunAsAdmin): this machine has none, the window comes back
         private void btnAdminCall_Click(object sender, EventArgs e) {
             DoSetEnable(true, true);
         }

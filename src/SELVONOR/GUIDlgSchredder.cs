@@ -1,4 +1,3 @@
-using LS = Module1;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -359,12 +358,12 @@ namespace SELVONOR
                 m_bGlobalAbort = true;
             }
             if ((bReturn == true) && (m_bGlobalAbort == false)) {
-                for (dwCounter = 0; (dwCounter < LS.pgp((Native.TLSList*)pLSDropFiles)); dwCounter++) {
-                    if (LS.psv(m_pDropFileList, LS.pjr(pLSDropFiles, dwCounter)) == false) {
-                        LS.pgd(m_pDropFileList, LS.pjr(pLSDropFiles, dwCounter));
+                for (dwCounter = 0; (dwCounter < LSAPI.LSList_Count((Native.TLSList*)pLSDropFiles)); dwCounter++) {
+                    if (LSAPI.LSStringList_Exists(m_pDropFileList, LSAPI.LSStringList_Get(pLSDropFiles, dwCounter)) == false) {
+                        LSAPI.LSStringList_Add(m_pDropFileList, LSAPI.LSStringList_Get(pLSDropFiles, dwCounter));
                     }
                 }
-                if (LS.pgp((Native.TLSList*)m_pDropFileList) > 0) {
+                if (LSAPI.LSList_Count((Native.TLSList*)m_pDropFileList) > 0) {
                     m_bGlobalAbort = false;
                 }
                 else {
@@ -380,7 +379,7 @@ namespace SELVONOR
         public unsafe bool DoReadTabFromReg(TabPage pTabPage, bool bIntern) {
             bool      bReturn        = true;
 
-            if (LS.XLS_IsRegOK(m_pLSOwner, m_pProductID, true) == false) {
+            if (LSAPI.XLS_IsRegOK(m_pLSOwner, m_pProductID, true) == false) {
                 btnReg.Visible = true;
             }
             else {
@@ -389,14 +388,14 @@ namespace SELVONOR
 
             tbbtnHelp.Visible = true;
 
-            if ((m_bRegAccessAdm == false) && (LS.plw(m_pLSOwner) == true)) {
+            if ((m_bRegAccessAdm == false) && (LSAPI.LSCanRunAsAdmin(m_pLSOwner) == true)) {
                 tbbtnRunAsAdmin.Visible = true;
             }
             else {
                 tbbtnRunAsAdmin.Visible = false;
             }
 
-            if (LS.XLS_IsRegOK(m_pLSOwner, m_pProductID, true) == false) {
+            if (LSAPI.XLS_IsRegOK(m_pLSOwner, m_pProductID, true) == false) {
                 btnReg.Visible = true;
             }
             else {
@@ -433,7 +432,7 @@ namespace SELVONOR
                 m_pLastFuncNode = tvFunc.SelectedNode;
             }
 
-            Utf8.strcpy((sbyte*)m_psbInfoWipeFile, LS.XLS_INFO_READY(m_pLSOwner));
+            Utf8.strcpy((sbyte*)m_psbInfoWipeFile, LSAPI.XLS_INFO_READY(m_pLSOwner));
 
             // show we are alive
             if (bIntern == false) {
@@ -514,7 +513,7 @@ namespace SELVONOR
 
 
             bReturn = true;
-            psbBuffer = (sbyte*)LS.pge(4098);
+            psbBuffer = (sbyte*)LSAPI.AllocMem(4098);
             if (pTabPage != null) {
                 bReturn = true;
             }
@@ -531,7 +530,7 @@ namespace SELVONOR
             }
 
             if (psbBuffer != null) {
-                LS.pgy((void*)psbBuffer);
+                LSAPI.FreeMem((void*)psbBuffer);
             }
             psbBuffer = null;
 
@@ -544,7 +543,7 @@ namespace SELVONOR
 
 
             bReturn = true;
-            psbBuffer = (sbyte*)LS.pge(4098);
+            psbBuffer = (sbyte*)LSAPI.AllocMem(4098);
             if (pTabPage != null) {
                 bReturn = true;
             }
@@ -559,10 +558,10 @@ namespace SELVONOR
 
                     for (i = 0; i < lvTempDirs.Items.Count; i++) {
                         if (lvTempDirs.Items[i].Checked == true) {
-                            LS.pdk(m_pGUIProp, lvTempDirs, lvTempDirs.Items[i], false, true, false);
+                            LSAPI.SaveTempDir(m_pGUIProp, lvTempDirs, lvTempDirs.Items[i], false, true, false);
                         }
                         else {
-                            LS.pdk(m_pGUIProp, lvTempDirs, lvTempDirs.Items[i], false, false, false);
+                            LSAPI.SaveTempDir(m_pGUIProp, lvTempDirs, lvTempDirs.Items[i], false, false, false);
                         }
                     }
 
@@ -571,7 +570,7 @@ namespace SELVONOR
             }
 
             if (psbBuffer != null) {
-                LS.pgy((void*)psbBuffer);
+                LSAPI.FreeMem((void*)psbBuffer);
             }
             psbBuffer = null;
 
@@ -584,7 +583,7 @@ namespace SELVONOR
 
 
             bReturn = true;
-            psbBuffer = (sbyte*)LS.pge(4098);
+            psbBuffer = (sbyte*)LSAPI.AllocMem(4098);
             if (pTabPage != null) {
                 bReturn = true;
             }
@@ -597,7 +596,7 @@ namespace SELVONOR
             }
 
             if (psbBuffer != null) {
-                LS.pgy((void*)psbBuffer);
+                LSAPI.FreeMem((void*)psbBuffer);
             }
             psbBuffer = null;
 
@@ -607,7 +606,7 @@ namespace SELVONOR
         #region Button events
 
         private unsafe void btnAbout_Click(object sender, EventArgs e) {
-            LS.pjm(m_pLSOwner, 0, LS.XLS_PROGRAM_NAME(m_pLSOwner, 0), false);
+            LSAPI.CSLib_ShowAboutBox(m_pLSOwner, 0, LSAPI.XLS_PROGRAM_NAME(m_pLSOwner, 0), false);
         }
         private unsafe void btnUpdate_Click(object sender, EventArgs e) {
             if (m_pDropFileList == m_pWipeFileList) {
@@ -623,35 +622,35 @@ namespace SELVONOR
         }
 
         private unsafe void btnFacebook_Click(object sender, EventArgs e) {
-            LS.pkr(m_pLSOwner, LS.XLS_TXT_FACEBOOKLINK(m_pLSOwner), false);
+            LSAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_TXT_FACEBOOKLINK(m_pLSOwner), false);
         }
 
         private unsafe void btnTwitter_Click(object sender, EventArgs e) {
-            LS.pkr(m_pLSOwner, LS.XLS_TXT_TWITTERLINK(m_pLSOwner), false);
+            LSAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_TXT_TWITTERLINK(m_pLSOwner), false);
         }
         private unsafe void btnHelp_Click(object sender, EventArgs e) {
             tbbtnHelp.Enabled = false;
-            LS.pkq(m_pLSOwner, 0, 51, false);
+            LSAPI.ShowHelp(m_pLSOwner, 0, 51, false);
             tbbtnHelp.Enabled = true;
         }
         private unsafe void btnReg_Click(object sender, EventArgs e) {
-            LS.pjv(m_pLSOwner, 0, true);
+            LSAPI.ShowRegistration(m_pLSOwner, 0, true);
 
-            if (LS.XLS_IsRegOK(m_pLSOwner, m_pProductID, true) == false) {
+            if (LSAPI.XLS_IsRegOK(m_pLSOwner, m_pProductID, true) == false) {
                 btnReg.Visible = true;
             }
             else {
                 btnReg.Visible = false;
             }
 
-            if ((m_bRegAccessAdm == false) && (LS.plw(m_pLSOwner) == true)) {
+            if ((m_bRegAccessAdm == false) && (LSAPI.LSCanRunAsAdmin(m_pLSOwner) == true)) {
                 tbbtnRunAsAdmin.Visible = true;
             }
             else {
                 tbbtnRunAsAdmin.Visible = false;
             }
 
-            if (LS.XLS_IsRegOK(m_pLSOwner, m_pProductID, true) == false) {
+            if (LSAPI.XLS_IsRegOK(m_pLSOwner, m_pProductID, true) == false) {
                 btnReg.Visible = true;
             }
             else {
@@ -676,11 +675,11 @@ namespace SELVONOR
         }
 
         private unsafe void btnSupport_Click(object sender, EventArgs e) {
-            LS.pkr(m_pLSOwner, LS.XLS_MAIL_Support(m_pLSOwner, 0), false);
+            LSAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_MAIL_Support(m_pLSOwner, 0), false);
         }
 
         private unsafe void btnShop_Click(object sender, EventArgs e) {
-            LS.pkr(m_pLSOwner, LS.XLS_TXT_REGISTRATIONSPAGE(m_pLSOwner, 0), false);
+            LSAPI.ShellExecute(m_pLSOwner, LSAPI.XLS_TXT_REGISTRATIONSPAGE(m_pLSOwner, 0), false);
         }
 
         private void btnClose_Click(object sender, EventArgs e) {
@@ -710,7 +709,7 @@ namespace SELVONOR
 
         private unsafe void tbUSBInstall_Click(object sender, EventArgs e) {
             tbUSBInstall.Enabled = false;
-            if (LS.pbd(m_pGUIProp, true) == true) {
+            if (LSAPI.InstallUSBPlugIn(m_pGUIProp, true) == true) {
                 DoReadTabOverview(tsOverview, false);
             }
         }
@@ -724,7 +723,7 @@ namespace SELVONOR
 
             tmrInsertUSB.Enabled = false;
             if (bEvaMode == false) {
-                if ((bEvaMode == false) && (LS.pmr(m_pLSOwner) == true) && (LS.XLS_IsRegOK(m_pLSOwner, m_pProductID, true) == true) && (m_pLSUserConfig->bUSBPluginInstalled == (byte)Native.FALSE)) {
+                if ((bEvaMode == false) && (LSAPI.IsUSBInserted(m_pLSOwner) == true) && (LSAPI.XLS_IsRegOK(m_pLSOwner, m_pProductID, true) == true) && (m_pLSUserConfig->bUSBPluginInstalled == (byte)Native.FALSE)) {
                     tbUSBInstall.Enabled = true;
                 }
                 else {
@@ -738,7 +737,7 @@ namespace SELVONOR
 
         private unsafe void tbExtendedSettings_Click(object sender, EventArgs e) {
             tbExtendedSettings.Enabled = false;
-            if (LS.pjn(m_pLSOwner, 0, (uint)4481, (uint)4096, (uint)0, false, true) == true) {
+            if (LSAPI.ShowExtendedSettings(m_pLSOwner, 0, (uint)4481, (uint)4096, (uint)0, false, true) == true) {
                 DoReadTabOverview(tsOverview, false);
             }
             tbExtendedSettings.Enabled = true;
@@ -767,7 +766,7 @@ namespace SELVONOR
             tbWindowsTrash.Enabled = false;
 
             DoSetEnable(false, true);
-            LS.pij(250);
+            LSAPI.Sleep(250);
             DoClearRecycle(lvWipeFiles, m_pWipeFileList, m_pWorkFileList, m_pRemoveFileList);
             DoSetEnable(true, true);
 
@@ -784,47 +783,47 @@ namespace SELVONOR
                 m_pWipeInfoEnv->SecureLevel = (int)m_dwSecureLevel;
             }
 
-            LS.pkx(m_pLSOwner, m_dwSecureLevel);
+            LSAPI.SetSecureLevel(m_pLSOwner, m_dwSecureLevel);
 
             switch (m_dwSecureLevel) {
             case 0: {
-                    infoStr = new string(LS.XLS_TXT_SCHREDDERLEVEL0(m_pLSOwner));
+                    infoStr = new string(LSAPI.XLS_TXT_SCHREDDERLEVEL0(m_pLSOwner));
                     lblWipeFilesLevelInfo.Text = infoStr;
                     infoStr = null;
                 }
                 break;
             case 1: {
-                    infoStr = new string(LS.XLS_TXT_SCHREDDERLEVEL1(m_pLSOwner));
+                    infoStr = new string(LSAPI.XLS_TXT_SCHREDDERLEVEL1(m_pLSOwner));
                     lblWipeFilesLevelInfo.Text = infoStr;
                     infoStr = null;
                 }
                 break;
             case 2: {
-                    infoStr = new string(LS.XLS_TXT_SCHREDDERLEVEL2(m_pLSOwner));
+                    infoStr = new string(LSAPI.XLS_TXT_SCHREDDERLEVEL2(m_pLSOwner));
                     lblWipeFilesLevelInfo.Text = infoStr;
                     infoStr = null;
                 }
                 break;
             case 3: {
-                    infoStr = new string(LS.XLS_TXT_SCHREDDERLEVEL3(m_pLSOwner));
+                    infoStr = new string(LSAPI.XLS_TXT_SCHREDDERLEVEL3(m_pLSOwner));
                     lblWipeFilesLevelInfo.Text = infoStr;
                     infoStr = null;
                 }
                 break;
             case 4: {
-                    infoStr = new string(LS.XLS_TXT_SCHREDDERLEVEL4(m_pLSOwner));
+                    infoStr = new string(LSAPI.XLS_TXT_SCHREDDERLEVEL4(m_pLSOwner));
                     lblWipeFilesLevelInfo.Text = infoStr;
                     infoStr = null;
                 }
                 break;
             case 5: {
-                    infoStr = new string(LS.XLS_TXT_SCHREDDERLEVEL5(m_pLSOwner));
+                    infoStr = new string(LSAPI.XLS_TXT_SCHREDDERLEVEL5(m_pLSOwner));
                     lblWipeFilesLevelInfo.Text = infoStr;
                     infoStr = null;
                 }
                 break;
             default: {
-                    infoStr = new string(LS.XLS_TXT_SCHREDDERLEVEL0(m_pLSOwner));
+                    infoStr = new string(LSAPI.XLS_TXT_SCHREDDERLEVEL0(m_pLSOwner));
                     lblWipeFilesLevelInfo.Text = infoStr;
                     infoStr = null;
                 }
@@ -961,7 +960,7 @@ namespace SELVONOR
         private unsafe void lvDupeFiles_ItemChecked(object sender, ItemCheckedEventArgs e) {
             string        infoStr = null;
 
-            LS.pcj(m_pGUIProp, lvDupeFiles, true, m_FIDDupeList, m_psbInfoWipeFile, m_bReadOnlyDupeList);
+            LSAPI.GetCheckedInfo(m_pGUIProp, lvDupeFiles, true, m_FIDDupeList, m_psbInfoWipeFile, m_bReadOnlyDupeList);
 
             infoStr = new string(m_psbInfoWipeFile);
             lblStatusInfo.Text = infoStr;

@@ -459,27 +459,27 @@ namespace SELVONOR
 
         private void btnFacebook_Click(object sender, EventArgs e)
         {
-            global::Module1.qpo(this.m_pLSOwner, global::Module1.XLS_TXT_FACEBOOKLINK(this.m_pLSOwner), false);
+            global::LSAPI.ShellExecute(this.m_pLSOwner, global::LSAPI.XLS_TXT_FACEBOOKLINK(this.m_pLSOwner), false);
         }
 
         private void btnTwitter_Click(object sender, EventArgs e)
         {
-            global::Module1.qpo(this.m_pLSOwner, global::Module1.XLS_TXT_TWITTERLINK(this.m_pLSOwner), false);
+            global::LSAPI.ShellExecute(this.m_pLSOwner, global::LSAPI.XLS_TXT_TWITTERLINK(this.m_pLSOwner), false);
         }
 
         private void btnShop_Click(object sender, EventArgs e)
         {
-            global::Module1.qpo(this.m_pLSOwner, global::Module1.XLS_TXT_REGISTRATIONSPAGE(this.m_pLSOwner, null), false);
+            global::LSAPI.ShellExecute(this.m_pLSOwner, global::LSAPI.XLS_TXT_REGISTRATIONSPAGE(this.m_pLSOwner, null), false);
         }
 
         private void btnHelp_Click(object sender, EventArgs e)
         {
-            global::Module1.qpn(this.m_pLSOwner, null, 23u, false);
+            global::LSAPI.ShowHelp(this.m_pLSOwner, null, 23u, false);
         }
 
         private void btnAbout_Click(object sender, EventArgs e)
         {
-            global::Module1.qoj(this.m_pLSOwner, null, global::Module1.XLS_TXT_BZN_SELF(this.m_pLSOwner), false);
+            global::LSAPI.CSLib_ShowAboutBox(this.m_pLSOwner, null, global::LSAPI.XLS_TXT_BZN_SELF(this.m_pLSOwner), false);
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -490,7 +490,7 @@ namespace SELVONOR
         private void btnCreate_Click(object sender, EventArgs e)
         {
             this.btnCreate.Enabled = false;
-            if (global::Module1.qph(this.m_pLSOwner, null, global::Module1.XLS_CREATECERTIFICATE_WARNING(this.m_pLSOwner, null), null, null, null, null, null, null))
+            if (global::LSAPI.AskQuestion(this.m_pLSOwner, null, global::LSAPI.XLS_CREATECERTIFICATE_WARNING(this.m_pLSOwner, null), null, null, null, null, null, null))
             {
                 this.DoErstellen();
             }
@@ -499,7 +499,7 @@ namespace SELVONOR
 
         private void tbbtnSupport_Click(object sender, EventArgs e)
         {
-            global::Module1.qpo(this.m_pLSOwner, global::Module1.XLS_MAIL_Support(this.m_pLSOwner, null), false);
+            global::LSAPI.ShellExecute(this.m_pLSOwner, global::LSAPI.XLS_MAIL_Support(this.m_pLSOwner, null), false);
         }
 
         private void edtZertifikatsinhaber_KeyPress(object sender, KeyPressEventArgs e)
@@ -640,8 +640,8 @@ namespace SELVONOR
 
         private void btnNews_Click(object sender, EventArgs e)
         {
-            global::Module1.qpo(this.m_pLSOwner, global::Module1.XLS_TXT_NEWSLETTERLINK(this.m_pLSOwner), false);
-            global::Module1.qng(100u);
+            global::LSAPI.ShellExecute(this.m_pLSOwner, global::LSAPI.XLS_TXT_NEWSLETTERLINK(this.m_pLSOwner), false);
+            global::LSAPI.Sleep(100u);
         }
 
         private void toolStripTop_MouseDown(object sender, MouseEventArgs e)
@@ -683,32 +683,32 @@ namespace SELVONOR
                 {
                     if (this.m_pProductID != null)
                     {
-                        global::Module1.qlv((void*)this.m_pProductID);
+                        global::LSAPI.FreeMem((void*)this.m_pProductID);
                     }
                     this.m_pProductID = null;
                     if (this.m_pUsrNam != null)
                     {
-                        global::Module1.qlv((void*)this.m_pUsrNam);
+                        global::LSAPI.FreeMem((void*)this.m_pUsrNam);
                     }
                     this.m_pUsrNam = null;
                     if (this.m_pLSOwner != null)
                     {
-                        global::Module1.qld(this.m_pLSOwner);
+                        global::LSAPI.LSOwner_Release(this.m_pLSOwner);
                     }
                     this.m_pLSOwner = null;
                     if (this.m_pLSFile != null)
                     {
-                        global::Module1.qme(this.m_pLSFile);
+                        global::LSAPI.LSFile_Release(this.m_pLSFile);
                     }
                     this.m_pLSFile = null;
                     if (this.m_pLSUserConfig != null)
                     {
-                        global::Module1.delete((void*)this.m_pLSUserConfig, 728ul);
+                        global::LSAPI.delete((void*)this.m_pLSUserConfig, 728ul);
                     }
                     this.m_pLSUserConfig = null;
                     if (this.m_pLSSkin != null)
                     {
-                        global::Module1.delete((void*)this.m_pLSSkin, 200ul);
+                        global::LSAPI.delete((void*)this.m_pLSSkin, 200ul);
                     }
                     this.m_pLSSkin = null;
                     if (this.components != null)

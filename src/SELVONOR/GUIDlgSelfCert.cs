@@ -40,9 +40,9 @@ namespace SELVONOR
             {
                 sSubject += ", E=" + DoEscape(this.edtEMailadresse.Text);
             }
-            global::Module1.StrSet(this.m_pSubject, sSubject);
-            global::Module1.StrSet(this.m_pEmail, this.edtEMailadresse.Text);
-            global::Module1.StrSet(this.m_pAlias, this.edtAlias.Text);
+            global::LSAPI.StrSet(this.m_pSubject, sSubject);
+            global::LSAPI.StrSet(this.m_pEmail, this.edtEMailadresse.Text);
+            global::LSAPI.StrSet(this.m_pAlias, this.edtAlias.Text);
             uint.TryParse(this.edtSerialNumber.Text, out this.m_dwSerialNumber);
             uint.TryParse(this.edtValidDays.Text, out this.m_dwValidTime);
             this.m_dwRSAKeyIndex = (uint)this.cmbKeyStrong.SelectedIndex;
@@ -51,9 +51,9 @@ namespace SELVONOR
             this.saveFileDialog.Filter = "*.cer|*.cer";
             if (this.saveFileDialog.ShowDialog(this) == DialogResult.OK)
             {
-                sbyte* pFileName = global::Module1.NewStr(this.saveFileDialog.FileName);
-                global::Module1.LSCreateSelfCert(this.m_pLSOwner, this.m_pSubject, this.m_pEmail, this.m_pAlias, this.m_dwSerialNumber, this.m_dwRSAKeyIndex, this.m_dwValidTime, pFileName);
-                global::Module1.qlv((void*)pFileName);
+                sbyte* pFileName = global::LSAPI.NewStr(this.saveFileDialog.FileName);
+                global::LSAPI.LSCreateSelfCert(this.m_pLSOwner, this.m_pSubject, this.m_pEmail, this.m_pAlias, this.m_dwSerialNumber, this.m_dwRSAKeyIndex, this.m_dwValidTime, pFileName);
+                global::LSAPI.FreeMem((void*)pFileName);
             }
         }
 
@@ -62,7 +62,7 @@ namespace SELVONOR
             if (this.Visible)
             {
                 this.TopMost = true;
-                global::Module1.qng(50u);
+                global::LSAPI.Sleep(50u);
                 this.TopMost = false;
             }
             foreach (CultureInfo culture in CultureInfo.GetCultures(CultureTypes.SpecificCultures))
@@ -83,14 +83,14 @@ namespace SELVONOR
 
         private void GUIDlgSelfCert_Activated(object sender, EventArgs e)
         {
-            this.tbbtnRunAsAdmin.Visible = !this.m_bRegAccessAdm && global::Module1.qqt(this.m_pLSOwner);
+            this.tbbtnRunAsAdmin.Visible = !this.m_bRegAccessAdm && global::LSAPI.LSCanRunAsAdmin(this.m_pLSOwner);
             this.tbbtnChkUpdate.Visible = this.m_pLSOwner != null && this.m_pLSOwner->bEvaMode == 0 && this.m_bRegAccessAdm;
             this.tbsepChkUpdate.Visible = this.tbbtnChkUpdate.Visible;
         }
 
         private void btnAdminCall_Click(object sender, EventArgs e)
         {
-            if (global::Module1.LSRunAsAdmin(this.m_pLSOwner, this.m_pProductID))
+            if (global::LSAPI.LSRunAsAdmin(this.m_pLSOwner, this.m_pProductID))
             {
                 this.@Close();
             }
@@ -104,18 +104,18 @@ namespace SELVONOR
 
         private void linkAndroidShop_Click(object sender, EventArgs e)
         {
-            global::Module1.qpo(this.m_pLSOwner, global::Module1.XLS_TXT_ANDROIDSHOPLINK(this.m_pLSOwner), false);
+            global::LSAPI.ShellExecute(this.m_pLSOwner, global::LSAPI.XLS_TXT_ANDROIDSHOPLINK(this.m_pLSOwner), false);
         }
 
         private void linkHomepage_Click(object sender, EventArgs e)
         {
-            global::Module1.qpo(this.m_pLSOwner, global::Module1.XLS_PROGRAM_HOMEPAGE_URL(this.m_pLSOwner, null), false);
+            global::LSAPI.ShellExecute(this.m_pLSOwner, global::LSAPI.XLS_PROGRAM_HOMEPAGE_URL(this.m_pLSOwner, null), false);
         }
 
         private void tbbtnChkUpdate_Click(object sender, EventArgs e)
         {
             this.tbbtnChkUpdate.Enabled = false;
-            global::Module1.LSCheckForUpdate(this.m_pLSOwner, this.m_pProductID);
+            global::LSAPI.LSCheckForUpdate(this.m_pLSOwner, this.m_pProductID);
             this.tbbtnChkUpdate.Enabled = true;
         }
     }

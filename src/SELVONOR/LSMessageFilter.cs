@@ -1,23 +1,22 @@
-using GUIDlgSafe = SELVONOR.GUIDlgCryptProp;
 using System;
 using System.Windows.Forms;
 
 namespace SELVONOR {
     public class LSMessageFilter : IMessageFilter, IDisposable {
-        private GUIDlgSafe FOwner;
+        private GUIDlgCryptProp FOwner;
         private unsafe TLSOwner* m_pLSOwner;
 
-        public unsafe LSMessageFilter(TLSOwner* pLSOwner, GUIDlgSafe aOwner) {
+        public unsafe LSMessageFilter(TLSOwner* pLSOwner, GUIDlgCryptProp aOwner) {
             this.m_pLSOwner = pLSOwner;
             if ((IntPtr)(void*)this.m_pLSOwner != IntPtr.Zero) {
-                Module1.qlc(this.m_pLSOwner);
+                LSAPI.LSOwner_AddRef(this.m_pLSOwner);
             }
             this.FOwner = aOwner;
         }
 
         private unsafe void ReleaseOwner() {
             if ((IntPtr)(void*)this.m_pLSOwner != IntPtr.Zero) {
-                Module1.qld(this.m_pLSOwner);
+                LSAPI.LSOwner_Release(this.m_pLSOwner);
             }
             this.m_pLSOwner = (TLSOwner*)IntPtr.Zero.ToPointer();
         }

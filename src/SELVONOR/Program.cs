@@ -70,19 +70,19 @@ namespace SELVONOR
 
         static TLSOwner* NewOwner()
         {
-            TLSOwner* owner = (TLSOwner*)Module1.qlb((ulong)sizeof(TLSOwner));
+            TLSOwner* owner = (TLSOwner*)LSAPI.AllocMem((ulong)sizeof(TLSOwner));
             owner->dwRefCount = 1;
-            owner->bEvaMode = (byte)(Module1.XLS_IsRegOK(owner, null, true) ? 0 : 1);
+            owner->bEvaMode = (byte)(LSAPI.XLS_IsRegOK(owner, null, true) ? 0 : 1);
             return owner;
         }
 
-        static TLSUserConfig* NewUserConfig() => (TLSUserConfig*)Module1.qlb(728);
+        static TLSUserConfig* NewUserConfig() => (TLSUserConfig*)LSAPI.AllocMem(728);
 
-        static TLSSkin* NewSkin() => Module1.InitSkin((TLSSkin*)Module1.qlb(200), false);
+        static TLSSkin* NewSkin() => LSAPI.InitSkin((TLSSkin*)LSAPI.AllocMem(200), false);
 
-        static sbyte* NewProductID() => Module1.NewStr("SELVONOR");
+        static sbyte* NewProductID() => LSAPI.NewStr("SELVONOR");
 
-        static TLSStringList* NewList() => (TLSStringList*)Module1.qlb((ulong)sizeof(TLSStringList));
+        static TLSStringList* NewList() => (TLSStringList*)LSAPI.AllocMem((ulong)sizeof(TLSStringList));
 
         static T Initialized<T>(T dialog, bool bInitialized) where T : Form
         {
@@ -99,7 +99,7 @@ namespace SELVONOR
             TLSOwner* owner = NewOwner();
             dialog.m_pLSOwner = owner;
             dialog.m_pLSUserConfig = NewUserConfig();
-            dialog.m_pGUIProp = (TLSGUIProp*)Module1.qlb((ulong)sizeof(TLSGUIProp));
+            dialog.m_pGUIProp = (TLSGUIProp*)LSAPI.AllocMem((ulong)sizeof(TLSGUIProp));
             dialog.m_pProductID = NewProductID();
             dialog.m_bRegAccessAdm = true;
             dialog.m_pWipeFileList = NewList();
@@ -107,9 +107,9 @@ namespace SELVONOR
             dialog.m_pWorkFileList = NewList();
             dialog.m_pRemoveFileList = NewList();
             dialog.m_pDropFileList = dialog.m_pWipeFileList;
-            dialog.m_pDrives = Module1.NewStr(Input(input, "drives") ?? "");
-            dialog.m_pWipeInfoEnv = (TLSWipeInfoEnv*)Module1.qlb((ulong)sizeof(TLSWipeInfoEnv));
-            dialog.m_psbInfoWipeFile = (sbyte*)Module1.qlb(1025);
+            dialog.m_pDrives = LSAPI.NewStr(Input(input, "drives") ?? "");
+            dialog.m_pWipeInfoEnv = (TLSWipeInfoEnv*)LSAPI.AllocMem((ulong)sizeof(TLSWipeInfoEnv));
+            dialog.m_psbInfoWipeFile = (sbyte*)LSAPI.AllocMem(1025);
             dialog.m_dwOption = uint.Parse(Input(input, "option") ?? (files.Length > 0 ? "1" : "0"));
             Initialized(dialog, dialog.LSInitializeComponent());
             if (files.Length > 0)
@@ -117,12 +117,12 @@ namespace SELVONOR
                 TLSStringList* dropFiles = NewList();
                 foreach (string file in files)
                 {
-                    sbyte* pFile = Module1.NewStr(file);
-                    Module1.pgd(dropFiles, pFile);
-                    Module1.qlv(pFile);
+                    sbyte* pFile = LSAPI.NewStr(file);
+                    LSAPI.LSStringList_Add(dropFiles, pFile);
+                    LSAPI.FreeMem(pFile);
                 }
                 dialog.OnDropFiles(dropFiles);
-                Module1.qkx(dropFiles);
+                LSAPI.LSStringList_Release(dropFiles);
             }
             global::LSMessageFilter filter = new global::LSMessageFilter(owner, dialog);
             Application.AddMessageFilter(filter);
@@ -138,12 +138,12 @@ namespace SELVONOR
             GUIDlgCryptProp dialog = new GUIDlgCryptProp();
             TLSOwner* owner = NewOwner();
             dialog.m_pLSOwner = owner;
-            dialog.m_pGUIProp = (TLSGUIProp*)Module1.qlb((ulong)sizeof(TLSGUIProp));
+            dialog.m_pGUIProp = (TLSGUIProp*)LSAPI.AllocMem((ulong)sizeof(TLSGUIProp));
             dialog.m_bRegAccessAdm = true;
             dialog.m_bOnStartUp = true;
             dialog.m_dwExpandOption = uint.Parse(Input(input, "page") ?? "0");
             dialog.m_bAutoClose = input.Contains("autoclose");
-            Module1.InitCryptProp(input);
+            LSAPI.InitCryptProp(input);
             Initialized(dialog, dialog.LSInitializeComponent());
             SELVONOR.LSMessageFilter filter = new SELVONOR.LSMessageFilter(owner, dialog);
             Application.AddMessageFilter(filter);
@@ -158,21 +158,21 @@ namespace SELVONOR
             dialog.m_pLSUserConfig = NewUserConfig();
             dialog.m_pLSSkin = NewSkin();
             dialog.m_pProductID = NewProductID();
-            dialog.m_pUsrNam = Module1.NewStr(Environment.UserName);
+            dialog.m_pUsrNam = LSAPI.NewStr(Environment.UserName);
             return Initialized(dialog, dialog.LSInitializeComponent());
         }
 
         static Form CreateSelfCert(string[] input)
         {
             GUIDlgSelfCert dialog = new GUIDlgSelfCert();
-            dialog.m_pSubject = (sbyte*)Module1.qlb(4096);
-            dialog.m_pEmail = (sbyte*)Module1.qlb(1024);
-            dialog.m_pAlias = (sbyte*)Module1.qlb(1024);
+            dialog.m_pSubject = (sbyte*)LSAPI.AllocMem(4096);
+            dialog.m_pEmail = (sbyte*)LSAPI.AllocMem(1024);
+            dialog.m_pAlias = (sbyte*)LSAPI.AllocMem(1024);
             dialog.m_pLSOwner = NewOwner();
             dialog.m_pLSUserConfig = NewUserConfig();
             dialog.m_pLSSkin = NewSkin();
             dialog.m_pProductID = NewProductID();
-            dialog.m_pUsrNam = Module1.NewStr(Environment.UserName);
+            dialog.m_pUsrNam = LSAPI.NewStr(Environment.UserName);
             return Initialized(dialog, dialog.LSInitializeComponent());
         }
 
@@ -185,22 +185,22 @@ namespace SELVONOR
             dialog.m_pLSUserConfig = NewUserConfig();
             dialog.m_pLSSkin = NewSkin();
             dialog.m_pProductID = NewProductID();
-            dialog.m_pUsrNam = Module1.NewStr(Environment.UserName);
+            dialog.m_pUsrNam = LSAPI.NewStr(Environment.UserName);
             // the host owns the TLSPostLogon array and the index (the dialog frees neither); a new list replaces the old
             void SetAccounts(GUIDlgLogonAccounts d, string[] names)
             {
                 TLSPostLogon* old = d.m_pLSPostLogon;
-                d.m_pLSPostLogon = (TLSPostLogon*)Module1.qlb((ulong)(sizeof(TLSPostLogon) * names.Length));
+                d.m_pLSPostLogon = (TLSPostLogon*)LSAPI.AllocMem((ulong)(sizeof(TLSPostLogon) * names.Length));
                 for (int i = 0; i < names.Length; i++)
-                    Module1.StrSet(Module1.InitPostLogon(d.m_pLSPostLogon + i)->aAccount, names[i]);
+                    LSAPI.StrSet(LSAPI.InitPostLogon(d.m_pLSPostLogon + i)->aAccount, names[i]);
                 d.m_dwLSPostLogon = (uint)names.Length;
-                Module1.qlv(old);
+                LSAPI.FreeMem(old);
             }
             string[] Accounts(GUIDlgLogonAccounts d) =>
                 Enumerable.Range(0, (int)d.m_dwLSPostLogon).Select(i => new string(d.m_pLSPostLogon[i].aAccount)).ToArray();
             SetAccounts(dialog, names);
             dialog.m_dwTimeOut = uint.Parse(Input(input, "timeout") ?? "0");
-            dialog.m_piSelIndex = (int*)Module1.qlb(sizeof(int));
+            dialog.m_piSelIndex = (int*)LSAPI.AllocMem(sizeof(int));
             *dialog.m_piSelIndex = -1;
             // the user data is the smart-card logon screen whose card the chooser watches; no card reader
             // here: it stands for a logon done by SecureID, which its card check accepts without a card
@@ -228,11 +228,11 @@ namespace SELVONOR
             dialog.m_pLSUserConfig = NewUserConfig();
             dialog.m_pLSSkin = NewSkin();
             dialog.m_pProductID = NewProductID();
-            dialog.m_pUsrNam = Module1.NewStr(Environment.UserName);
-            dialog.m_plblInfo = Module1.NewStr("Please insert your smart card into the reader.");
-            dialog.m_plblStart = Module1.NewStr("Waiting for the smart card ...");
-            dialog.m_pLSScard = (TLSSCard*)Module1.qlb((ulong)sizeof(TLSSCard));
-            dialog.m_pCurReader = Module1.NewStr("");
+            dialog.m_pUsrNam = LSAPI.NewStr(Environment.UserName);
+            dialog.m_plblInfo = LSAPI.NewStr("Please insert your smart card into the reader.");
+            dialog.m_plblStart = LSAPI.NewStr("Waiting for the smart card ...");
+            dialog.m_pLSScard = (TLSSCard*)LSAPI.AllocMem((ulong)sizeof(TLSSCard));
+            dialog.m_pCurReader = LSAPI.NewStr("");
             // ESC/Cancel may abort the logon: the host's setting, on by default for this start
             dialog.m_bAllowESCKey = true;
             // the host says the card and wait animations exist
@@ -240,9 +240,9 @@ namespace SELVONOR
             dialog.m_bWaitAviValid = true;
             dialog.m_dwScreenTO = 50u;
             // a logon in progress: waiting for the card (status 1)
-            Module1.g_bSecureIDVisible = true;
-            Module1.g_bShutdownVisible = true;
-            Module1.g_dwProgressStatus = 1u;
+            LSAPI.g_bSecureIDVisible = true;
+            LSAPI.g_bShutdownVisible = true;
+            LSAPI.g_dwProgressStatus = 1u;
             return Initialized(dialog, dialog.LSInitializeComponent());
         }
     }

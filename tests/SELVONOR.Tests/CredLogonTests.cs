@@ -22,9 +22,9 @@ namespace SELVONOR.Tests
             dialog.m_bNotifyCloseThread = true;
             dialog.Close();
             dialog.Dispose();
-            Module1.g_dwProgressStatus = 0;
-            Module1.g_bSecureIDVisible = false;
-            Module1.g_bShutdownVisible = false;
+            LSAPI.g_dwProgressStatus = 0;
+            LSAPI.g_bSecureIDVisible = false;
+            LSAPI.g_bShutdownVisible = false;
         }
 
         static void Pump(Func<bool> done, int ms)
@@ -37,15 +37,15 @@ namespace SELVONOR.Tests
         public unsafe void WorkerShowsWaitAnimationTextsAndButtonsForTheStatus()
         {
             Show();
-            Module1.g_dwProgressStatus = 2;
-            Module1.g_bShutdownVisible = false;
+            LSAPI.g_dwProgressStatus = 2;
+            LSAPI.g_bShutdownVisible = false;
             Control wait = FormTest.Get<Control>(dialog, "cgProgressWait");
             Pump(() => wait.Visible, 5000);
             Assert.True(wait.Visible);
             Assert.False(FormTest.Get<Control>(dialog, "cgProgressCard").Visible);
             Assert.False(FormTest.Get<Control>(dialog, "btnShutdown").Visible);
-            Assert.Equal(Module1.Str(dialog.m_plblInfo), FormTest.Get<Label>(dialog, "lblInfo").Text);
-            Assert.Equal(Module1.Str(dialog.m_plblStart), FormTest.Get<Label>(dialog, "lblStart").Text);
+            Assert.Equal(LSAPI.Str(dialog.m_plblInfo), FormTest.Get<Label>(dialog, "lblInfo").Text);
+            Assert.Equal(LSAPI.Str(dialog.m_plblStart), FormTest.Get<Label>(dialog, "lblStart").Text);
         }
 
         [Theory]

@@ -7,12 +7,12 @@ namespace SELVONOR.Tests
     {
         static TfrmDlgProgressInt* NewProgress()
         {
-            byte* dlg = (byte*)Module1.qlb((ulong)sizeof(TfrmDlgProgressInt));
+            byte* dlg = (byte*)LSAPI.AllocMem((ulong)sizeof(TfrmDlgProgressInt));
             dlg[32] = 1;
             return (TfrmDlgProgressInt*)dlg;
         }
 
-        static string Status(TfrmDlgProgressInt* dlg) => Module1.Str((sbyte*)dlg + 1227);
+        static string Status(TfrmDlgProgressInt* dlg) => LSAPI.Str((sbyte*)dlg + 1227);
 
         static double Speed(TfrmDlgProgressInt* dlg) => *(double*)((byte*)dlg + 56);
 
@@ -20,31 +20,31 @@ namespace SELVONOR.Tests
         public void StatusLineNamesFileNumberCountAndNameElseTheMessage()
         {
             TfrmDlgProgressInt* dlg = NewProgress();
-            Module1.SetProgressStatus(dlg, null, Module1.NewStr("/tmp/dir/secret.txt"), null, 3, 200, 10, 100);
+            LSAPI.SetProgressStatus(dlg, null, LSAPI.NewStr("/tmp/dir/secret.txt"), null, 3, 200, 10, 100);
             Assert.Equal("File 3 of 200: secret.txt", Status(dlg));
-            Assert.Equal("/tmp/dir/secret.txt", Module1.Str((sbyte*)dlg + 2252));
+            Assert.Equal("/tmp/dir/secret.txt", LSAPI.Str((sbyte*)dlg + 2252));
             // a long name with umlauts: its end, in the 256 bytes of the field
-            Module1.SetProgressStatus(dlg, null, Module1.NewStr("/tmp/" + new string('ä', 150) + "/secret.txt"), null, 4, 200, 10, 100);
-            Assert.StartsWith("...", Module1.Str((sbyte*)dlg + 2252));
-            Assert.EndsWith("ä/secret.txt", Module1.Str((sbyte*)dlg + 2252));
-            Module1.SetProgressStatus(dlg, Module1.NewStr("Wiping"), null, null, 0, 0, 0, 0);
+            LSAPI.SetProgressStatus(dlg, null, LSAPI.NewStr("/tmp/" + new string('ä', 150) + "/secret.txt"), null, 4, 200, 10, 100);
+            Assert.StartsWith("...", LSAPI.Str((sbyte*)dlg + 2252));
+            Assert.EndsWith("ä/secret.txt", LSAPI.Str((sbyte*)dlg + 2252));
+            LSAPI.SetProgressStatus(dlg, LSAPI.NewStr("Wiping"), null, null, 0, 0, 0, 0);
             Assert.Equal("Wiping", Status(dlg));
-            Module1.SetProgressStatus(dlg, null, null, null, 0, 0, 0, 0);
-            Assert.Equal(Module1.Str(Module1.XLS_INFO_PROCESS_DATA(0)), Status(dlg));
-            Module1.qlv(dlg);
+            LSAPI.SetProgressStatus(dlg, null, null, null, 0, 0, 0, 0);
+            Assert.Equal(LSAPI.Str(LSAPI.XLS_INFO_PROCESS_DATA(0)), Status(dlg));
+            LSAPI.FreeMem(dlg);
         }
 
         [Fact]
         public void SpeedFactorStaysBetweenOneAndOnePointThreeAboveHundredFiles()
         {
             TfrmDlgProgressInt* dlg = NewProgress();
-            Module1.SetProgressStatus(dlg, null, null, null, 50, 100, 0, 0);
+            LSAPI.SetProgressStatus(dlg, null, null, null, 50, 100, 0, 0);
             Assert.Equal(0.0, Speed(dlg));
-            Module1.SetProgressStatus(dlg, null, null, null, 10, 200, 0, 0);
+            LSAPI.SetProgressStatus(dlg, null, null, null, 10, 200, 0, 0);
             Assert.Equal(1.3, Speed(dlg));
-            Module1.SetProgressStatus(dlg, null, null, null, 150, 200, 0, 0);
+            LSAPI.SetProgressStatus(dlg, null, null, null, 150, 200, 0, 0);
             Assert.Equal(1.25, Speed(dlg), 6);
-            Module1.qlv(dlg);
+            LSAPI.FreeMem(dlg);
         }
 
         [Fact]
@@ -52,18 +52,18 @@ namespace SELVONOR.Tests
         {
             TfrmDlgProgressInt* dlg = NewProgress();
             byte* flag = (byte*)dlg + 29;
-            Module1.SetProgressSize(dlg, 0, 0);
+            LSAPI.SetProgressSize(dlg, 0, 0);
             Assert.Equal(0, *flag);
-            Module1.SetProgressSize(dlg, 5, 10);
+            LSAPI.SetProgressSize(dlg, 5, 10);
             Assert.Equal(1, *flag);
             Assert.Equal(5UL, *(ulong*)((byte*)dlg + 40));
             Assert.Equal(10UL, *(ulong*)((byte*)dlg + 48));
-            Module1.SetProgressSize(dlg, 5, 10);
+            LSAPI.SetProgressSize(dlg, 5, 10);
             Assert.Equal(1, *flag);
             *flag = 0;
-            Module1.SetProgressSize(dlg, 5, 10);
+            LSAPI.SetProgressSize(dlg, 5, 10);
             Assert.Equal(0, *flag);
-            Module1.qlv(dlg);
+            LSAPI.FreeMem(dlg);
         }
 
         [Fact]
@@ -73,7 +73,7 @@ namespace SELVONOR.Tests
             {
                 TLSOwner* owner = ((GUIDlgRegistry)dialog).m_pLSOwner;
                 *(HWND__**)((byte*)owner + 36) = (HWND__*)dialog.Handle;
-                Assert.Equal(dialog.Handle, (System.IntPtr)Module1.LSGetAltGaugeWnd(owner));
+                Assert.Equal(dialog.Handle, (System.IntPtr)LSAPI.LSGetAltGaugeWnd(owner));
                 Assert.NotEqual(0, owner->bEvaMode);
             }
         }

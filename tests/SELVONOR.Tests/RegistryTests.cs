@@ -24,7 +24,7 @@ namespace SELVONOR.Tests
                 C<TextBox>(dialog, "edtName").Text = "JOHN DOE";
                 C<TextBox>(dialog, "edtKey").Text = "ABCD-1234-EFGH";
                 C<Button>(dialog, "btnReg").PerformClick();
-                Assert.Equal(Module1.Str(Module1.XLS_REG_KEY_WRONG(null, null)), C<RichTextBox>(dialog, "reText").Text);
+                Assert.Equal(LSAPI.Str(LSAPI.XLS_REG_KEY_WRONG(null, null)), C<RichTextBox>(dialog, "reText").Text);
                 Assert.True(dialog.Visible);
                 Assert.NotEqual(DialogResult.OK, dialog.DialogResult);
             }
@@ -89,7 +89,7 @@ namespace SELVONOR.Tests
                 Assert.True(dialog.m_pLSOwner == null && dialog.m_pProductID == null && dialog.m_pLSSkin == null);
                 dialog.Dispose();
                 Assert.Equal(1, owner->dwRefCount);
-                Module1.qld(owner);
+                LSAPI.LSOwner_Release(owner);
             }
         }
     }

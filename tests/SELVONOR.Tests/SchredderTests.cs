@@ -41,7 +41,7 @@ namespace SELVONOR.Tests
                 lv.Items[0].Selected = true;
                 Call(d, "lvWipeFiles_KeyDown", lv, new KeyEventArgs(Keys.Delete));
                 Assert.Equal(new[] { "/tmp/b.txt" }, Items(d, "lvWipeFiles"));
-                Assert.Equal(1u, Module1.pgp((Native.TLSList*)d.m_pWipeFileList));
+                Assert.Equal(1u, LSAPI.LSList_Count((Native.TLSList*)d.m_pWipeFileList));
 
                 Call(d, "lvWipeFiles_KeyDown", lv, new KeyEventArgs(Keys.Escape));
                 Assert.False(d.Visible);
@@ -54,7 +54,7 @@ namespace SELVONOR.Tests
             using (GUIDlgSchredder d = Start(0))
             {
                 foreach (string file in new[] { "/tmp/a.txt", "/tmp/b.txt" })
-                    Module1.pgd(d.m_pDupeFileList, Module1.Text(file));
+                    LSAPI.LSStringList_Add(d.m_pDupeFileList, LSAPI.Text(file));
                 d.m_bUpdateDupeList = true;
                 Select(d, "tsDupeFiles");
                 Get<ListView>(d, "lvDupeFiles").Items[1].Checked = true;
@@ -68,8 +68,8 @@ namespace SELVONOR.Tests
             using (GUIDlgSchredder d = Start(1, "/tmp/a.txt"))
             {
                 Get<TrackBar>(d, "tbWipeFilesRmvLevel").Value = 3;
-                Assert.Equal(Module1.Str(Module1.XLS_TXT_SCHREDDERLEVEL3(null)), Get<Label>(d, "lblWipeFilesLevelInfo").Text);
-                Assert.Equal(3u, Module1.g_dwSecureLevel);
+                Assert.Equal(LSAPI.Str(LSAPI.XLS_TXT_SCHREDDERLEVEL3(null)), Get<Label>(d, "lblWipeFilesLevelInfo").Text);
+                Assert.Equal(3u, LSAPI.g_dwSecureLevel);
             }
         }
 

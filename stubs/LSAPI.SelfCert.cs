@@ -11,7 +11,7 @@ using Org.BouncyCastle.Math;
 using Org.BouncyCastle.Security;
 using Org.BouncyCastle.X509;
 
-internal partial class Module1
+internal partial class LSAPI
 {
 	internal unsafe static sbyte* XLS_CREATECERTIFICATE_WARNING(TLSOwner* owner, void* reserved) => Text("Create the certificate now?");
 	internal unsafe static sbyte* XLS_TXT_BZN_SELF(TLSOwner* owner) => Text("Self-signed certificate");
@@ -19,15 +19,15 @@ internal partial class Module1
 	internal unsafe static sbyte* XLS_TXT_ANDROIDSHOPLINK(TLSOwner* owner) => Text("https://play.google.com/store");
 
 	// ask: Yes answers true
-	internal unsafe static bool qph(TLSOwner* owner, void* hWnd, sbyte* text, void* p1, void* p2, void* p3, void* p4, void* p5, void* p6) =>
+	internal unsafe static bool AskQuestion(TLSOwner* owner, void* hWnd, sbyte* text, void* p1, void* p2, void* p3, void* p4, void* p5, void* p6) =>
 		MessageBox.Show(Str(text), Str(XLS_PROGRAM_NAME(owner, 0)), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
 	// help on a topic
-	internal unsafe static void qpn(TLSOwner* owner, void* hWnd, uint topic, bool bModal) => MessageBox.Show("Help topic " + topic, Str(XLS_PROGRAM_NAME(owner, 0)));
+	internal unsafe static void ShowHelp(TLSOwner* owner, void* hWnd, uint topic, bool bModal) => MessageBox.Show("Help topic " + topic, Str(XLS_PROGRAM_NAME(owner, 0)));
 
 	// run as administrator: this machine can't elevate
 	internal unsafe static bool LSRunAsAdmin(TLSOwner* owner, sbyte* productID) => false;
 	// check for an update: the update page
-	internal unsafe static void LSCheckForUpdate(TLSOwner* owner, sbyte* productID) => qpo(owner, Text("https://www.example.com/update"), false);
+	internal unsafe static void LSCheckForUpdate(TLSOwner* owner, sbyte* productID) => ShellExecute(owner, Text("https://www.example.com/update"), false);
 
 	// a self-signed certificate (RSA 1024 << rsaKeyIndex bits, SHA-256) written DER-encoded to fileName;
 	// the alias names the key in the core's key store, which this stand-in has not

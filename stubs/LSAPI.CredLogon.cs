@@ -3,10 +3,10 @@
 using System;
 using System.Windows.Forms;
 
-internal partial class Module1
+internal partial class LSAPI
 {
 	// brings the window to the top of the desktop
-	internal unsafe static void qnw(TLSOwner* owner, HWND__* hWnd, bool bTop)
+	internal unsafe static void SetWindowOnTop(TLSOwner* owner, HWND__* hWnd, bool bTop)
 	{
 		Form form = Control.FromHandle((IntPtr)hWnd) as Form;
 		if (form != null && bTop)
@@ -16,11 +16,11 @@ internal partial class Module1
 		}
 	}
 	// the screen-saver watch is not switched off for this session
-	internal unsafe static bool qqu(TLSOwner* owner) => false;
+	internal unsafe static bool IsScreenSaverWatchOff(TLSOwner* owner) => false;
 	// the screen saver is running: there is none
-	internal unsafe static bool qrc(TLSOwner* owner) => false;
+	internal unsafe static bool IsScreenSaverRunning(TLSOwner* owner) => false;
 	// restarts the screen saver's idle time: there is none to restart
-	internal unsafe static void qrd(TLSOwner* owner, bool bReset, long reserved) { }
+	internal unsafe static void ResetScreenSaver(TLSOwner* owner, bool bReset, long reserved) { }
 	// a card is in the reader: there is no reader
-	internal unsafe static bool qve(TLSSCard* card, sbyte* reader, long timeout) => false;
+	internal unsafe static bool IsCardPresent(TLSSCard* card, sbyte* reader, long timeout) => false;
 }

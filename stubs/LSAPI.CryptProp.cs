@@ -9,7 +9,7 @@ using System.IO;
 using System.Windows.Forms;
 using SELVONOR;
 
-internal partial class Module1
+internal partial class LSAPI
 {
 	class SSOAccount { public string User; public IntPtr pSSO, pINI; }
 
@@ -36,7 +36,7 @@ internal partial class Module1
 			else if (arg.StartsWith("sso=")) DoSSOAccount(name, DoSSOApp(rest));
 			else if (arg.StartsWith("account="))
 			{
-				TAPMLogonAccounts* p = (TAPMLogonAccounts*)qlb((ulong)sizeof(TAPMLogonAccounts));
+				TAPMLogonAccounts* p = (TAPMLogonAccounts*)AllocMem((ulong)sizeof(TAPMLogonAccounts));
 				p->dwFlags = 2;
 				StrSet(p->aTmplAccount.aAlias, name);
 				StrSet(p->aTmplAccount.aCertRecCryptAlg, "AES-256");
@@ -53,16 +53,15 @@ internal partial class Module1
 	internal unsafe static sbyte* XLS_TXT_PW_HIDE(TLSOwner* owner) => Text("Hide the password");
 	internal unsafe static sbyte* XLS_TXT_PW_IN_PLAIN(TLSOwner* owner) => Text("Show the password in plain text");
 	internal unsafe static void pjk(TLSOwner* owner, bool bSet) { }
-	internal unsafe static void pkm(TLSOwner* owner, int reserved, bool bAsk, sbyte* name, sbyte* question)
+	internal unsafe static void AskSystemReboot(TLSOwner* owner, int reserved, bool bAsk, sbyte* name, sbyte* question)
 	{
 		if (bAsk) MessageBox.Show(Str(question), Str(name), MessageBoxButtons.YesNo);
 	}
-	internal unsafe static void qnf(void* hWnd, uint wParam, uint lParam) => Application.DoEvents();
-	internal unsafe static void qnv(TLSOwner* owner, Rectangle rc) => g_rcCryptProp = rc;
+	internal unsafe static void SaveCryptPropRect(TLSOwner* owner, Rectangle rc) => g_rcCryptProp = rc;
 	internal unsafe static void qpd(TLSOwner* owner, uint dwOption) { }
 
 	// list views: the chosen item (an empty one when none is chosen), its status column
-	internal unsafe static ListViewItem oxd(TLSGUIProp* prop, ListView lv) => lv.SelectedItems.Count > 0 ? lv.SelectedItems[0] : new ListViewItem();
+	internal unsafe static ListViewItem GetSelectedItem(TLSGUIProp* prop, ListView lv) => lv.SelectedItems.Count > 0 ? lv.SelectedItems[0] : new ListViewItem();
 	static bool DoStatus(ListView lv, string status, bool bReturn)
 	{
 		if (lv.SelectedItems.Count > 0) lv.SelectedItems[0].SubItems[1].Text = status;
@@ -80,36 +79,36 @@ internal partial class Module1
 	}
 
 	// crypt drives: the list, check (the container file), shortcut, open/close, modify/remove
-	internal unsafe static void qcy(TLSGUIProp* prop, ListView lv) => DoList(lv, cryptDrives);
-	internal unsafe static bool qda(TLSGUIProp* prop, ListView lv, bool bAsk)
+	internal unsafe static void ReadCryptDrives(TLSGUIProp* prop, ListView lv) => DoList(lv, cryptDrives);
+	internal unsafe static bool CheckCryptDrive(TLSGUIProp* prop, ListView lv, bool bAsk)
 	{
-		bool bFound = File.Exists(oxd(prop, lv).Text);
+		bool bFound = File.Exists(GetSelectedItem(prop, lv).Text);
 		return DoStatus(lv, bFound ? "container file found" : "container file not found", bFound);
 	}
-	internal unsafe static bool qcz(TLSGUIProp* prop, ListView lv, bool bRemove, bool bAsk, long reserved) => DoStatus(lv, "no desktop for a shortcut", false);
-	internal unsafe static bool qct(TLSGUIProp* prop, ListView lv, long reserved, bool bOpen) => DoStatus(lv, "no crypt-drive driver", false);
-	internal unsafe static bool qcx(TLSGUIProp* prop, ListView lv, bool bRemove) => DoChange(lv, cryptDrives, bRemove);
+	internal unsafe static bool CryptDriveShortCut(TLSGUIProp* prop, ListView lv, bool bRemove, bool bAsk, long reserved) => DoStatus(lv, "no desktop for a shortcut", false);
+	internal unsafe static bool OpenCryptDrive(TLSGUIProp* prop, ListView lv, long reserved, bool bOpen) => DoStatus(lv, "no crypt-drive driver", false);
+	internal unsafe static bool ModifyCryptDrive(TLSGUIProp* prop, ListView lv, bool bRemove) => DoChange(lv, cryptDrives, bRemove);
 
 	// shared drive plug-in and its shares
-	internal unsafe static bool qqk(TLSOwner* owner) => sharedDrivePlugIn;
-	internal unsafe static bool qcj(TLSGUIProp* prop, bool bInstall, bool bAsk)
+	internal unsafe static bool IsSharedDrivePlugInActive(TLSOwner* owner) => sharedDrivePlugIn;
+	internal unsafe static bool InstallSharedDrivePlugIn(TLSGUIProp* prop, bool bInstall, bool bAsk)
 	{
 		sharedDrivePlugIn = bInstall;
 		// the Explorer plug-in changes after a restart: a reboot is pending
-		prop->bit3 = 1;
+		prop->bRebootPending = 1;
 		return true;
 	}
-	internal unsafe static void qci(TLSGUIProp* prop, ListView lv) => DoList(lv, shares);
-	internal unsafe static bool qch(TLSGUIProp* prop, ListView lv, bool bRemove) => DoChange(lv, shares, bRemove);
+	internal unsafe static void ReadShares(TLSGUIProp* prop, ListView lv) => DoList(lv, shares);
+	internal unsafe static bool ModifyShare(TLSGUIProp* prop, ListView lv, bool bRemove) => DoChange(lv, shares, bRemove);
 
 	// logon accounts: the list, an account's properties (the password only when asked), remove account or card
-	internal unsafe static void oyj(TLSGUIProp* prop, TreeView tv)
+	internal unsafe static void ReadLogonAccounts(TLSGUIProp* prop, TreeView tv)
 	{
 		tv.Nodes.Clear();
 		foreach (IntPtr p in logonAccounts)
 			tv.Nodes.Add(new TreeNode(Str(((TAPMLogonAccounts*)p)->aTmplAccount.aAlias)) { Tag = new TABYLogonAccountsItem { bValid = true, pAPMLogonAccounts = (TAPMLogonAccounts*)p } });
 	}
-	internal unsafe static bool pka(TLSOwner* owner, sbyte* file, bool bPassword, TLSLogonAccountProp* prop)
+	internal unsafe static bool ReadLogonAccountProp(TLSOwner* owner, sbyte* file, bool bPassword, TLSLogonAccountProp* prop)
 	{
 		if (!logonFiles.TryGetValue(Str(file), out string[] account)) return false;
 		StrSet(prop->aUser, account[0]);
@@ -120,16 +119,16 @@ internal partial class Module1
 		StrSet(prop->aVersion, Str(prop->aTmplAccount.aCertRecCryptAlg));
 		return true;
 	}
-	// writes an account's properties back to its file, where pka reads them
+	// writes an account's properties back to its file, where ReadLogonAccountProp reads them
 	internal unsafe static bool SaveLogonAccountProp(TLSOwner* owner, sbyte* file, TLSLogonAccountProp* prop)
 	{
 		if (!logonFiles.ContainsKey(Str(file))) return false;
 		logonFiles[Str(file)] = new[] { Str(prop->aUser), Str(prop->aPassword) };
 		return true;
 	}
-	internal unsafe static bool oyk(TLSGUIProp* prop, TreeView tv, bool bCard, bool bAsk) =>
+	internal unsafe static bool RemoveLogonAccount(TLSGUIProp* prop, TreeView tv, bool bCard, bool bAsk) =>
 		!bCard && tv.SelectedNode?.Tag is TABYLogonAccountsItem item && logonAccounts.Remove((IntPtr)item.pAPMLogonAccounts);
-	internal unsafe static bool qde(TLSGUIProp* prop, bool bAsk, bool bSilent) => false;
+	internal unsafe static bool LogonCert(TLSGUIProp* prop, bool bAsk, bool bSilent) => false;
 
 	// single sign-on: the users (nodes without a tag) with their applications (TSSOAccountItem), the applications
 	static unsafe string AppName(IntPtr p) => Str(((TLSSingleSignOnINI*)p)->aLSSingleSignOnAccount.aApplication);
@@ -144,7 +143,7 @@ internal partial class Module1
 		IntPtr p = ssoApps.Find(a => AppName(a) == name);
 		if ((p == IntPtr.Zero) && (name != ""))
 		{
-			p = (IntPtr)qlb((ulong)sizeof(TLSSingleSignOnINI));
+			p = (IntPtr)AllocMem((ulong)sizeof(TLSSingleSignOnINI));
 			StrSet(((TLSSingleSignOnINI*)p)->aLSSingleSignOnAccount.aApplication, name);
 			ssoApps.Add(p);
 		}
@@ -153,15 +152,15 @@ internal partial class Module1
 	static unsafe void DoSSOAccount(string user, IntPtr pINI)
 	{
 		if (!ssoUsers.Contains(user)) ssoUsers.Add(user);
-		if (pINI != IntPtr.Zero) ssoAccounts.Add(new SSOAccount { User = user, pSSO = (IntPtr)qlb(1), pINI = pINI });
+		if (pINI != IntPtr.Zero) ssoAccounts.Add(new SSOAccount { User = user, pSSO = (IntPtr)AllocMem(1), pINI = pINI });
 	}
-	internal unsafe static bool qxg(TLSOwner* owner, long reserved, bool bCheck) => true;
-	internal unsafe static bool qxh(TLSOwner* owner) => true;
-	internal unsafe static bool qxi(TLSOwner* owner, long reserved1, long reserved2) => false;
-	internal unsafe static bool qxj(TLSOwner* owner, long reserved1, long reserved2, bool b1, bool b2, bool b3) => false;
-	internal unsafe static void qou(TLSOwner* owner, bool bReset) { }
+	internal unsafe static bool IsSSOConfigFileValid(TLSOwner* owner, long reserved, bool bCheck) => true;
+	internal unsafe static bool IsSSOEnvValid(TLSOwner* owner) => true;
+	internal unsafe static bool IsSSOEnvWriteProtected(TLSOwner* owner, long reserved1, long reserved2) => false;
+	internal unsafe static bool IsSSOAdminCard(TLSOwner* owner, long reserved1, long reserved2, bool b1, bool b2, bool b3) => false;
+	internal unsafe static void ResetSSO(TLSOwner* owner, bool bReset) { }
 	internal unsafe static void qdk(TLSGUIProp* prop) { }
-	internal unsafe static void qdq(TLSGUIProp* prop, TreeView tv)
+	internal unsafe static void ReadSSOAccounts(TLSGUIProp* prop, TreeView tv)
 	{
 		tv.Nodes.Clear();
 		foreach (string user in ssoUsers)
@@ -172,7 +171,7 @@ internal partial class Module1
 		}
 		tv.ExpandAll();
 	}
-	internal unsafe static bool qdr(TLSGUIProp* prop, TreeView tv, TreeNode node, bool bNew, bool bAsk)
+	internal unsafe static bool NewSSOUser(TLSGUIProp* prop, TreeView tv, TreeNode node, bool bNew, bool bAsk)
 	{
 		string from = tv.SelectedNode?.Text, user = DoNewName(ssoUsers, bNew ? "New user" : from + " (copy)");
 		if (!bNew && (from == null)) return false;
@@ -182,32 +181,32 @@ internal partial class Module1
 			DoSSOAccount(user, a.pINI);
 		return true;
 	}
-	internal unsafe static bool qds(TLSGUIProp* prop, TreeView tv, TreeNode node, bool bAsk)
+	internal unsafe static bool RemoveSSOUser(TLSGUIProp* prop, TreeView tv, TreeNode node, bool bAsk)
 	{
 		string user = tv.SelectedNode?.Text;
 		ssoAccounts.RemoveAll(a => a.User == user);
 		return ssoUsers.Remove(user);
 	}
-	internal unsafe static bool qdo(TLSGUIProp* prop, TreeView tv, TreeNode node, bool bAsk)
+	internal unsafe static bool NewSSOApplication(TLSGUIProp* prop, TreeView tv, TreeNode node, bool bAsk)
 	{
 		if (tv.SelectedNode?.Parent == null) return false;
 		DoSSOAccount(tv.SelectedNode.Parent.Text, DoSSOApp(DoNewName(ssoApps.ConvertAll(AppName), "New application")));
 		return true;
 	}
-	internal unsafe static bool qdp(TLSGUIProp* prop, TreeView tv, TreeNode node, bool bAsk)
+	internal unsafe static bool RemoveSSOApplication(TLSGUIProp* prop, TreeView tv, TreeNode node, bool bAsk)
 	{
 		IntPtr p = (tv.SelectedNode?.Tag is TSSOAccountItem item) ? (IntPtr)item.pAPMLogonSSO : IntPtr.Zero;
 		return ssoAccounts.RemoveAll(a => a.pSSO == p) > 0;
 	}
-	internal unsafe static void qdm(TLSGUIProp* prop, ListView lv)
+	internal unsafe static void ReadSSOApplications(TLSGUIProp* prop, ListView lv)
 	{
 		lv.Items.Clear();
 		foreach (IntPtr p in ssoApps)
 			lv.Items.Add(new ListViewItem(AppName(p)) { Checked = ((TLSSingleSignOnINI*)p)->dwActive == 0, Tag = new TSSOItem { bValid = true, pLSSingleSignOnINI = (TLSSingleSignOnINI*)p } });
 	}
-	internal unsafe static bool qdn(TLSGUIProp* prop, ListView lv, bool bAsk)
+	internal unsafe static bool DeleteSSOApplication(TLSGUIProp* prop, ListView lv, bool bAsk)
 	{
-		TSSOItem app = oxd(prop, lv).Tag as TSSOItem;
+		TSSOItem app = GetSelectedItem(prop, lv).Tag as TSSOItem;
 		IntPtr p = (app != null) ? (IntPtr)app.pLSSingleSignOnINI : IntPtr.Zero;
 		ssoAccounts.RemoveAll(a => a.pINI == p);
 		return ssoApps.Remove(p);

@@ -1,7 +1,7 @@
-// Stand-in: the other half of Module1, the suite's native core (not here). Memory, strings, lists
+// Stand-in: the other half of LSAPI, the suite's native core (not here). Memory, strings, lists
 // and sleeping are done for real; the shell prints "open <target>"; the language texts come from one
 // small English table; the licence is never registered; there are no devices and no core dialogs
-// beyond message boxes. Members shared by several forms live here, the rest in Module1.<Form>.cs.
+// beyond message boxes. Members shared by several forms live here, the rest in LSAPI.<Form>.cs.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -9,24 +9,21 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 
-internal partial class Module1
+internal partial class LSAPI
 {
 	internal static uint g_dwProgressStatus;
 	internal static bool g_bSecureIDVisible;
 	internal static bool g_bShutdownVisible;
 
 	// memory: zeroed unmanaged blocks
-	internal unsafe static void* qlb(ulong size)
+	internal unsafe static void* AllocMem(ulong size)
 	{
 		void* p = (void*)Marshal.AllocHGlobal((IntPtr)(long)Math.Max(size, 1UL));
 		new Span<byte>(p, (int)size).Clear();
 		return p;
 	}
-	internal unsafe static void* pge(int size) => qlb((ulong)size);
-	internal unsafe static void qlv(void* p) { if (p != null) Marshal.FreeHGlobal((IntPtr)p); }
-	internal unsafe static void pgy(void* p) => qlv(p);
-	internal unsafe static void delete(void* p) => qlv(p);
-	internal unsafe static void delete(void* p, ulong size) => qlv(p);
+	internal unsafe static void delete(void* p) { if (p != null) Marshal.FreeHGlobal((IntPtr)p); }
+	internal unsafe static void delete(void* p, ulong size) => delete(p);
 	internal unsafe static void memset(void* p, int value, uint size) => new Span<byte>(p, (int)size).Fill((byte)value);
 	internal unsafe static void memcpy(void* dst, void* src, uint size) => Buffer.MemoryCopy(src, dst, size, size);
 
@@ -48,7 +45,7 @@ internal partial class Module1
 		dst[bytes.Length] = 0;
 	}
 	internal unsafe static int _stricmp(sbyte* a, sbyte* b) => string.Compare(Str(a), Str(b), StringComparison.OrdinalIgnoreCase);
-	internal unsafe static sbyte* qdf(sbyte* s, int ch)
+	internal unsafe static sbyte* StrRChr(sbyte* s, int ch)
 	{
 		sbyte* found = null;
 		for (; *s != 0; s++) if (*s == ch) found = s;
@@ -65,14 +62,14 @@ internal partial class Module1
 	}
 
 	// lists of ANSI strings (Native.TLSList layout); the list owns copies of its strings
-	internal unsafe static uint pgp(Native.TLSList* list) => list == null ? 0u : (uint)list->Count;
-	internal unsafe static sbyte* pjr(TLSStringList* list, uint index) => index < (uint)list->Count ? list->Items[index] : null;
-	internal unsafe static bool psv(TLSStringList* list, sbyte* s)
+	internal unsafe static uint LSList_Count(Native.TLSList* list) => list == null ? 0u : (uint)list->Count;
+	internal unsafe static sbyte* LSStringList_Get(TLSStringList* list, uint index) => index < (uint)list->Count ? list->Items[index] : null;
+	internal unsafe static bool LSStringList_Exists(TLSStringList* list, sbyte* s)
 	{
 		for (int i = 0; i < list->Count; i++) if (_stricmp(list->Items[i], s) == 0) return true;
 		return false;
 	}
-	internal unsafe static void pgd(TLSStringList* list, sbyte* s)
+	internal unsafe static void LSStringList_Add(TLSStringList* list, sbyte* s)
 	{
 		if (list->Count == list->Capacity)
 		{
@@ -82,45 +79,37 @@ internal partial class Module1
 		}
 		list->Items[list->Count++] = NewStr(Str(s));
 	}
-	internal unsafe static void qkx(TLSStringList* list)
+	internal unsafe static void LSStringList_Release(TLSStringList* list)
 	{
-		for (int i = 0; i < list->Count; i++) qlv(list->Items[i]);
-		qlv(list->Items);
-		qlv(list);
+		for (int i = 0; i < list->Count; i++) FreeMem(list->Items[i]);
+		FreeMem(list->Items);
+		FreeMem(list);
 	}
 
 	// owner: the host hands it in with one reference; each holder adds and releases its own
-	internal unsafe static void qlc(TLSOwner* owner) => owner->dwRefCount++;
-	internal unsafe static void qld(TLSOwner* owner)
+	internal unsafe static void LSOwner_AddRef(TLSOwner* owner) => owner->dwRefCount++;
+	internal unsafe static void LSOwner_Release(TLSOwner* owner)
 	{
-		if (--owner->dwRefCount <= 0) qlv(owner);
+		if (--owner->dwRefCount <= 0) FreeMem(owner);
 	}
-	internal unsafe static void LSOwner_Release(TLSOwner* owner) => qld(owner);
-	internal unsafe static void qme(TLSFile* file) => qlv(file);
-	internal unsafe static void LSFile_Release(TLSFile* file) => qme(file);
+	internal unsafe static void LSFile_Release(TLSFile* file) => FreeMem(file);
 
 	// sleeping
-	internal static void qng(uint ms) => Thread.Sleep((int)ms);
-	internal static void pij(uint ms) => qng(ms);
-	internal static void Sleep(uint ms) => qng(ms);
+	internal static void Sleep(uint ms) => Thread.Sleep((int)ms);
 
 	// the shell: this machine has no desktop shell
-	internal unsafe static void qpo(TLSOwner* owner, sbyte* target, bool bWait) => Console.WriteLine("open " + Str(target));
-	internal unsafe static void pkr(TLSOwner* owner, sbyte* target, bool bWait) => qpo(owner, target, bWait);
-	internal unsafe static void ShellExecute(TLSOwner* owner, sbyte* target, bool bWait) => qpo(owner, target, bWait);
+	internal unsafe static void ShellExecute(TLSOwner* owner, sbyte* target, bool bWait) => Console.WriteLine("open " + Str(target));
 
 	// core dialogs
-	internal unsafe static void qoj(TLSOwner* owner, void* reserved, sbyte* name, bool bModal) => MessageBox.Show(Str(name), Str(name));
-	internal unsafe static void pjm(TLSOwner* owner, int reserved, sbyte* name, bool bModal) => qoj(owner, null, name, bModal);
-	internal unsafe static void CSLib_ShowAboutBox(TLSOwner* owner, void* reserved, sbyte* name, bool bModal) => qoj(owner, null, name, bModal);
+	internal unsafe static void CSLib_ShowAboutBox(TLSOwner* owner, void* reserved, sbyte* name, bool bModal) => MessageBox.Show(Str(name), Str(name));
+	internal unsafe static void CSLib_ShowAboutBox(TLSOwner* owner, int reserved, sbyte* name, bool bModal) => CSLib_ShowAboutBox(owner, null, name, bModal);
 
 	// licence: not registered; no key exists, so every registration is refused
 	internal unsafe static bool XLS_IsRegOK(TLSOwner* owner, sbyte* productID, bool bCheck) => false;
 	internal unsafe static bool XLS_RegisterKey(TLSOwner* owner, sbyte* productID, sbyte* name, sbyte* key) => false;
 
 	// admin elevation: this machine can't elevate
-	internal unsafe static bool qqt(TLSOwner* owner) => false;
-	internal unsafe static bool plw(TLSOwner* owner) => qqt(owner);
+	internal unsafe static bool LSCanRunAsAdmin(TLSOwner* owner) => false;
 
 	// windows: handles of this process's controls
 	internal static Control Wnd(int hWnd) => Control.FromHandle((IntPtr)hWnd);
@@ -138,10 +127,10 @@ internal partial class Module1
 		return IsWindow(hWnd);
 	}
 	internal unsafe static int SendMessageW(HWND__* hWnd, uint msg, uint wParam, int lParam) => 0;
-	internal static void pii(int hWnd, uint wParam, uint lParam) => Application.DoEvents();
+	internal unsafe static void ProcessMessages(void* hWnd, uint wParam, uint lParam) => Application.DoEvents();
 
 	// progress texts and file names
-	internal unsafe static void pig(sbyte* path, sbyte* dir, sbyte* name, int option)
+	internal unsafe static void SplitPath(sbyte* path, sbyte* dir, sbyte* name, int option)
 	{
 		string p = Str(path);
 		StrSet(dir, System.IO.Path.GetDirectoryName(p) ?? "", 511);
@@ -158,18 +147,18 @@ internal partial class Module1
 	internal unsafe static sbyte* XLS_INFO_STATUS_MSG(int owner) => Text("File %I64u of %I64u: %s");
 
 	// the core's dialogs behind a TfrmDlgWrapper: this stand-in has none to forward to, so none is done
-	internal unsafe static bool orn(int hDlg, TLSOwner* owner) => false;
-	internal unsafe static bool oro(int hDlg, TLSOwner* owner, sbyte* dir, bool* pbAbort, void* status) => false;
-	internal unsafe static bool orp(int hDlg, TLSOwner* owner, HWND__* hWnd, TLSStringList* list, bool bMulti, bool* pbAbort, void* status) => false;
-	internal unsafe static bool orq(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* file, sbyte* ext, bool* pbAbort) => false;
-	internal unsafe static bool orr(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* file, sbyte* def, bool* pbAbort) => false;
-	internal unsafe static bool ors(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* caption) => false;
-	internal unsafe static bool ort(int hDlg, TLSOwner* owner, HWND__* hWnd, TLSDriveImage* image, uint option, bool* pbAbort) => false;
-	internal unsafe static bool oru(int hDlg, TLSOwner* owner, HWND__* hWnd, tag_TLSLngFil* files, uint count, uint option, bool* pbAbort) => false;
-	internal unsafe static bool orv(int hDlg, TLSOwner* owner, HWND__* hWnd, uint option, bool* pbAbort, void* param) => false;
-	internal unsafe static bool orw(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* password, uint size, bool bNew, bool* pbAbort, sbyte* image) => false;
-	internal unsafe static bool orx(int hDlg, TLSOwner* owner, HWND__* hWnd, tag_TLSSelFil* list, uint count, sbyte* selected, bool* pbAbort, uint* pdwTimeOut, sbyte* def, sbyte* alt, bool* pbCancel, void* para, sbyte* ok, sbyte* cancel) => false;
-	internal unsafe static void ope(TLSGinaAccount* account) => memset(account, 0, (uint)sizeof(TLSGinaAccount));
+	internal unsafe static bool DlgWrapper_SetOwner(int hDlg, TLSOwner* owner) => false;
+	internal unsafe static bool DlgWrapper_SelectDirectory(int hDlg, TLSOwner* owner, sbyte* dir, bool* pbAbort, void* status) => false;
+	internal unsafe static bool DlgWrapper_SelectFiles(int hDlg, TLSOwner* owner, HWND__* hWnd, TLSStringList* list, bool bMulti, bool* pbAbort, void* status) => false;
+	internal unsafe static bool DlgWrapper_OpenFile(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* file, sbyte* ext, bool* pbAbort) => false;
+	internal unsafe static bool DlgWrapper_SaveFile(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* file, sbyte* def, bool* pbAbort) => false;
+	internal unsafe static bool DlgWrapper_ShowCaption(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* caption) => false;
+	internal unsafe static bool DlgWrapper_DriveImage(int hDlg, TLSOwner* owner, HWND__* hWnd, TLSDriveImage* image, uint option, bool* pbAbort) => false;
+	internal unsafe static bool DlgWrapper_SelectedFiles(int hDlg, TLSOwner* owner, HWND__* hWnd, tag_TLSLngFil* files, uint count, uint option, bool* pbAbort) => false;
+	internal unsafe static bool DlgWrapper_Option(int hDlg, TLSOwner* owner, HWND__* hWnd, uint option, bool* pbAbort, void* param) => false;
+	internal unsafe static bool DlgWrapper_Password(int hDlg, TLSOwner* owner, HWND__* hWnd, sbyte* password, uint size, bool bNew, bool* pbAbort, sbyte* image) => false;
+	internal unsafe static bool DlgWrapper_SelectFromList(int hDlg, TLSOwner* owner, HWND__* hWnd, tag_TLSSelFil* list, uint count, sbyte* selected, bool* pbAbort, uint* pdwTimeOut, sbyte* def, sbyte* alt, bool* pbCancel, void* para, sbyte* ok, sbyte* cancel) => false;
+	internal unsafe static void InitGinaAccount(TLSGinaAccount* account) => memset(account, 0, (uint)sizeof(TLSGinaAccount));
 
 	// language texts: one English table, each text kept as one ANSI string
 	static readonly Dictionary<string, IntPtr> texts = new Dictionary<string, IntPtr>();
