@@ -1,4 +1,4 @@
-// Stand-in: the native core's header names used by the shredder (lists, wipe items, Utf8 helpers).
+// Stand-in: the native core's header names used by the shredder (lists, wipe items, FALSE).
 global using TLSStringList = Native.TLSStringList;
 
 public static unsafe class Native
@@ -21,12 +21,4 @@ public static unsafe class Native
 		public int Capacity;
 		public sbyte** Items;
 	}
-}
-
-public static unsafe class Utf8
-{
-	public const int CHAR_SIZE = 8;
-	public const int BYTE_SIZE = 8;
-
-	public static sbyte* strcpy(sbyte* dst, sbyte* src) => LSAPI.strcpy(dst, src);
 }

@@ -353,7 +353,7 @@ namespace SELVONOR
 			bool flag = base.Visible && e != null;
 			if (flag)
 			{
-				bool flag2 = e.KeyValue == 121;
+				bool flag2 = e.KeyCode == Keys.F10;
 				if (flag2)
 				{
 					bool flag3 = !this.m_bOnCertMgr;
@@ -365,10 +365,10 @@ namespace SELVONOR
 				}
 				else
 				{
-					bool flag4 = e.KeyValue == 13;
+					bool flag4 = e.KeyCode == Keys.Enter;
 					if (!flag4)
 					{
-						bool flag5 = e.KeyValue == 27;
+						bool flag5 = e.KeyCode == Keys.Escape;
 						if (flag5)
 						{
 							bool allowESCKey = this.m_bAllowESCKey;

@@ -550,7 +550,7 @@ namespace SELVONOR
 
 		private void lvSharedDrive_KeyDown(object sender, KeyEventArgs e)
 		{
-			if (e.KeyValue == 13)
+			if (e.KeyCode == Keys.Enter)
 			{
 				if (tbSharedDriveModify.Enabled)
 				{
@@ -558,12 +558,12 @@ namespace SELVONOR
 				}
 				e.Handled = true;
 			}
-			else if (e.KeyValue == 27)
+			else if (e.KeyCode == Keys.Escape)
 			{
 				Close();
 				e.Handled = true;
 			}
-			else if (e.KeyValue == 46)
+			else if (e.KeyCode == Keys.Delete)
 			{
 				if (tbSharedDriveRemove.Enabled)
 				{
@@ -613,7 +613,7 @@ namespace SELVONOR
 
 		private void lvCryptDrive_KeyDown(object sender, KeyEventArgs e)
 		{
-			if (e.KeyValue == 13)
+			if (e.KeyCode == Keys.Enter)
 			{
 				if (tbCryptDriveModify.Enabled)
 				{
@@ -621,12 +621,12 @@ namespace SELVONOR
 				}
 				e.Handled = true;
 			}
-			else if (e.KeyValue == 27)
+			else if (e.KeyCode == Keys.Escape)
 			{
 				Close();
 				e.Handled = true;
 			}
-			else if (e.KeyValue == 46)
+			else if (e.KeyCode == Keys.Delete)
 			{
 				if (tbCryptDriveRemove.Enabled)
 				{
@@ -658,16 +658,16 @@ namespace SELVONOR
 
 		private void tvLogonAccounts_KeyDown(object sender, KeyEventArgs e)
 		{
-			if (e.KeyValue == 13)
+			if (e.KeyCode == Keys.Enter)
 			{
 				e.Handled = true;
 			}
-			else if (e.KeyValue == 27)
+			else if (e.KeyCode == Keys.Escape)
 			{
 				Close();
 				e.Handled = true;
 			}
-			else if (e.KeyValue == 46)
+			else if (e.KeyCode == Keys.Delete)
 			{
 				if (tbLogonRmvAccount.Enabled)
 				{
@@ -721,16 +721,16 @@ namespace SELVONOR
 
 		private void lvSSOApplications_KeyDown(object sender, KeyEventArgs e)
 		{
-			if (e.KeyValue == 13)
+			if (e.KeyCode == Keys.Enter)
 			{
 				e.Handled = true;
 			}
-			else if (e.KeyValue == 27)
+			else if (e.KeyCode == Keys.Escape)
 			{
 				Close();
 				e.Handled = true;
 			}
-			else if (e.KeyValue == 46)
+			else if (e.KeyCode == Keys.Delete)
 			{
 				if (tbSSOAppRmv.Enabled)
 				{
@@ -742,16 +742,16 @@ namespace SELVONOR
 
 		private void tvSSOAccounts_KeyDown(object sender, KeyEventArgs e)
 		{
-			if (e.KeyValue == 13)
+			if (e.KeyCode == Keys.Enter)
 			{
 				e.Handled = true;
 			}
-			else if (e.KeyValue == 27)
+			else if (e.KeyCode == Keys.Escape)
 			{
 				Close();
 				e.Handled = true;
 			}
-			else if (e.KeyValue == 46)
+			else if (e.KeyCode == Keys.Delete)
 			{
 				if (tbSSORmvUser.Enabled)
 				{

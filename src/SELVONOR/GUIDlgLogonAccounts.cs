@@ -515,7 +515,7 @@ namespace SELVONOR
 
         private void tvLogon_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 13)
+            if (e.KeyCode == Keys.Enter)
             {
                 // Check if OK is enabled and if it is pressed, then call OK
                 if (btnOk.Enabled)
@@ -524,7 +524,7 @@ namespace SELVONOR
                 }
                 e.Handled = true;
             } 
-            else if (e.KeyValue == 27)
+            else if (e.KeyCode == Keys.Escape)
             {
                 // Check if Cancel is enabled and if it is pressed, then call Cancel
                 if (btnCancel.Enabled)
@@ -533,7 +533,7 @@ namespace SELVONOR
                 }
                 e.Handled = true;
             }
-            else if (e.KeyValue == 46)
+            else if (e.KeyCode == Keys.Delete)
             {
                 // Check if Delete is enabled and if it is pressed, then call Delete
                 if (btnDelete.Enabled)

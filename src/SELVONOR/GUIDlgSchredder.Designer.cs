@@ -577,7 +577,7 @@ namespace SELVONOR
 
             // the core wipes the recycle bin's files at the secure level
             bReturn = LSAPI.EmptyRecycleBin(m_pLSOwner, m_dwSecureLevel);
-            Utf8.strcpy(m_psbInfoWipeFile, LSAPI.XLS_INFO_READY(m_pLSOwner));
+            LSAPI.strcpy(m_psbInfoWipeFile, LSAPI.XLS_INFO_READY(m_pLSOwner));
             lblStatusInfo.Text = new string(m_psbInfoWipeFile);
             return (bReturn);
         }

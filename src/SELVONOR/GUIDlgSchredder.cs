@@ -266,7 +266,7 @@ namespace SELVONOR
                     break;
                 case 7: {
                         if (pFunc == null) {
-                            if ((m_pDrives != null) && (*((sbyte*)m_pDrives + 0*(Utf8.CHAR_SIZE/Utf8.BYTE_SIZE)) != 0)) {
+                            if ((m_pDrives != null) && (*m_pDrives != 0)) {
                                 pFunc = DoFindNode(tvFunc, tsWipeFreeSpace, null);
                                 if (pFunc != null) {
                                     tvFunc.SelectedNode = pFunc;
@@ -278,7 +278,7 @@ namespace SELVONOR
                     break;
                 case 9: {
                         if (pFunc == null) {
-                            if ((m_pDrives != null) && (*((sbyte*)m_pDrives + 0*(Utf8.CHAR_SIZE/Utf8.BYTE_SIZE)) != 0)) {
+                            if ((m_pDrives != null) && (*m_pDrives != 0)) {
                                 pFunc = DoFindNode(tvFunc, tsDestroyDrive, null);
                                 if (pFunc != null) {
                                     tvFunc.SelectedNode = pFunc;
@@ -322,7 +322,7 @@ namespace SELVONOR
                     break;
                 case 19: {
                         pFunc = null;
-                        if ((m_pDrives != null) && (*((sbyte*)m_pDrives + 0*(Utf8.CHAR_SIZE/Utf8.BYTE_SIZE)) != 0)) {
+                        if ((m_pDrives != null) && (*m_pDrives != 0)) {
                             pFunc = DoFindNode(tvFunc, tsWipeFreeSpace, null);
                             if (pFunc != null) {
                                 tvFunc.SelectedNode = pFunc;
@@ -432,7 +432,7 @@ namespace SELVONOR
                 m_pLastFuncNode = tvFunc.SelectedNode;
             }
 
-            Utf8.strcpy((sbyte*)m_psbInfoWipeFile, LSAPI.XLS_INFO_READY(m_pLSOwner));
+            LSAPI.strcpy(m_psbInfoWipeFile, LSAPI.XLS_INFO_READY(m_pLSOwner));
 
             // show we are alive
             if (bIntern == false) {
@@ -875,26 +875,26 @@ namespace SELVONOR
         }
 
         private void lvWipeFiles_KeyDown(object sender, KeyEventArgs e) {
-            if (e.KeyValue == 13) {
+            if (e.KeyCode == Keys.Enter) {
                 lvWipeFiles_DoubleClick(sender, null);
                 e.Handled = true;
             }
             else
-            if (e.KeyValue == 27) {
+            if (e.KeyCode == Keys.Escape) {
                 if (btnClose.Enabled == true) {
                     btnClose_Click(sender, null);
                 }
                 e.Handled = true;
             }
             else
-            if (e.KeyValue == 46) {
+            if (e.KeyCode == Keys.Delete) {
                 if (tbRemoveWipeFile.Enabled == true) {
                     tbRemoveWipeFile_Click(sender, null);
                 }
                 e.Handled = true;
             }
             else
-            if (e.KeyValue == 116) {
+            if (e.KeyCode == Keys.F5) {
                 if (tbbtnUpdate.Enabled == true) {
                     btnUpdate_Click(sender, null);
                 }
@@ -924,23 +924,23 @@ namespace SELVONOR
         }
 
         private void lvDupeFiles_KeyDown(object sender, KeyEventArgs e) {
-            if (e.KeyValue == 13) {
+            if (e.KeyCode == Keys.Enter) {
                 lvDupeFiles_DoubleClick(sender, null);
                 e.Handled = true;
             }
             else
-            if (e.KeyValue == 27) {
+            if (e.KeyCode == Keys.Escape) {
                 if (btnClose.Enabled == true) {
                     btnClose_Click(sender, null);
                 }
                 e.Handled = true;
             }
             else
-            if (e.KeyValue == 46) {
+            if (e.KeyCode == Keys.Delete) {
                 e.Handled = true;
             }
             else
-            if (e.KeyValue == 116) {
+            if (e.KeyCode == Keys.F5) {
                 if (tbbtnUpdate.Enabled == true) {
                     btnUpdate_Click(sender, null);
                 }
