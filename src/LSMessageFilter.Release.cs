@@ -6,14 +6,12 @@ public partial class LSMessageFilter : IMessageFilter, IDisposable
 {
 	private unsafe void ReleaseMembers()
 	{
-		bool flag = this.m_pDropStringList != null;
-		if (flag)
+		if (this.m_pDropStringList != null)
 		{
 			LSAPI.LSStringList_Release(this.m_pDropStringList);
 		}
 		this.m_pDropStringList = null;
-		bool flag2 = this.m_pLSOwner != null;
-		if (flag2)
+		if (this.m_pLSOwner != null)
 		{
 			LSAPI.LSOwner_Release(this.m_pLSOwner);
 		}
@@ -22,8 +20,7 @@ public partial class LSMessageFilter : IMessageFilter, IDisposable
 
 	protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
-		bool flag = disposing;
-		if (flag)
+		if (disposing)
 		{
 			this.ReleaseMembers();
 		}

@@ -14,18 +14,15 @@ namespace SELVONOR
 		// starts the update thread, then watches the logon: when it ends the thread stops and the screen closes
 		private void tmrStartUp_Tick(object sender, EventArgs e)
 		{
-			bool flag = !this.backgroundWorker.IsBusy && !this.m_bNotifyCloseThread;
-			if (flag)
+			if (!this.backgroundWorker.IsBusy && !this.m_bNotifyCloseThread)
 			{
 				this.backgroundWorker.RunWorkerAsync();
 			}
-			bool flag2 = this.m_bESCPress || this.m_bShutdown || this.m_bSecureID || this.m_bCloseWindow;
-			if (flag2)
+			if (this.m_bESCPress || this.m_bShutdown || this.m_bSecureID || this.m_bCloseWindow)
 			{
 				this.m_bNotifyCloseThread = true;
 			}
-			bool flag3 = this.m_bNotifyCloseThread && !this.backgroundWorker.IsBusy;
-			if (flag3)
+			if (this.m_bNotifyCloseThread && !this.backgroundWorker.IsBusy)
 			{
 				this.tmrStartUp.Enabled = false;
 				base.Close();
@@ -73,62 +70,52 @@ namespace SELVONOR
 
 		private unsafe void ReleaseMembers()
 		{
-			bool flag = this.m_plblInfo != null;
-			if (flag)
+			if (this.m_plblInfo != null)
 			{
 				LSAPI.FreeMem(this.m_plblInfo);
 			}
 			this.m_plblInfo = null;
-			bool flag2 = this.m_plblStart != null;
-			if (flag2)
+			if (this.m_plblStart != null)
 			{
 				LSAPI.FreeMem(this.m_plblStart);
 			}
 			this.m_plblStart = null;
-			bool flag3 = this.m_pCurReader != null;
-			if (flag3)
+			if (this.m_pCurReader != null)
 			{
 				LSAPI.FreeMem(this.m_pCurReader);
 			}
 			this.m_pCurReader = null;
-			bool flag4 = this.m_pLSScard != null;
-			if (flag4)
+			if (this.m_pLSScard != null)
 			{
 				LSAPI.FreeMem(this.m_pLSScard);
 			}
 			this.m_pLSScard = null;
-			bool flag5 = this.m_pProductID != null;
-			if (flag5)
+			if (this.m_pProductID != null)
 			{
 				LSAPI.FreeMem(this.m_pProductID);
 			}
 			this.m_pProductID = null;
-			bool flag6 = this.m_pUsrNam != null;
-			if (flag6)
+			if (this.m_pUsrNam != null)
 			{
 				LSAPI.FreeMem(this.m_pUsrNam);
 			}
 			this.m_pUsrNam = null;
-			bool flag7 = this.m_pLSOwner != null;
-			if (flag7)
+			if (this.m_pLSOwner != null)
 			{
 				LSAPI.LSOwner_Release(this.m_pLSOwner);
 			}
 			this.m_pLSOwner = null;
-			bool flag8 = this.m_pLSUserConfig != null;
-			if (flag8)
+			if (this.m_pLSUserConfig != null)
 			{
 				LSAPI.delete(this.m_pLSUserConfig, 728);
 			}
 			this.m_pLSUserConfig = null;
-			bool flag9 = this.m_pLSSkin != null;
-			if (flag9)
+			if (this.m_pLSSkin != null)
 			{
 				LSAPI.delete(this.m_pLSSkin, 200);
 			}
 			this.m_pLSSkin = null;
-			bool flag10 = this.components != null;
-			if (flag10)
+			if (this.components != null)
 			{
 				this.components.Dispose();
 			}

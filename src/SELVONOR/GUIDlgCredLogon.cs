@@ -117,8 +117,7 @@ namespace SELVONOR
 
 		protected override void WndProc(ref Message m)
 		{
-			bool flag = !this.OnMsgApp(m);
-			if (flag)
+			if (!this.OnMsgApp(m))
 			{
 				base.WndProc(ref m);
 			}
@@ -144,54 +143,26 @@ namespace SELVONOR
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe static bool IsCardInsert(object pUserData)
 		{
-			GUIDlgCredLogon guidlgCredLogon = null;
-			bool flag = true;
-			guidlgCredLogon = (GUIDlgCredLogon)pUserData;
-			bool flag2 = guidlgCredLogon != null;
-			if (flag2)
+			GUIDlgCredLogon guidlgCredLogon = (GUIDlgCredLogon)pUserData;
+			bool bInsert = guidlgCredLogon != null;
+			if (bInsert)
 			{
-				flag = true;
-			}
-			else
-			{
-				flag = false;
-			}
-			bool flag3;
-			if (flag)
-			{
-				bool flag4 = guidlgCredLogon.m_pLSScard != null;
-				if (flag4)
+				if (guidlgCredLogon.m_pLSScard != null)
 				{
-					int num;
-					if (!LSAPI.IsCardPresent(guidlgCredLogon.m_pLSScard, guidlgCredLogon.GetCurrentReaderName(), -1L) && !guidlgCredLogon.m_bSecureID)
-					{
-						num = 0;
-					}
-					else
-					{
-						num = 1;
-					}
-					flag = (num != 0);
+					bInsert = LSAPI.IsCardPresent(guidlgCredLogon.m_pLSScard, guidlgCredLogon.GetCurrentReaderName(), -1L) || guidlgCredLogon.m_bSecureID;
 				}
 			}
-			flag3 = flag;
-			return flag3;
+			return bInsert;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool DoLogonUpdateGUI()
 		{
-			string text = null;
 			this.btnSecureID.Visible = LSAPI.g_bSecureIDVisible;
 			this.btnShutdown.Visible = LSAPI.g_bShutdownVisible;
-			text = new string(this.m_plblInfo);
-			this.lblInfo.Text = text;
-			text = null;
-			text = new string(this.m_plblStart);
-			this.lblStart.Text = text;
-			text = null;
-			uint num = LSAPI.g_dwProgressStatus;
-			switch (num)
+			this.lblInfo.Text = new string(this.m_plblInfo);
+			this.lblStart.Text = new string(this.m_plblStart);
+			switch (LSAPI.g_dwProgressStatus)
 			{
 			case 1U:
 				this.cgProgressWait.Visible = false;
@@ -268,13 +239,11 @@ namespace SELVONOR
 
 		private unsafe void GUIDlgCredLogon_Shown(object sender, EventArgs e)
 		{
-			bool visible = base.Visible;
-			if (visible)
+			if (base.Visible)
 			{
 				this.TopMost = true;
 				LSAPI.Sleep(50u);
-				IntPtr handle = this.Handle;
-				LSAPI.SetWindowOnTop(this.m_pLSOwner, (HWND__*)handle.ToPointer(), true);
+				LSAPI.SetWindowOnTop(this.m_pLSOwner, (HWND__*)this.Handle.ToPointer(), true);
 			}
 			this.tmrStartUp.Enabled = true;
 			this.tmrScrSaver.Enabled = true;
@@ -282,13 +251,11 @@ namespace SELVONOR
 
 		private void btnCancel_Click(object sender, EventArgs e)
 		{
-			bool allowESCKey = this.m_bAllowESCKey;
-			if (allowESCKey)
+			if (this.m_bAllowESCKey)
 			{
 				this.btnCancel.Enabled = false;
 				this.m_bESCPress = true;
-				bool isBusy = this.backgroundWorker.IsBusy;
-				if (isBusy)
+				if (this.backgroundWorker.IsBusy)
 				{
 					this.backgroundWorker.CancelAsync();
 					LSAPI.Sleep(100u);
@@ -309,14 +276,11 @@ namespace SELVONOR
 		private unsafe void tmrScrSaver_Tick(object sender, EventArgs e)
 		{
 			this.tmrScrSaver.Enabled = false;
-			bool flag = LSAPI.IsScreenSaverWatchOff(this.m_pLSOwner);
-			if (!flag)
+			if (!LSAPI.IsScreenSaverWatchOff(this.m_pLSOwner))
 			{
-				bool flag2 = LSAPI.IsScreenSaverRunning(this.m_pLSOwner);
-				if (flag2)
+				if (LSAPI.IsScreenSaverRunning(this.m_pLSOwner))
 				{
-					bool flag3 = !this.m_bTopMostAfterSceenS;
-					if (flag3)
+					if (!this.m_bTopMostAfterSceenS)
 					{
 						this.m_bTopMostAfterSceenS = true;
 					}
@@ -324,21 +288,18 @@ namespace SELVONOR
 				}
 				else
 				{
-					bool flag4 = this.m_bTopMostAfterSceenS;
-					if (flag4)
+					if (this.m_bTopMostAfterSceenS)
 					{
 						bool topMost = this.TopMost;
 						this.TopMost = true;
 						LSAPI.Sleep(50u);
-						IntPtr handle = this.Handle;
-						LSAPI.SetWindowOnTop(this.m_pLSOwner, (HWND__*)handle.ToPointer(), true);
+						LSAPI.SetWindowOnTop(this.m_pLSOwner, (HWND__*)this.Handle.ToPointer(), true);
 						this.m_bTopMostAfterSceenS = false;
 						this.TopMost = topMost;
 					}
 					this.m_dwScreenTO -= 1U;
 				}
-				bool flag5 = this.m_dwScreenTO <= 1U;
-				if (flag5)
+				if (this.m_dwScreenTO <= 1U)
 				{
 					this.m_dwScreenTO = 50U;
 					LSAPI.ResetScreenSaver(this.m_pLSOwner, true, 0L);
@@ -350,14 +311,11 @@ namespace SELVONOR
 
 		private void GUIDlgCredLogon_KeyDown(object sender, KeyEventArgs e)
 		{
-			bool flag = base.Visible && e != null;
-			if (flag)
+			if (base.Visible && e != null)
 			{
-				bool flag2 = e.KeyCode == Keys.F10;
-				if (flag2)
+				if (e.KeyCode == Keys.F10)
 				{
-					bool flag3 = !this.m_bOnCertMgr;
-					if (flag3)
+					if (!this.m_bOnCertMgr)
 					{
 						this.DoCertificateMgr();
 					}
@@ -365,14 +323,11 @@ namespace SELVONOR
 				}
 				else
 				{
-					bool flag4 = e.KeyCode == Keys.Enter;
-					if (!flag4)
+					if (e.KeyCode != Keys.Enter)
 					{
-						bool flag5 = e.KeyCode == Keys.Escape;
-						if (flag5)
+						if (e.KeyCode == Keys.Escape)
 						{
-							bool allowESCKey = this.m_bAllowESCKey;
-							if (allowESCKey)
+							if (this.m_bAllowESCKey)
 							{
 								this.btnCancel_Click(sender, e);
 							}
@@ -385,8 +340,7 @@ namespace SELVONOR
 
 		private void GUIDlgCredLogon_MouseDown(object sender, MouseEventArgs e)
 		{
-			bool flag = e != null && e.Button == MouseButtons.Left;
-			if (flag)
+			if (e != null && e.Button == MouseButtons.Left)
 			{
 				this.m_LocPoint = e.Location;
 			}
@@ -394,27 +348,17 @@ namespace SELVONOR
 
 		private void GUIDlgCredLogon_MouseMove(object sender, MouseEventArgs e)
 		{
-			bool flag = e != null && e.Button == MouseButtons.Left;
-			if (flag)
+			if (e != null && e.Button == MouseButtons.Left)
 			{
-				int num = base.Left;
-				Point point = e.Location;
-				int num2 = point.X;
-				Point locPoint = this.m_LocPoint;
-				base.Left = num + (num2 - locPoint.X);
-				int num3 = base.Top;
-				point = e.Location;
-				int num4 = point.Y;
-				locPoint = this.m_LocPoint;
-				base.Top = num3 + (num4 - locPoint.Y);
+				base.Left += e.Location.X - this.m_LocPoint.X;
+				base.Top += e.Location.Y - this.m_LocPoint.Y;
 			}
 		}
 
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			bool flag = disposing;
-			if (flag)
+			if (disposing)
 			{
 				try
 				{
