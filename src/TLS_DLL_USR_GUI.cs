@@ -7,8 +7,7 @@ internal partial class LSAPI
 {
 	internal unsafe static sbyte* strrchr(sbyte* _String, int _Ch)
 	{
-		sbyte* ptr = StrRChr(_String, _Ch);
-		return ptr;
+		return StrRChr(_String, _Ch);
 	}
 
 	internal unsafe static TLSFilAttr* InitFilAttr(TLSFilAttr* attr)
@@ -49,14 +48,12 @@ internal partial class LSAPI
 		{
 			delete(pMem);
 		}
-		pMem = null;
 	}
 
 	internal unsafe static uint NextZipCounter(TLSZip* zip)
 	{
 		*(int*)((nint)zip + 1792) = *(int*)((nint)zip + 1792) + 1;
-		int result = *(int*)((nint)zip + 1792);
-		return (uint)result;
+		return (uint)*(int*)((nint)zip + 1792);
 	}
 
 	internal unsafe static TLSSkin* InitSkin(TLSSkin* skin, [MarshalAs(UnmanagedType.U1)] bool bClassic)
@@ -140,8 +137,7 @@ internal partial class LSAPI
 
 	internal unsafe static int SendMessage(HWND__* hWnd, uint Msg, uint wParam, int lParam)
 	{
-		int result = SendMessageW(hWnd, Msg, wParam, lParam);
-		return result;
+		return SendMessageW(hWnd, Msg, wParam, lParam);
 	}
 
 	internal unsafe static TLSProgressPara* InitProgressPara(TLSProgressPara* para)
@@ -247,30 +243,18 @@ internal partial class LSAPI
 		{
 			ptr = *(HWND__**)((nint)pLSOwner + 36);
 		}
-		HWND__* result = ptr;
-		return result;
+		return ptr;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IsProgressVisible(TfrmDlgProgressInt* dlg)
 	{
-		int num;
-		if (IsWindowVisible(*(int*)((nint)dlg + 8)) != 0)
-		{
-			num = 1;
-		}
-		else
-		{
-			num = 0;
-		}
-		bool result = num != 0;
-		return result;
+		return IsWindowVisible(*(int*)((nint)dlg + 8)) != 0;
 	}
 
 	internal unsafe static TLSOwner* GetProgressOwner(TfrmDlgProgressInt* dlg)
 	{
-		TLSOwner* result = *(TLSOwner**)((nint)dlg + 7164);
-		return result;
+		return *(TLSOwner**)((nint)dlg + 7164);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]

@@ -20,7 +20,7 @@ namespace SELVONOR
 				this.InitializeComponent();
 				result = true;
 			}
-			catch when (true)
+			catch
 			{
 				result = false;
 			}
@@ -29,23 +29,19 @@ namespace SELVONOR
 
 		public void re_MouseHover(object sender, EventArgs e)
 		{
-			RichTextBox richTextBox = null;
-			richTextBox = ((sender != null) ? ((RichTextBox)sender) : null);
+			RichTextBox richTextBox = (RichTextBox)sender;
 			if (richTextBox != null)
 			{
-				Color inactiveBorder = SystemColors.InactiveBorder;
-				richTextBox.BackColor = inactiveBorder;
+				richTextBox.BackColor = SystemColors.InactiveBorder;
 			}
 		}
 
 		public void re_MouseLeave(object sender, EventArgs e)
 		{
-			RichTextBox richTextBox = null;
-			richTextBox = ((sender != null) ? ((RichTextBox)sender) : null);
+			RichTextBox richTextBox = (RichTextBox)sender;
 			if (richTextBox != null)
 			{
-				Color buttonFace = SystemColors.ButtonFace;
-				richTextBox.BackColor = buttonFace;
+				richTextBox.BackColor = SystemColors.ButtonFace;
 			}
 		}
 
@@ -53,7 +49,7 @@ namespace SELVONOR
 		{
 			bool flag = true;
 			TreeNode result = null;
-			flag = (((ptvProp != null) && (pFindThisTab != null)) ? 1 : 0) != 0;
+			flag = (ptvProp != null) && (pFindThisTab != null);
 			if (pbExist != null)
 			{
 				*pbExist = false;
@@ -71,26 +67,23 @@ namespace SELVONOR
 			{
 				bool flag = true;
 				TabPage tabPage = (TabPage)treeNode.Tag;
-				flag = (((tabPage != null) && (tabPage == pFindThisTab)) ? 1 : 0) != 0;
+				flag = (tabPage != null) && (tabPage == pFindThisTab);
 				if (flag)
 				{
 					if (pbExist != null)
 					{
-						*(sbyte*)pbExist = 1;
+						*pbExist = true;
 					}
 					return treeNode;
 				}
-				checked
+				IEnumerator enumerator = treeNode.Nodes.GetEnumerator();
+				while (enumerator.MoveNext())
 				{
-					IEnumerator enumerator = treeNode.Nodes.GetEnumerator();
-					while (enumerator.MoveNext())
+					TreeNode treeNode2 = (TreeNode)enumerator.Current;
+					TreeNode treeNode3 = SetFindRecursive(treeNode2, pFindThisTab, pbExist);
+					if (treeNode3 != null)
 					{
-						TreeNode treeNode2 = (TreeNode)enumerator.Current;
-						TreeNode treeNode3 = SetFindRecursive(treeNode2, pFindThisTab, pbExist);
-						if (treeNode3 != null)
-						{
-							return treeNode3;
-						}
+						return treeNode3;
 					}
 				}
 			}
@@ -99,20 +92,17 @@ namespace SELVONOR
 
 		public unsafe TreeNode CallFindRecursive(TreeView treeView, TabPage pFindThisTab, bool* pbExist)
 		{
-			checked
+			IEnumerator enumerator = treeView.Nodes.GetEnumerator();
+			while (enumerator.MoveNext())
 			{
-				IEnumerator enumerator = treeView.Nodes.GetEnumerator();
-				while (enumerator.MoveNext())
+				TreeNode treeNode = (TreeNode)enumerator.Current;
+				TreeNode treeNode2 = SetFindRecursive(treeNode, pFindThisTab, pbExist);
+				if (treeNode2 != null)
 				{
-					TreeNode treeNode = (TreeNode)enumerator.Current;
-					TreeNode treeNode2 = SetFindRecursive(treeNode, pFindThisTab, pbExist);
-					if (treeNode2 != null)
-					{
-						return treeNode2;
-					}
+					return treeNode2;
 				}
-				return null;
 			}
+			return null;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -128,8 +118,7 @@ namespace SELVONOR
 			{
 				tvProp.Enabled = false;
 				tabSettings.Enabled = tvProp.Enabled;
-				Color buttonFace = SystemColors.ButtonFace;
-				tvProp.BackColor = buttonFace;
+				tvProp.BackColor = SystemColors.ButtonFace;
 			}
 			return true;
 		}
@@ -138,7 +127,7 @@ namespace SELVONOR
 		public unsafe bool DoSaveTabToReg(TabPage pTabPage)
 		{
 			bool flag = true;
-			flag = ((pTabPage != null) ? 1 : 0) != 0;
+			flag = pTabPage != null;
 			if (flag && !m_bOnStartUp)
 			{
 				if (pTabPage == tabOLE)
@@ -255,7 +244,7 @@ namespace SELVONOR
 		{
 			bool flag = true;
 			sbyte* ptr = (sbyte*)LSAPI.AllocMem(4098uL);
-			flag = ((pTabPage != null) ? 1 : 0) != 0;
+			flag = pTabPage != null;
 			if (ptr != null)
 			{
 				LSAPI.FreeMem(ptr);
@@ -267,28 +256,24 @@ namespace SELVONOR
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool DoReadSSOCardStatus([MarshalAs(UnmanagedType.U1)] bool bSetEnabled)
 		{
-			checked
+			bool result = true;
+			tvProp.Enabled = false;
+			tabSettings.Enabled = tvProp.Enabled;
+			Color backColor = tvProp.BackColor;
+			tvProp.BackColor = SystemColors.ButtonFace;
+			LSAPI.ProcessMessages(null, 0u, 0u);
+			Application.DoEvents();
+			m_bIsSSOAdminCard = m_bRegAccessAdm && LSAPI.IsSSOAdminCard(m_pLSOwner, 0L, 0L, true, false, true);
+			m_bIsSSOEnvWriteProtected = LSAPI.IsSSOEnvWriteProtected(m_pLSOwner, 0L, 0L);
+			m_bIsSSOEnvValid = LSAPI.IsSSOEnvValid(m_pLSOwner);
+			m_bIsSSOConfigFileValid = LSAPI.IsSSOConfigFileValid(m_pLSOwner, 0L, true);
+			if (bSetEnabled)
 			{
-				bool result = true;
-				tvProp.Enabled = false;
+				tvProp.Enabled = true;
 				tabSettings.Enabled = tvProp.Enabled;
-				Color backColor = tvProp.BackColor;
-				Color buttonFace = SystemColors.ButtonFace;
-				tvProp.BackColor = buttonFace;
-				LSAPI.ProcessMessages(null, 0u, 0u);
-				Application.DoEvents();
-				m_bIsSSOAdminCard = ((m_bRegAccessAdm && LSAPI.IsSSOAdminCard(m_pLSOwner, 0L, 0L, true, false, true)) ? true : false);
-				m_bIsSSOEnvWriteProtected = LSAPI.IsSSOEnvWriteProtected(m_pLSOwner, 0L, 0L);
-				m_bIsSSOEnvValid = LSAPI.IsSSOEnvValid(m_pLSOwner);
-				m_bIsSSOConfigFileValid = LSAPI.IsSSOConfigFileValid(m_pLSOwner, 0L, true);
-				if (bSetEnabled)
-				{
-					tvProp.Enabled = true;
-					tabSettings.Enabled = tvProp.Enabled;
-					tvProp.BackColor = backColor;
-				}
-				return result;
+				tvProp.BackColor = backColor;
 			}
+			return result;
 		}
 
 		private unsafe void btnFacebook_Click(object sender, EventArgs e)
@@ -318,168 +303,165 @@ namespace SELVONOR
 
 		private unsafe void GUIDlgCryptProp_Shown(object sender, EventArgs e)
 		{
-			checked
+			if (Visible)
 			{
-				if (Visible)
+				TopMost = true;
+				LSAPI.Sleep(50u);
+				TopMost = false;
+				toolStrip.Visible = true;
+				btnMinimize.Text = "0";
+				btnMaximize.Text = "1";
+				btnClose.Text = "r";
+				toolStripOLE.Visible = true;
+				toolStripSharedDrive.Visible = true;
+				toolStripCryptDrive.Visible = true;
+				toolStripLogon1.Visible = true;
+				toolStripLogon2.Visible = true;
+				toolStripSSO1.Visible = true;
+				toolStripSSO2.Visible = true;
+				toolStripSSO3.Visible = true;
+				toolStripSSO4.Visible = true;
+				toolStripCryptMail.Visible = true;
+				toolStripKeySafe.Visible = true;
+				toolStripKeyMgmt1.Visible = true;
+				toolStripKeyMgmt2.Visible = true;
+				toolStripAdmin1.Visible = true;
+				toolStripAllgemein1.Visible = true;
+				tbbtnRunAsAdmin.Visible = !m_bRegAccessAdm && LSAPI.LSCanRunAsAdmin(m_pLSOwner);
+				btnExplorerPlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
+				btnManagerPlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
+				btnSharedDrivePlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
+				btnCryptDrivePlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
+				btnLogonPlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
+				btnLogonAddAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
+				btnSSOPlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
+				btnSSOAddAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
+				btnCryptMailPlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
+				btnKeySafePlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
+				btnKeyMgmtSystemAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
+				btnAdminModeAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
+				btnExportXMLAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
+				btnImportXMLAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
+				btnClose.Text = "r";
+				if (tvProp != null && tvProp.Nodes.Count > 0)
 				{
-					TopMost = true;
-					LSAPI.Sleep(50u);
-					TopMost = false;
-					toolStrip.Visible = true;
-					btnMinimize.Text = "0";
-					btnMaximize.Text = "1";
-					btnClose.Text = "r";
-					toolStripOLE.Visible = true;
-					toolStripSharedDrive.Visible = true;
-					toolStripCryptDrive.Visible = true;
-					toolStripLogon1.Visible = true;
-					toolStripLogon2.Visible = true;
-					toolStripSSO1.Visible = true;
-					toolStripSSO2.Visible = true;
-					toolStripSSO3.Visible = true;
-					toolStripSSO4.Visible = true;
-					toolStripCryptMail.Visible = true;
-					toolStripKeySafe.Visible = true;
-					toolStripKeyMgmt1.Visible = true;
-					toolStripKeyMgmt2.Visible = true;
-					toolStripAdmin1.Visible = true;
-					toolStripAllgemein1.Visible = true;
-					tbbtnRunAsAdmin.Visible = ((!m_bRegAccessAdm && LSAPI.LSCanRunAsAdmin(m_pLSOwner)) ? true : false);
-					btnExplorerPlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
-					btnManagerPlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
-					btnSharedDrivePlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
-					btnCryptDrivePlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
-					btnLogonPlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
-					btnLogonAddAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
-					btnSSOPlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
-					btnSSOAddAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
-					btnCryptMailPlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
-					btnKeySafePlugInAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
-					btnKeyMgmtSystemAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
-					btnAdminModeAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
-					btnExportXMLAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
-					btnImportXMLAsAdmin.Visible = tbbtnRunAsAdmin.Visible;
-					btnClose.Text = "r";
-					if (tvProp != null && tvProp.Nodes.Count > 0)
+					TreeNode treeNode = null;
+					switch (m_dwExpandOption)
 					{
-						TreeNode treeNode = null;
-						switch (m_dwExpandOption)
+					case 1:
+						treeNode = DoFindNode(tvProp, tabOLE, null);
+						if (treeNode != null)
 						{
-						case 1:
-							treeNode = DoFindNode(tvProp, tabOLE, null);
-							if (treeNode != null)
-							{
-								tvProp.SelectedNode = treeNode;
-								treeNode.EnsureVisible();
-							}
-							break;
-						case 2:
-							treeNode = DoFindNode(tvProp, tabManager, null);
-							if (treeNode != null)
-							{
-								tvProp.SelectedNode = treeNode;
-								treeNode.EnsureVisible();
-							}
-							break;
-						case 8:
-							treeNode = DoFindNode(tvProp, tabSharedDrive, null);
-							if (treeNode != null)
-							{
-								tvProp.SelectedNode = treeNode;
-								treeNode.EnsureVisible();
-							}
-							break;
-						case 16:
-							treeNode = DoFindNode(tvProp, tabLogon, null);
-							if (treeNode != null)
-							{
-								tvProp.SelectedNode = treeNode;
-								treeNode.EnsureVisible();
-							}
-							break;
-						case 32:
-							treeNode = DoFindNode(tvProp, tabCryptMail, null);
-							if (treeNode != null)
-							{
-								tvProp.SelectedNode = treeNode;
-								treeNode.EnsureVisible();
-							}
-							break;
-						case 64:
-							treeNode = DoFindNode(tvProp, tabKeyMgmt, null);
-							if (treeNode != null)
-							{
-								tvProp.SelectedNode = treeNode;
-								treeNode.EnsureVisible();
-							}
-							break;
-						case 1024:
-							treeNode = DoFindNode(tvProp, tabCryptDrive, null);
-							if (treeNode != null)
-							{
-								tvProp.SelectedNode = treeNode;
-								treeNode.EnsureVisible();
-							}
-							break;
-						case 128:
-							treeNode = DoFindNode(tvProp, tabAdmin, null);
-							if (treeNode != null)
-							{
-								tvProp.SelectedNode = treeNode;
-								treeNode.EnsureVisible();
-							}
-							break;
-						case 256:
-							treeNode = DoFindNode(tvProp, tabAllgemein, null);
-							if (treeNode != null)
-							{
-								tvProp.SelectedNode = treeNode;
-								treeNode.EnsureVisible();
-							}
-							break;
-						case 2048:
-							treeNode = DoFindNode(tvProp, tabAllgemein1, null);
-							if (treeNode != null)
-							{
-								tvProp.SelectedNode = treeNode;
-								treeNode.EnsureVisible();
-							}
-							break;
-						case 512:
-							treeNode = DoFindNode(tvProp, tabAdmin, null);
-							if (treeNode != null)
-							{
-								tvProp.SelectedNode = treeNode;
-								treeNode.EnsureVisible();
-							}
-							break;
-						case 16384:
-							treeNode = DoFindNode(tvProp, tabSSO, null);
-							if (treeNode != null)
-							{
-								tvProp.SelectedNode = treeNode;
-								treeNode.EnsureVisible();
-							}
-							break;
-						case 8192:
-							treeNode = DoFindNode(tvProp, tabKeySafe, null);
-							if (treeNode != null)
-							{
-								tvProp.SelectedNode = treeNode;
-								treeNode.EnsureVisible();
-							}
-							break;
+							tvProp.SelectedNode = treeNode;
+							treeNode.EnsureVisible();
 						}
-						if (tvProp.SelectedNode == null && tvProp.Nodes.Count > 0)
+						break;
+					case 2:
+						treeNode = DoFindNode(tvProp, tabManager, null);
+						if (treeNode != null)
 						{
-							tvProp.SelectedNode = tvProp.Nodes[0];
+							tvProp.SelectedNode = treeNode;
+							treeNode.EnsureVisible();
 						}
+						break;
+					case 8:
+						treeNode = DoFindNode(tvProp, tabSharedDrive, null);
+						if (treeNode != null)
+						{
+							tvProp.SelectedNode = treeNode;
+							treeNode.EnsureVisible();
+						}
+						break;
+					case 16:
+						treeNode = DoFindNode(tvProp, tabLogon, null);
+						if (treeNode != null)
+						{
+							tvProp.SelectedNode = treeNode;
+							treeNode.EnsureVisible();
+						}
+						break;
+					case 32:
+						treeNode = DoFindNode(tvProp, tabCryptMail, null);
+						if (treeNode != null)
+						{
+							tvProp.SelectedNode = treeNode;
+							treeNode.EnsureVisible();
+						}
+						break;
+					case 64:
+						treeNode = DoFindNode(tvProp, tabKeyMgmt, null);
+						if (treeNode != null)
+						{
+							tvProp.SelectedNode = treeNode;
+							treeNode.EnsureVisible();
+						}
+						break;
+					case 1024:
+						treeNode = DoFindNode(tvProp, tabCryptDrive, null);
+						if (treeNode != null)
+						{
+							tvProp.SelectedNode = treeNode;
+							treeNode.EnsureVisible();
+						}
+						break;
+					case 128:
+						treeNode = DoFindNode(tvProp, tabAdmin, null);
+						if (treeNode != null)
+						{
+							tvProp.SelectedNode = treeNode;
+							treeNode.EnsureVisible();
+						}
+						break;
+					case 256:
+						treeNode = DoFindNode(tvProp, tabAllgemein, null);
+						if (treeNode != null)
+						{
+							tvProp.SelectedNode = treeNode;
+							treeNode.EnsureVisible();
+						}
+						break;
+					case 2048:
+						treeNode = DoFindNode(tvProp, tabAllgemein1, null);
+						if (treeNode != null)
+						{
+							tvProp.SelectedNode = treeNode;
+							treeNode.EnsureVisible();
+						}
+						break;
+					case 512:
+						treeNode = DoFindNode(tvProp, tabAdmin, null);
+						if (treeNode != null)
+						{
+							tvProp.SelectedNode = treeNode;
+							treeNode.EnsureVisible();
+						}
+						break;
+					case 16384:
+						treeNode = DoFindNode(tvProp, tabSSO, null);
+						if (treeNode != null)
+						{
+							tvProp.SelectedNode = treeNode;
+							treeNode.EnsureVisible();
+						}
+						break;
+					case 8192:
+						treeNode = DoFindNode(tvProp, tabKeySafe, null);
+						if (treeNode != null)
+						{
+							tvProp.SelectedNode = treeNode;
+							treeNode.EnsureVisible();
+						}
+						break;
 					}
-					m_bOnStartUp = false;
-					if (m_bAutoClose)
+					if (tvProp.SelectedNode == null && tvProp.Nodes.Count > 0)
 					{
-						Close();
+						tvProp.SelectedNode = tvProp.Nodes[0];
 					}
+				}
+				m_bOnStartUp = false;
+				if (m_bAutoClose)
+				{
+					Close();
 				}
 			}
 		}
