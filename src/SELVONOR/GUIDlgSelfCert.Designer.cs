@@ -484,7 +484,7 @@ namespace SELVONOR
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            this.@Close();
+            this.Close();
         }
 
         private void btnCreate_Click(object sender, EventArgs e)
@@ -506,10 +506,9 @@ namespace SELVONOR
         {
             if (e != null)
             {
-                KeyPressEventArgs keyPressEventArgs = e;
-                if (keyPressEventArgs.KeyChar == '\r')
+                if (e.KeyChar == '\r')
                 {
-                    keyPressEventArgs.Handled = true;
+                    e.Handled = true;
                     if (this.edtEMailadresse.Enabled)
                     {
                         this.edtEMailadresse.Focus();
@@ -522,10 +521,9 @@ namespace SELVONOR
         {
             if (e != null)
             {
-                KeyPressEventArgs keyPressEventArgs = e;
-                if (keyPressEventArgs.KeyChar == '\r')
+                if (e.KeyChar == '\r')
                 {
-                    keyPressEventArgs.Handled = true;
+                    e.Handled = true;
                     if (this.edtState.Enabled)
                     {
                         this.edtState.Focus();
@@ -538,10 +536,9 @@ namespace SELVONOR
         {
             if (e != null)
             {
-                KeyPressEventArgs keyPressEventArgs = e;
-                if (keyPressEventArgs.KeyChar == '\r')
+                if (e.KeyChar == '\r')
                 {
-                    keyPressEventArgs.Handled = true;
+                    e.Handled = true;
                     if (this.edtTown.Enabled)
                     {
                         this.edtTown.Focus();
@@ -554,10 +551,9 @@ namespace SELVONOR
         {
             if (e != null)
             {
-                KeyPressEventArgs keyPressEventArgs = e;
-                if (keyPressEventArgs.KeyChar == '\r')
+                if (e.KeyChar == '\r')
                 {
-                    keyPressEventArgs.Handled = true;
+                    e.Handled = true;
                     if (this.edtOrganisation.Enabled)
                     {
                         this.edtOrganisation.Focus();
@@ -570,10 +566,9 @@ namespace SELVONOR
         {
             if (e != null)
             {
-                KeyPressEventArgs keyPressEventArgs = e;
-                if (keyPressEventArgs.KeyChar == '\r')
+                if (e.KeyChar == '\r')
                 {
-                    keyPressEventArgs.Handled = true;
+                    e.Handled = true;
                     if (this.edtDepartment.Enabled)
                     {
                         this.edtDepartment.Focus();
@@ -586,10 +581,9 @@ namespace SELVONOR
         {
             if (e != null)
             {
-                KeyPressEventArgs keyPressEventArgs = e;
-                if (keyPressEventArgs.KeyChar == '\r')
+                if (e.KeyChar == '\r')
                 {
-                    keyPressEventArgs.Handled = true;
+                    e.Handled = true;
                 }
             }
         }
@@ -598,10 +592,9 @@ namespace SELVONOR
         {
             if (e != null)
             {
-                KeyPressEventArgs keyPressEventArgs = e;
-                if (keyPressEventArgs.KeyChar == '\r')
+                if (e.KeyChar == '\r')
                 {
-                    keyPressEventArgs.Handled = true;
+                    e.Handled = true;
                     if (this.cmbKeyStrong.Enabled)
                     {
                         this.cmbKeyStrong.Focus();
@@ -614,10 +607,9 @@ namespace SELVONOR
         {
             if (e != null)
             {
-                KeyPressEventArgs keyPressEventArgs = e;
-                if (keyPressEventArgs.KeyChar == '\r')
+                if (e.KeyChar == '\r')
                 {
-                    keyPressEventArgs.Handled = true;
+                    e.Handled = true;
                     if (this.edtAlias.Enabled)
                     {
                         this.edtAlias.Focus();
@@ -630,10 +622,9 @@ namespace SELVONOR
         {
             if (e != null)
             {
-                KeyPressEventArgs keyPressEventArgs = e;
-                if (keyPressEventArgs.KeyChar == '\r')
+                if (e.KeyChar == '\r')
                 {
-                    keyPressEventArgs.Handled = true;
+                    e.Handled = true;
                 }
             }
         }
@@ -648,10 +639,9 @@ namespace SELVONOR
         {
             if (e != null)
             {
-                MouseEventArgs mouseEventArgs = e;
-                if (mouseEventArgs.Button == MouseButtons.Left)
+                if (e.Button == MouseButtons.Left)
                 {
-                    this.m_LocPoint = mouseEventArgs.Location;
+                    this.m_LocPoint = e.Location;
                 }
             }
         }
@@ -660,11 +650,10 @@ namespace SELVONOR
         {
             if (e != null)
             {
-                MouseEventArgs mouseEventArgs = e;
-                if (mouseEventArgs.Button == MouseButtons.Left)
+                if (e.Button == MouseButtons.Left)
                 {
-                    this.Left += mouseEventArgs.Location.X - this.m_LocPoint.X;
-                    this.Top += mouseEventArgs.Location.Y - this.m_LocPoint.Y;
+                    this.Left += e.Location.X - this.m_LocPoint.X;
+                    this.Top += e.Location.Y - this.m_LocPoint.Y;
                 }
             }
         }
@@ -683,12 +672,12 @@ namespace SELVONOR
                 {
                     if (this.m_pProductID != null)
                     {
-                        global::LSAPI.FreeMem((void*)this.m_pProductID);
+                        global::LSAPI.FreeMem(this.m_pProductID);
                     }
                     this.m_pProductID = null;
                     if (this.m_pUsrNam != null)
                     {
-                        global::LSAPI.FreeMem((void*)this.m_pUsrNam);
+                        global::LSAPI.FreeMem(this.m_pUsrNam);
                     }
                     this.m_pUsrNam = null;
                     if (this.m_pLSOwner != null)
@@ -703,12 +692,12 @@ namespace SELVONOR
                     this.m_pLSFile = null;
                     if (this.m_pLSUserConfig != null)
                     {
-                        global::LSAPI.delete((void*)this.m_pLSUserConfig, 728ul);
+                        global::LSAPI.delete(this.m_pLSUserConfig, 728ul);
                     }
                     this.m_pLSUserConfig = null;
                     if (this.m_pLSSkin != null)
                     {
-                        global::LSAPI.delete((void*)this.m_pLSSkin, 200ul);
+                        global::LSAPI.delete(this.m_pLSSkin, 200ul);
                     }
                     this.m_pLSSkin = null;
                     if (this.components != null)

@@ -53,7 +53,7 @@ namespace SELVONOR
             {
                 sbyte* pFileName = global::LSAPI.NewStr(this.saveFileDialog.FileName);
                 global::LSAPI.LSCreateSelfCert(this.m_pLSOwner, this.m_pSubject, this.m_pEmail, this.m_pAlias, this.m_dwSerialNumber, this.m_dwRSAKeyIndex, this.m_dwValidTime, pFileName);
-                global::LSAPI.FreeMem((void*)pFileName);
+                global::LSAPI.FreeMem(pFileName);
             }
         }
 
@@ -92,7 +92,7 @@ namespace SELVONOR
         {
             if (global::LSAPI.LSRunAsAdmin(this.m_pLSOwner, this.m_pProductID))
             {
-                this.@Close();
+                this.Close();
             }
         }
 

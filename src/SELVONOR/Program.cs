@@ -76,9 +76,9 @@ namespace SELVONOR
             return owner;
         }
 
-        static TLSUserConfig* NewUserConfig() => (TLSUserConfig*)LSAPI.AllocMem(728);
+        static TLSUserConfig* NewUserConfig() => (TLSUserConfig*)LSAPI.AllocMem((ulong)sizeof(TLSUserConfig));
 
-        static TLSSkin* NewSkin() => LSAPI.InitSkin((TLSSkin*)LSAPI.AllocMem(200), false);
+        static TLSSkin* NewSkin() => LSAPI.InitSkin((TLSSkin*)LSAPI.AllocMem((ulong)sizeof(TLSSkin)), false);
 
         static sbyte* NewProductID() => LSAPI.NewStr("SELVONOR");
 
