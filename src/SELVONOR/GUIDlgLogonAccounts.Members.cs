@@ -24,7 +24,6 @@ namespace SELVONOR
         [return: MarshalAs(UnmanagedType.U1)]
         public bool DoStartUp()
         {
-            bool ret_val;
             var ret = true;
             m_bOnStartUp = true;
             btnCreate.Enabled = !m_bWriteProtected;
@@ -37,15 +36,13 @@ namespace SELVONOR
             tmrCardInsert.Enabled = m_pNetIsCardInsert != null;
             tvLogon.Focus();
             m_bOnStartUp = false;
-            ret_val = ret;
-            return ret_val;
+            return ret;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool DoListAccounts()
         {
             TAPPItem appItem = null;
-            bool ret_val;
             DoClearAccounts();
             m_pRootNode = tvLogon.Nodes.Add(new string(m_pUsrNam));
             for (var i = 0; i < m_dwLSPostLogon; i++)
@@ -64,8 +61,7 @@ namespace SELVONOR
             tvLogon.SelectedNode = m_pRootNode;
             btnDelete.Enabled = false;
             btnOk.Enabled = false;
-            ret_val = true;
-            return ret_val;
+            return true;
         }
 
         /// <summary>
@@ -94,7 +90,6 @@ namespace SELVONOR
         [return: MarshalAs(UnmanagedType.U1)]
         public bool OnNewAccount()
         {
-            bool ret_val;
             var ret = false;
             DoCancelOutTimer();
             if (!m_bWriteProtected && m_pNetOnNewAccount != null)
@@ -102,15 +97,13 @@ namespace SELVONOR
                 ret = m_pNetOnNewAccount(m_pNetUserData);
                 DoListAccounts();
             }
-            ret_val = ret;
-            return ret_val;
+            return ret;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public bool OnRmvAccount()
         {
             TAPPItem appItem = null;
-            bool ret_val;
             var ret = false;
             DoCancelOutTimer();
             m_pSelNode = tvLogon.SelectedNode;
@@ -123,8 +116,7 @@ namespace SELVONOR
                     DoListAccounts();
                 }
             }
-            ret_val = ret;
-            return ret_val;
+            return ret;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]

@@ -316,34 +316,26 @@ namespace SELVONOR
         [return: MarshalAs(UnmanagedType.U1)]
         public bool DoCancelOutTimer()
         {
-            bool ret_val;
-            var ret = true;
             if (!m_bOnStartUp)
             {
                 tmrTimeOut.Enabled = false;
                 lTimer.Visible = false;
             }
-            ret_val = ret;
-            return ret_val;
+            return true;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public bool DoCancel()
         {
-            bool ret_val;
-            var ret = true;
             m_bGlobalAbort = true;
             Close();
-            ret_val = ret;
-            return ret_val;
+            return true;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool DoLogon()
         {
             TAPPItem appItem = null;
-            bool ret_val;
-            var ret = true;
             m_bGlobalAbort = false;
             m_pSelNode = tvLogon.SelectedNode;
             if (m_pSelNode != null && m_pSelNode != m_pRootNode)
@@ -352,8 +344,7 @@ namespace SELVONOR
                 // we have a valid login
                 if (appItem != null && appItem.bValid)
                 {
-                    var lTempPtr = appItem.pLSPostLogon;
-                    if (lTempPtr != null)
+                    if (appItem.pLSPostLogon != null)
                     {
                         *m_piSelIndex = appItem.iIndex;
                     }
@@ -367,8 +358,7 @@ namespace SELVONOR
                 // Do List Accounts
                 DoListAccounts();
             }
-            ret_val = ret;
-            return ret_val;
+            return true;
         }
 
         /// <summary>
@@ -406,7 +396,6 @@ namespace SELVONOR
             IEnumerator iteratorNodes = null;
             TreeNode tmpTravNode = null;
             TreeNodeCollection nodes = null;
-            bool ret_val;
             nodes = tvLogon.Nodes;
             iteratorNodes = nodes.GetEnumerator();
             while (iteratorNodes.MoveNext())
@@ -416,8 +405,7 @@ namespace SELVONOR
             }
             // Update the Tree Control
             tvLogon.Nodes.Clear();
-            ret_val = true;
-            return ret_val;
+            return true;
         }
 
         #region  Event Handlers
@@ -428,8 +416,7 @@ namespace SELVONOR
 
         private void tvLogon_DoubleClick(object sender, EventArgs e)
         {
-            const bool isSelected = true;
-            if (btnOk.Enabled == isSelected)
+            if (btnOk.Enabled)
             {
                 // Do Cancel Out Timer
                 DoCancelOutTimer();
