@@ -238,12 +238,12 @@ internal partial class LSAPI
 
 	internal unsafe static HWND__* LSGetAltGaugeWnd(TLSOwner* pLSOwner)
 	{
-		HWND__* ptr = null;
+		HWND__* hWnd = null;
 		if (pLSOwner != null && *(int*)((nint)pLSOwner + 36) != 0 && IsWindow(*(int*)((nint)pLSOwner + 36)) != 0)
 		{
-			ptr = *(HWND__**)((nint)pLSOwner + 36);
+			hWnd = *(HWND__**)((nint)pLSOwner + 36);
 		}
-		return ptr;
+		return hWnd;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -261,7 +261,6 @@ internal partial class LSAPI
 	internal unsafe static bool RefreshProgress(TfrmDlgProgressInt* dlg)
 	{
 		bool result;
-		bool flag = true;
 		if (*((byte*)dlg + 9506) == 0)
 		{
 			result = false;
@@ -290,7 +289,7 @@ internal partial class LSAPI
 			}
 			Application.DoEvents();
 			ProcessMessages(null, 0u, 0u);
-			result = flag;
+			result = true;
 		}
 		return result;
 	}
@@ -299,22 +298,22 @@ internal partial class LSAPI
 	internal unsafe static bool SetProgressSize(TfrmDlgProgressInt* dlg, ulong dwCurSize, ulong dwMaxSize)
 	{
 		bool result = true;
-		bool flag = false;
+		bool bChanged = false;
 		if (*(long*)((nint)dlg + 40) != (long)dwCurSize)
 		{
-			flag = true;
+			bChanged = true;
 			*(ulong*)((nint)dlg + 40) = dwCurSize;
 		}
 		if (*(long*)((nint)dlg + 48) != (long)dwMaxSize)
 		{
-			flag = true;
+			bChanged = true;
 			*(ulong*)((nint)dlg + 48) = dwMaxSize;
 		}
 		if (*((byte*)dlg + 29) == 0)
 		{
-			*((byte*)dlg + 29) = (flag ? ((byte)1) : ((byte)0));
+			*((byte*)dlg + 29) = (bChanged ? ((byte)1) : ((byte)0));
 		}
-		if (flag)
+		if (bChanged)
 		{
 			Application.DoEvents();
 			ProcessMessages(null, 0u, 0u);

@@ -47,14 +47,14 @@ namespace SELVONOR
 
 		public unsafe TreeNode DoFindNode(TreeView ptvProp, TabPage pFindThisTab, bool* pbExist)
 		{
-			bool flag = true;
+			bool bProceed = true;
 			TreeNode result = null;
-			flag = (ptvProp != null) && (pFindThisTab != null);
+			bProceed = (ptvProp != null) && (pFindThisTab != null);
 			if (pbExist != null)
 			{
 				*pbExist = false;
 			}
-			if (flag)
+			if (bProceed)
 			{
 				result = CallFindRecursive(ptvProp, pFindThisTab, pbExist);
 			}
@@ -65,10 +65,10 @@ namespace SELVONOR
 		{
 			if ((treeNode != null) && (pFindThisTab != null))
 			{
-				bool flag = true;
+				bool bProceed = true;
 				TabPage tabPage = (TabPage)treeNode.Tag;
-				flag = (tabPage != null) && (tabPage == pFindThisTab);
-				if (flag)
+				bProceed = (tabPage != null) && (tabPage == pFindThisTab);
+				if (bProceed)
 				{
 					if (pbExist != null)
 					{
@@ -79,11 +79,11 @@ namespace SELVONOR
 				IEnumerator enumerator = treeNode.Nodes.GetEnumerator();
 				while (enumerator.MoveNext())
 				{
-					TreeNode treeNode2 = (TreeNode)enumerator.Current;
-					TreeNode treeNode3 = SetFindRecursive(treeNode2, pFindThisTab, pbExist);
-					if (treeNode3 != null)
+					TreeNode pChildNode = (TreeNode)enumerator.Current;
+					TreeNode pFoundNode = SetFindRecursive(pChildNode, pFindThisTab, pbExist);
+					if (pFoundNode != null)
 					{
-						return treeNode3;
+						return pFoundNode;
 					}
 				}
 			}
@@ -96,10 +96,10 @@ namespace SELVONOR
 			while (enumerator.MoveNext())
 			{
 				TreeNode treeNode = (TreeNode)enumerator.Current;
-				TreeNode treeNode2 = SetFindRecursive(treeNode, pFindThisTab, pbExist);
-				if (treeNode2 != null)
+				TreeNode pFoundNode = SetFindRecursive(treeNode, pFindThisTab, pbExist);
+				if (pFoundNode != null)
 				{
-					return treeNode2;
+					return pFoundNode;
 				}
 			}
 			return null;
@@ -126,9 +126,9 @@ namespace SELVONOR
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool DoSaveTabToReg(TabPage pTabPage)
 		{
-			bool flag = true;
-			flag = pTabPage != null;
-			if (flag && !m_bOnStartUp)
+			bool bReturn = true;
+			bReturn = pTabPage != null;
+			if (bReturn && !m_bOnStartUp)
 			{
 				if (pTabPage == tabOLE)
 				{
@@ -236,21 +236,21 @@ namespace SELVONOR
 				}
 				LSAPI.DoSetLSNotifyEvent(m_pLSOwner, 7292u, false);
 			}
-			return flag;
+			return bReturn;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool DoSaveTabManager(TabPage pTabPage)
 		{
-			bool flag = true;
-			sbyte* ptr = (sbyte*)LSAPI.AllocMem(4098uL);
-			flag = pTabPage != null;
-			if (ptr != null)
+			bool bReturn = true;
+			sbyte* psbBuffer = (sbyte*)LSAPI.AllocMem(4098uL);
+			bReturn = pTabPage != null;
+			if (psbBuffer != null)
 			{
-				LSAPI.FreeMem(ptr);
+				LSAPI.FreeMem(psbBuffer);
 			}
-			ptr = null;
-			return flag;
+			psbBuffer = null;
+			return bReturn;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
