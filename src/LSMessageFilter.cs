@@ -15,12 +15,12 @@ public partial class LSMessageFilter : IMessageFilter, IDisposable
 
 	public virtual bool PreFilterMessage(ref Message m)
 	{
-		bool flag = false;
+		bool bHandled = false;
 		if (m.Msg == 2035)
 		{
-			flag = true;
+			bHandled = true;
 			this.FOwner.DoShowNormal();
 		}
-		return flag;
+		return bHandled;
 	}
 }

@@ -8,26 +8,26 @@ namespace SELVONOR {
 
         public unsafe LSMessageFilter(TLSOwner* pLSOwner, GUIDlgCryptProp aOwner) {
             this.m_pLSOwner = pLSOwner;
-            if ((IntPtr)(void*)this.m_pLSOwner != IntPtr.Zero) {
+            if (this.m_pLSOwner != null) {
                 LSAPI.LSOwner_AddRef(this.m_pLSOwner);
             }
             this.FOwner = aOwner;
         }
 
         private unsafe void ReleaseOwner() {
-            if ((IntPtr)(void*)this.m_pLSOwner != IntPtr.Zero) {
+            if (this.m_pLSOwner != null) {
                 LSAPI.LSOwner_Release(this.m_pLSOwner);
             }
-            this.m_pLSOwner = (TLSOwner*)IntPtr.Zero.ToPointer();
+            this.m_pLSOwner = null;
         }
 
         public virtual bool PreFilterMessage(ref Message m) {
-            bool flag = false;
+            bool bHandled = false;
             if (m.Msg == 2035) {
-                flag = true;
+                bHandled = true;
                 this.FOwner.DoShowNormal();
             }
-            return flag;
+            return bHandled;
         }
 
         protected virtual void Dispose(bool disposing) {
