@@ -16,9 +16,8 @@ namespace SELVONOR
 	{
 		private void InitializeComponent()
 		{
-			ComponentResourceManager componentResourceManager = null;
 			this.components = new global::System.ComponentModel.Container();
-			componentResourceManager = new ComponentResourceManager(typeof(GUIDlgCredLogon));
+			ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(GUIDlgCredLogon));
 			this.backgroundWorker = new global::System.ComponentModel.BackgroundWorker();
 			this.tmrStartUp = new global::System.Windows.Forms.Timer(this.components);
 			this.tmrScrSaver = new global::System.Windows.Forms.Timer(this.components);

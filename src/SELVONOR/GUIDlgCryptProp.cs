@@ -47,9 +47,8 @@ namespace SELVONOR
 
 		public unsafe TreeNode DoFindNode(TreeView ptvProp, TabPage pFindThisTab, bool* pbExist)
 		{
-			bool bProceed = true;
 			TreeNode result = null;
-			bProceed = (ptvProp != null) && (pFindThisTab != null);
+			bool bProceed = (ptvProp != null) && (pFindThisTab != null);
 			if (pbExist != null)
 			{
 				*pbExist = false;
@@ -65,9 +64,8 @@ namespace SELVONOR
 		{
 			if ((treeNode != null) && (pFindThisTab != null))
 			{
-				bool bProceed = true;
 				TabPage tabPage = (TabPage)treeNode.Tag;
-				bProceed = (tabPage != null) && (tabPage == pFindThisTab);
+				bool bProceed = (tabPage != null) && (tabPage == pFindThisTab);
 				if (bProceed)
 				{
 					if (pbExist != null)
@@ -126,8 +124,7 @@ namespace SELVONOR
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool DoSaveTabToReg(TabPage pTabPage)
 		{
-			bool bReturn = true;
-			bReturn = pTabPage != null;
+			bool bReturn = pTabPage != null;
 			if (bReturn && !m_bOnStartUp)
 			{
 				if (pTabPage == tabOLE)
@@ -242,9 +239,8 @@ namespace SELVONOR
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool DoSaveTabManager(TabPage pTabPage)
 		{
-			bool bReturn = true;
 			sbyte* psbBuffer = (sbyte*)LSAPI.AllocMem(4098uL);
-			bReturn = pTabPage != null;
+			bool bReturn = pTabPage != null;
 			if (psbBuffer != null)
 			{
 				LSAPI.FreeMem(psbBuffer);
