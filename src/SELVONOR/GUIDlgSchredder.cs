@@ -346,7 +346,7 @@ namespace SELVONOR
             }
             return (false);
         }
-        public unsafe bool OnDropFiles(Native.TLSStringList* pLSDropFiles) {
+        public unsafe bool OnDropFiles(TLSStringList* pLSDropFiles) {
             uint    dwCounter;
             bool    bReturn = true;
 
