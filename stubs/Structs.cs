@@ -1,6 +1,6 @@
 // Stand-in: the native core's structs (the suite's C++ headers are not here).
-// Unmanaged structs whose sizes fit the offsets that TLS_DLL_USR_GUI.cs writes and the sizes
-// passed to delete(p, size); fields are named only where the forms name them.
+// Unmanaged structs whose sizes fit the offsets that TLS_DLL_USR_GUI.cs writes and the core's sizes
+// (TLSSkin 200 bytes, TLSUserConfig 728); fields are named only where the forms name them.
 using System.Runtime.InteropServices;
 
 public struct HWND__ { }

@@ -107,12 +107,12 @@ namespace SELVONOR
 			this.m_pLSOwner = null;
 			if (this.m_pLSUserConfig != null)
 			{
-				LSAPI.delete(this.m_pLSUserConfig, 728);
+				LSAPI.delete(this.m_pLSUserConfig, (ulong)sizeof(TLSUserConfig));
 			}
 			this.m_pLSUserConfig = null;
 			if (this.m_pLSSkin != null)
 			{
-				LSAPI.delete(this.m_pLSSkin, 200);
+				LSAPI.delete(this.m_pLSSkin, (ulong)sizeof(TLSSkin));
 			}
 			this.m_pLSSkin = null;
 			if (this.components != null)

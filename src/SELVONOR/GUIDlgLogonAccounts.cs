@@ -82,9 +82,9 @@ namespace SELVONOR
             m_AccountID = null;
             if (m_pLSOwner != null) LSAPI.LSOwner_Release(m_pLSOwner);
             m_pLSOwner = null;
-            if (m_pLSUserConfig != null) LSAPI.delete(m_pLSUserConfig, 728);
+            if (m_pLSUserConfig != null) LSAPI.delete(m_pLSUserConfig, (ulong)sizeof(TLSUserConfig));
             m_pLSUserConfig = null;
-            if (m_pLSSkin != null) LSAPI.delete(m_pLSSkin, 200);
+            if (m_pLSSkin != null) LSAPI.delete(m_pLSSkin, (ulong)sizeof(TLSSkin));
             m_pLSSkin = null;
 
             components?.Dispose();

@@ -75,13 +75,13 @@ namespace SELVONOR
             if (m_pLSUserConfig != null)
             {
                 // Freigeben
-                LSAPI.delete(m_pLSUserConfig, 728);
+                LSAPI.delete(m_pLSUserConfig, (ulong)sizeof(TLSUserConfig));
             }
             m_pLSUserConfig = null;
             if (m_pLSSkin != null)
             {
                 // Freigeben
-                LSAPI.delete(m_pLSSkin, 200);
+                LSAPI.delete(m_pLSSkin, (ulong)sizeof(TLSSkin));
             }
             m_pLSSkin = null;
         }

@@ -692,12 +692,12 @@ namespace SELVONOR
                     this.m_pLSFile = null;
                     if (this.m_pLSUserConfig != null)
                     {
-                        global::LSAPI.delete(this.m_pLSUserConfig, 728ul);
+                        global::LSAPI.delete(this.m_pLSUserConfig, (ulong)sizeof(TLSUserConfig));
                     }
                     this.m_pLSUserConfig = null;
                     if (this.m_pLSSkin != null)
                     {
-                        global::LSAPI.delete(this.m_pLSSkin, 200ul);
+                        global::LSAPI.delete(this.m_pLSSkin, (ulong)sizeof(TLSSkin));
                     }
                     this.m_pLSSkin = null;
                     if (this.components != null)
