@@ -20,7 +20,7 @@ namespace SELVONOR
 			if (m_pLSOwner != null)
 				m_pLSOwner->dwReserved3 = m_hWndParent;
 
-			LSAPI.AskSystemReboot(m_pLSOwner, (int)0, 
+			LSAPI.AskSystemReboot(m_pLSOwner, 0, 
 				(m_pGUIProp->bRebootPending != 0), LSAPI.XLS_PROGRAM_NAME(m_pLSOwner, 0), 
 				LSAPI.XLS_ASK_SYSTEMREBOOT(m_pLSOwner));
 
@@ -176,7 +176,7 @@ namespace SELVONOR
 					cPasswordChar = edtLogonAccountPass.PasswordChar;
 					switch (cPasswordChar)
 					{
-						case (char)(0x00):
+						case '\0':
 							edtLogonAccountPass.PasswordChar = '*';
 
 							sText = new string(LSAPI.XLS_TXT_PW_IN_PLAIN(m_pLSOwner));
@@ -185,7 +185,7 @@ namespace SELVONOR
 
 							break;
 
-						case (char)('*'):
+						case '*':
 							bAccount = true;
 							if ((LSAPI.ReadLogonAccountProp(m_pLSOwner, aAccount->aTmplAccount.aCertRecCryptFile, bAccount, 
 												&(aAccount->aLSLogonAccountProp)) == true) &&
@@ -195,7 +195,7 @@ namespace SELVONOR
 								edtLogonAccountPass.Text = sText;
 								sText = null;
 
-								edtLogonAccountPass.PasswordChar = (char)(0x00);
+								edtLogonAccountPass.PasswordChar = '\0';
 								edtLogonAccountPass.Enabled = ((m_bRegAccessAdm == true) && (LSAPI.FLS_IS_CREATEOBJECT(m_pLSOwner) == true)) ? true : false;
 
 								sText = new string(LSAPI.XLS_TXT_PW_HIDE(m_pLSOwner));
@@ -206,7 +206,7 @@ namespace SELVONOR
 							break;
 
 						default:
-							edtLogonAccountPass.PasswordChar = (char)(0x00);
+							edtLogonAccountPass.PasswordChar = '\0';
 
 							sText = new string(LSAPI.XLS_TXT_PW_HIDE(m_pLSOwner));
 							toolTip.SetToolTip(btnLogonAccountPass, sText);
@@ -324,7 +324,7 @@ namespace SELVONOR
 
 			if (pINI != null)
 			{
-				pChar = (sbyte*)(void*)Marshal.StringToHGlobalAnsi(edtSSOApplication.Text.ToString());
+				pChar = (sbyte*)Marshal.StringToHGlobalAnsi(edtSSOApplication.Text);
 				if ((pChar != null) && (*pChar != 0x00))
 				{
 					LSAPI.StrSet(pINI->aLSSingleSignOnAccount.aApplication, edtSSOApplication.Text, 257);

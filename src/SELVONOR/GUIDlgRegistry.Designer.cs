@@ -616,7 +616,7 @@ namespace SELVONOR
         {
             if (e != null && e.LinkText != null)
             {
-                sbyte* p_LinkText = (sbyte*)System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(e.LinkText.ToString());
+                sbyte* p_LinkText = (sbyte*)System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(e.LinkText);
                 if (p_LinkText != null)
                 {
                     LSAPI.ShellExecute(m_pLSOwner, p_LinkText, false); // Starten

@@ -530,7 +530,7 @@ namespace SELVONOR
             }
 
             if (psbBuffer != null) {
-                LSAPI.FreeMem((void*)psbBuffer);
+                LSAPI.FreeMem(psbBuffer);
             }
             psbBuffer = null;
 
@@ -570,7 +570,7 @@ namespace SELVONOR
             }
 
             if (psbBuffer != null) {
-                LSAPI.FreeMem((void*)psbBuffer);
+                LSAPI.FreeMem(psbBuffer);
             }
             psbBuffer = null;
 
@@ -596,7 +596,7 @@ namespace SELVONOR
             }
 
             if (psbBuffer != null) {
-                LSAPI.FreeMem((void*)psbBuffer);
+                LSAPI.FreeMem(psbBuffer);
             }
             psbBuffer = null;
 
@@ -737,7 +737,7 @@ namespace SELVONOR
 
         private unsafe void tbExtendedSettings_Click(object sender, EventArgs e) {
             tbExtendedSettings.Enabled = false;
-            if (LSAPI.ShowExtendedSettings(m_pLSOwner, 0, (uint)4481, (uint)4096, (uint)0, false, true) == true) {
+            if (LSAPI.ShowExtendedSettings(m_pLSOwner, 0, 4481, 4096, 0, false, true) == true) {
                 DoReadTabOverview(tsOverview, false);
             }
             tbExtendedSettings.Enabled = true;
