@@ -78,9 +78,17 @@ namespace SELVONOR
 
         static TLSUserConfig* NewUserConfig() => (TLSUserConfig*)LSAPI.AllocMem((ulong)sizeof(TLSUserConfig));
 
-        static TLSSkin* NewSkin() => LSAPI.InitSkin((TLSSkin*)LSAPI.AllocMem((ulong)sizeof(TLSSkin)), false);
-
         static sbyte* NewProductID() => LSAPI.NewStr("SELVONOR");
+
+        // what the host hands every dialog but the two main windows: owner, user config, skin, product id and user name
+        static void NewHost(out TLSOwner* owner, out TLSUserConfig* userConfig, out TLSSkin* skin, out sbyte* productID, out sbyte* usrNam)
+        {
+            owner = NewOwner();
+            userConfig = NewUserConfig();
+            skin = LSAPI.InitSkin((TLSSkin*)LSAPI.AllocMem((ulong)sizeof(TLSSkin)), false);
+            productID = NewProductID();
+            usrNam = LSAPI.NewStr(Environment.UserName);
+        }
 
         static TLSStringList* NewList() => (TLSStringList*)LSAPI.AllocMem((ulong)sizeof(TLSStringList));
 
@@ -154,11 +162,7 @@ namespace SELVONOR
         static Form CreateRegistry(string[] input)
         {
             GUIDlgRegistry dialog = new GUIDlgRegistry();
-            dialog.m_pLSOwner = NewOwner();
-            dialog.m_pLSUserConfig = NewUserConfig();
-            dialog.m_pLSSkin = NewSkin();
-            dialog.m_pProductID = NewProductID();
-            dialog.m_pUsrNam = LSAPI.NewStr(Environment.UserName);
+            NewHost(out dialog.m_pLSOwner, out dialog.m_pLSUserConfig, out dialog.m_pLSSkin, out dialog.m_pProductID, out dialog.m_pUsrNam);
             return Initialized(dialog, dialog.LSInitializeComponent());
         }
 
@@ -168,11 +172,7 @@ namespace SELVONOR
             dialog.m_pSubject = (sbyte*)LSAPI.AllocMem(4096);
             dialog.m_pEmail = (sbyte*)LSAPI.AllocMem(1024);
             dialog.m_pAlias = (sbyte*)LSAPI.AllocMem(1024);
-            dialog.m_pLSOwner = NewOwner();
-            dialog.m_pLSUserConfig = NewUserConfig();
-            dialog.m_pLSSkin = NewSkin();
-            dialog.m_pProductID = NewProductID();
-            dialog.m_pUsrNam = LSAPI.NewStr(Environment.UserName);
+            NewHost(out dialog.m_pLSOwner, out dialog.m_pLSUserConfig, out dialog.m_pLSSkin, out dialog.m_pProductID, out dialog.m_pUsrNam);
             return Initialized(dialog, dialog.LSInitializeComponent());
         }
 
@@ -181,11 +181,7 @@ namespace SELVONOR
             // input: logonaccounts [timeout=<seconds>] <account>...
             string[] names = input.Where(arg => !arg.StartsWith("timeout=")).ToArray();
             GUIDlgLogonAccounts dialog = new GUIDlgLogonAccounts();
-            dialog.m_pLSOwner = NewOwner();
-            dialog.m_pLSUserConfig = NewUserConfig();
-            dialog.m_pLSSkin = NewSkin();
-            dialog.m_pProductID = NewProductID();
-            dialog.m_pUsrNam = LSAPI.NewStr(Environment.UserName);
+            NewHost(out dialog.m_pLSOwner, out dialog.m_pLSUserConfig, out dialog.m_pLSSkin, out dialog.m_pProductID, out dialog.m_pUsrNam);
             // the host owns the TLSPostLogon array and the index (the dialog frees neither); a new list replaces the old
             void SetAccounts(GUIDlgLogonAccounts d, string[] names)
             {
@@ -224,11 +220,7 @@ namespace SELVONOR
         static Form CreateCredLogon(string[] input)
         {
             GUIDlgCredLogon dialog = new GUIDlgCredLogon();
-            dialog.m_pLSOwner = NewOwner();
-            dialog.m_pLSUserConfig = NewUserConfig();
-            dialog.m_pLSSkin = NewSkin();
-            dialog.m_pProductID = NewProductID();
-            dialog.m_pUsrNam = LSAPI.NewStr(Environment.UserName);
+            NewHost(out dialog.m_pLSOwner, out dialog.m_pLSUserConfig, out dialog.m_pLSSkin, out dialog.m_pProductID, out dialog.m_pUsrNam);
             dialog.m_plblInfo = LSAPI.NewStr("Please insert your smart card into the reader.");
             dialog.m_plblStart = LSAPI.NewStr("Waiting for the smart card ...");
             dialog.m_pLSScard = (TLSSCard*)LSAPI.AllocMem((ulong)sizeof(TLSSCard));
